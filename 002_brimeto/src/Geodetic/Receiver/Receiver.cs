@@ -1,0 +1,308 @@
+using System;
+
+namespace Brimeto.Geodetic.Receiver
+{
+    /// <summary>
+    /// This class provides for extraction and storage of Receiver 
+    /// information available in an RT27 message.  The data includes 
+    /// the name of the receiver, its ID, Manufacturer's name, and 
+    /// manufacturer's ID.
+    /// </summary>
+    public class Receiver
+    {
+        // Receiver identification number (assigned by the RT27 Publish Librarian).
+        private short										        nID;
+
+        // Receiver identification number (assigned before the RT27 Publish Librarian took the role).  
+        // -1 for nOldID indicates that the newer receiver does not have an old recevier ID.
+        private short										        nOldID;
+
+        // Extensions to the data recording format. Particular bits are associated with 
+        // cofiguration enhancement that are supported by the receiver or coordinate or reference position
+        // systems available.
+        private uint											    mRecordingFormat;
+
+        // The number of Receiver_ID_Information sub-records (not including the first one).
+        private short										        mNumberOfAlias;
+
+        private Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq receiver;
+
+        // Name of the receiver.
+        private string									        receiverName;
+
+        // Manufacturer's ID.
+        private short        mManufacturerId;
+
+        // Manufacturer string.
+        private string						 	    manufacturer;
+
+        // Other Receiver config parameters will be here. Only raw measurements supported.
+        private double[]                        mObsParams;
+
+        // Extended ObeserVR Parameters Structure
+        private double[]                        dExtObsParams;
+
+        // Extended observation parameters record of the receiver.
+        private Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq.aLm79od8ILwATZRWhV6 extObsParamsInfo;
+
+        //passed serial number
+        private string passedSerialNumber;
+
+        /******************Public methods *****************/
+
+         /// <summary>
+        /// The constructor for Receiver class
+        /// </summary>
+        public Receiver()
+        {			
+            // The lookup object must exist before any Get or Store call, since both go through it.
+            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            passedSerialNumber = string.Empty;
+            GetReceiverInfo(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892));
+        }
+
+        public Receiver(string receiverName)
+        {
+            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            passedSerialNumber = string.Empty;
+            GetReceiverInfo(receiverName);
+        }
+
+        public Receiver(short receiverID)
+        {
+            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            passedSerialNumber = string.Empty;
+            getReceiverInfo(receiverID);			
+        }
+
+        public Receiver(short receiverID, bool L2Available)
+        {
+            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            // If the lookup throws, the constructor fails before the serial number is initialised.
+            GetReceiverInfo(receiverID, L2Available);			
+            passedSerialNumber = string.Empty;
+        }
+
+        internal Receiver(ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo)
+        {
+            passedSerialNumber = string.Empty;
+            // The lookup object is still needed here even though the record is supplied, because
+            // StoreReceiverInfo fetches extended parameters through it.
+            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            //store data for the receiver
+            StoreReceiverInfo(recInfo);
+        }
+
+        private void GetReceiverInfo(string name)
+        {
+            ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.TPspSAPmwg(name);
+            StoreReceiverInfo(recInfo);
+        }
+
+        private void getReceiverInfo(short receiverID)
+        {
+            // IDs below 10 are not looked up by number. They fall back to the same default lookup
+            // the parameterless constructor uses.
+            if (receiverID < 10)
+            {
+                GetReceiverInfo(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892));
+            }
+            else
+            {
+                ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.qtqpLxvnoP(receiverID);
+                StoreReceiverInfo(recInfo);
+            }
+        }
+
+        private void GetReceiverInfo(short receiverID, bool L2Available)
+        {
+            ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.JU0phfqJmd(receiverID, L2Available);
+            StoreReceiverInfo(recInfo);
+        }
+
+        private void StoreReceiverInfo(ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo)
+        {
+            nID = recInfo.a();
+            nOldID = recInfo.b();
+            mRecordingFormat = recInfo.a();
+            mNumberOfAlias = recInfo.c();
+            receiverName = recInfo.a();
+            mManufacturerId = recInfo.d();
+            manufacturer = recInfo.b();
+            mObsParams = recInfo.a();
+            // The extended parameter lookup is keyed by nID, so nID must be assigned above before
+            // this call.
+            extObsParamsInfo = (Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq.aLm79od8ILwATZRWhV6)receiver.w0hpwFX3Ch(nID);		
+            // The cast assumes the extended record returns a double array; any other type throws
+            // InvalidCastException.
+            dExtObsParams = (double[])extObsParamsInfo.a();
+        }
+
+        
+        /// <summary>
+        /// Provides for the retrieving of an extended observation parameter 
+        /// using row and column parameters.
+        /// </summary>
+        /// <param name="raw">The row from which the extended observation parameter 
+        /// will be selected.</param>
+        /// <param name="column">The column from which the extended observation 
+        /// parameter will be selected.</param>
+        /// <returns>gets an extended observation element</returns>
+        public double GetExtObsElement( int raw, int column )
+        {
+            // Reads from the extended record stored at construction, so the values reflect the
+            // receiver looked up then.
+            return extObsParamsInfo.L0QpkxTltW(raw, column);
+        }
+
+        
+        /// <summary>
+        /// Gets the name of the receiver
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                return receiverName;
+            }
+        }
+
+        /// <summary>
+        /// Get the manufacturer of the receiver
+        /// </summary>
+        public string Manufacturer
+        {
+            get
+            {
+                return manufacturer;
+            }
+        }
+
+        /// <summary>
+        /// Gets the ID of the receiver...this is not the serial number	
+        /// </summary>
+        public short Id
+        {
+            get
+            {
+                return nID;
+            }
+        }
+
+        /// <summary>
+        /// A value of -1 means the receiver has no old ID.
+        /// </summary>
+        public short OldId 
+        {
+            get
+            {
+                return nOldID;
+            }
+        }
+
+        /// <summary>
+        /// Recording format bits as read from the receiver record.
+        /// </summary>
+        public uint Flag
+        {
+            get
+            {
+                return mRecordingFormat;
+            }
+        }
+
+        /// <summary>
+        /// Counts the alias sub-records after the first one.
+        /// </summary>
+        public short NumberOfAlias
+        {
+            get
+            {
+                return mNumberOfAlias;
+            }
+        }
+
+        public short ManufacturerId
+        {
+            get
+            {
+                return mManufacturerId;
+            }
+        }
+
+        /// <summary>
+        /// Returns the stored array itself, so changes by a caller are seen by this instance.
+        /// </summary>
+        public double[] ObsParams
+        {
+            get
+            {
+                return mObsParams;
+            }
+        }
+
+        /// <summary>
+        /// Returns the stored array itself, so changes by a caller are seen by this instance.
+        /// </summary>
+        public double[] ExtendedObsParams
+        {
+            get
+            {
+                return dExtObsParams;
+            }
+        }
+
+        public string SerialNumber
+        {
+            get { return passedSerialNumber; }
+
+            set 
+            { 
+                // The serial number can be assigned only once. A second assignment while a
+                // non-empty value is held throws. Assigning null or an empty string leaves it open
+                // to a later assignment.
+                if (passedSerialNumber == null || passedSerialNumber == string.Empty)
+                {
+                    passedSerialNumber = value;
+                }
+                else
+                {
+                    throw new ApplicationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42520));
+                }
+            }
+        }
+
+        public override bool Equals(object obj)
+        {            
+            Receiver other = obj as Receiver;
+            if (other == null)
+                return false;
+            else
+            {
+                // Receivers are equal only when serial number, ID and name all match, with strings
+                // compared by value. Two receivers with no serial number assigned compare equal
+                // when ID and name match.
+                if (this.SerialNumber == other.SerialNumber)
+                {
+                    if (this.Id == other.Id)
+                    {
+                        if (this.Name == other.Name)
+                            return true;
+                        else
+                            return false;
+                    }
+                    else
+                        return false;
+                }
+                else
+                    return false;
+            }
+        }
+        
+        public override int GetHashCode()
+        {
+            // Uses the same three fields as Equals, so equal receivers give equal hash codes.
+            return this.Id.GetHashCode() + this.Name.GetHashCode() + this.SerialNumber.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using brimeto.file;
+
+namespace brimeto.file {
+    /// <summary>
+    /// Type 16 subtype 1 has no body, so reading and writing consume nothing.
+    /// </summary>
+    public class CdatType16_1 : CdatRecord {
+        public CdatType16_1() : base(datType.cdatwtypeType16,
+                datSubtype.cdatType16subType1) {
+        }
+        public override void readFromStream(System.IO.BinaryReader inStream) {
+        }
+
+        public override void writeToStream(System.IO.BinaryWriter outStream) {
+        }
+
+        /// <summary>
+        /// A zero size means the record is only a header.
+        /// </summary>
+        public override int bufferedSize() {
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,217 @@
+using System.Collections.Generic;
+
+namespace brimeto.rinex
+{
+    public partial class CrinexObsFile : CrinexFile
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void jtmrAX0ULj()
+        {
+            // Each flag records whether at least one type in any list uses that band. Duplicates
+            // across systems do not matter.
+            bool hasBand1 = false;
+            bool hasBand2 = false;
+            bool hasBand5 = false;
+            bool hasBand6 = false;
+            bool hasBand7 = false;
+            bool hasBand8 = false;
+            bool hasSnr = false;
+
+            // The lists held here are the live lists, not copies. Under 3.0 there is one shared
+            // list; from 3.0 on there is one list per system key.
+            List<List<string>> typeLists = new List<List<string>>();
+            if (m_formatVersion < 3.0)
+            {
+                typeLists.Add(GTIDfxvPE6);
+            }
+            else
+            {
+                typeLists.AddRange(ThZDt6wAJi.Values);
+            }
+
+            foreach (List<string> types in typeLists)
+            {
+                foreach (string obsType in types)
+                {
+                    // Only the character at index 1 is checked against the bands 1, 2, 5, 6, 7 and
+                    // 8. Any other character there sets no flag.
+                    char band = D4EAddWtNwQQ5YT8NIj(obsType, 1);
+                    if (band == '1')
+                    {
+                        hasBand1 = true;
+                    }
+                    if (band == '2')
+                    {
+                        hasBand2 = true;
+                    }
+                    if (band == '5')
+                    {
+                        hasBand5 = true;
+                    }
+                    if (band == '6')
+                    {
+                        hasBand6 = true;
+                    }
+                    if (band == '7')
+                    {
+                        hasBand7 = true;
+                    }
+                    if (band == '8')
+                    {
+                        hasBand8 = true;
+                    }
+                    if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                    {
+                        hasSnr = true;
+                    }
+                }
+            }
+
+            // When the flag is off, every type whose first character is 'S' is removed from all
+            // lists, but only if at least one exists. The method then returns without adding
+            // anything.
+            if (!TN9rNeU5WU)
+            {
+                if (!hasSnr)
+                {
+                    return;
+                }
+                if (m_formatVersion < 3.0)
+                {
+                    List<string> snrTypes = new List<string>();
+                    foreach (string obsType in GTIDfxvPE6)
+                    {
+                        if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                        {
+                            snrTypes.Add(obsType);
+                        }
+                    }
+                    // Matches are collected first and removed afterwards, because removing from a
+                    // List<T> while enumerating it with foreach throws InvalidOperationException.
+                    foreach (string snrType in snrTypes)
+                    {
+                        GTIDfxvPE6.Remove(snrType);
+                    }
+                }
+                else
+                {
+                    foreach (KeyValuePair<char, List<string>> system in ThZDt6wAJi)
+                    {
+                        List<string> snrTypes = new List<string>();
+                        foreach (string obsType in system.Value)
+                        {
+                            if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                            {
+                                snrTypes.Add(obsType);
+                            }
+                        }
+                        // Same two-pass removal per system list, for the same enumeration reason.
+                        foreach (string snrType in snrTypes)
+                        {
+                            system.Value.Remove(snrType);
+                        }
+                    }
+                }
+                return;
+            }
+
+            // Adding is all or nothing: if any 'S' type already exists in any list, no list gets
+            // new entries, even a band that lacks one.
+            if (hasSnr)
+            {
+                return;
+            }
+
+            // Each band adds entries only to the systems listed under it. For example, band 2 adds
+            // to 'G' and 'R' only, and bands 6, 7 and 8 add to 'E' only.
+            if (m_formatVersion >= 3.0)
+            {
+                if (hasBand1)
+                {
+                    // The indexer throws KeyNotFoundException if the dictionary lacks one of the
+                    // keys 'G', 'R', 'S' or 'E', so those entries must exist before this runs.
+                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    ThZDt6wAJi['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    ThZDt6wAJi['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                }
+                if (hasBand2)
+                {
+                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                    ThZDt6wAJi['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                }
+                if (hasBand5)
+                {
+                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    ThZDt6wAJi['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                }
+                if (hasBand6)
+                {
+                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
+                }
+                if (hasBand7)
+                {
+                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
+                }
+                if (hasBand8)
+                {
+                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
+                }
+            }
+            else
+            {
+                if (hasBand1)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                }
+                if (hasBand2)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                }
+                if (hasBand5)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                }
+                if (hasBand6)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
+                }
+                if (hasBand7)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
+                }
+                if (hasBand8)
+                {
+                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        ~CrinexObsFile()
+        {
+            jLPrXT8jco--;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected void generateHeaderRecs()
+        {
+            // The clear call runs only when the count is above zero.
+            if (EeDd2GWihym59h2MhGF(rinexHeaderImage) > 0)
+            {
+                M6Lp9lWMEB2jiIV0eXQ(rinexHeaderImage);
+            }
+            // The cut-off here is 3.02, not the 3.0 used when scanning types. A version of 3.01
+            // therefore takes the first branch, even though its types were kept per system.
+            if (m_formatVersion < 3.02f)
+            {
+                JaLrnNXBmt();
+            }
+            else
+            {
+                XZ9rLoxm1f();
+            }
+        }
+    }
+}
