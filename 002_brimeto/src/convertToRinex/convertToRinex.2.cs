@@ -100,10 +100,9 @@ namespace brimeto.convertToRinex
     public class CparameterFile
     {
         /// <summary>
-        /// Must be assigned before constructing CparameterFile or calling the getters, since every
-        /// error message is looked up through it.
+        /// Every error message is looked up through it.
         /// </summary>
-        public static System.Resources.ResourceManager m_LocRM; // external data manager
+        public static System.Resources.ResourceManager m_LocRM = new System.Resources.ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", System.Reflection.Assembly.GetExecutingAssembly()); // external data manager
 
         /// <summary>
         /// The beginning of a comment.

@@ -14,8 +14,8 @@ namespace brimeto.convertToRinex {
         /// <summary>A list of switches</summary>
         private Dictionary<string, string> m_switches = new Dictionary<string, string>();
 
-        /// <summary>Characters identifying a switch</summary>
-        private static readonly char[] m_trim = new char[] { ' ', '\t', '\r', '\n' };
+        /// <summary>Characters identifying a switch ('-') or the parameter file ('@')</summary>
+        private static readonly char[] m_trim = new char[] { '-', '@' };
 
         /// <summary>Parses the command line switches and parameters</summary>
         /// <param name="args">The command line</param>
@@ -30,13 +30,13 @@ namespace brimeto.convertToRinex {
                     this.m_parameterFile = args[i].Substring(1);
                 } else {
                     // The switch name is the argument minus its first character, cut to at most
-                    // two characters; for example " ver" becomes "ve".
+                    // two characters; for example "-ver" becomes "ve".
                     string sSw = args[i].Substring(1);
                     if (sSw.Length > 2) {
                         sSw = sSw.Remove(2);
                     }
-                    // Dictionary.Add throws if the same two-character name appears twice, so "
-                    // ver" and " verbose" cannot both be given.
+                    // Dictionary.Add throws if the same two-character name appears twice, so
+                    // "-ver" and "-verbose" cannot both be given.
                     this.m_switches.Add(sSw, string.Empty);
                     if (i + 1 < args.Length) {
                         // The next argument becomes this switch's value only if it would otherwise
