@@ -15,6 +15,11 @@ namespace brimeto
 
         public class CgloEphemerisEpoch : CrinexEphemeris
         {
+            public CgloEphemerisEpoch(float formatVersion)
+            {
+                m_formatVersion = formatVersion;
+            }
+
             /// <summary>
             /// This is assigned on every ToString call according to the format version.
             /// </summary>

@@ -10,6 +10,11 @@ namespace brimeto.rinex
 	/// </summary>
 	public class CgalEphemerisEpoch : brimeto.rinex.CrinexEphemeris
 	{
+		public CgalEphemerisEpoch(float formatVersion)
+		{
+			m_rinexVersion = formatVersion;
+		}
+
 		private string m_linePrefix;
 		private double m_bgd1;
 		private double m_bgd2;

@@ -80,6 +80,12 @@ namespace brimeto.rinex
 		***********************************************************************
 		*/
 
+		public CgeostationaryNavFile(string path, System.IO.FileMode mode) : base(path, mode)
+		{
+			Initialization();
+			filesCount++;
+		}
+
 		/* Destructor decrements the count of files.
 		*/
 		~CgeostationaryNavFile()
@@ -117,9 +123,9 @@ namespace brimeto.rinex
 		{
 			CheaderRecord headerRec;
 
-			// In this layout the file type comes from the name of the svType member, and the
+			// In this layout the file type comes from the name of the svCode member, and the
 			// satellite system column is left blank.
-			m_rinexFileType = svType.GEO.ToString();
+			m_rinexFileType = svCode.GEO.ToString();
 
 			// generate the 1st header line - version
 			/*        1         2         3         4         5         6

@@ -1185,5 +1185,27 @@ namespace brimeto.rinex
       return DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(id);
     }
 
+    /// <summary>
+    /// Purpose: Method to check that a date and time of an epoch are in range.
+    /// </summary>
+    /// <returns>true if valid; otherwise false with the field that is out of range in msg</returns>
+    private static bool validYMDHMS(ushort yr, ushort mo, ushort da, ushort hr, ushort mn, double sec, out string msg)
+    {
+      msg = "";
+      if( yr < 1980 || yr > 2079 )
+        msg = "year " + yr;
+      else if( mo < 1 || mo > 12 )
+        msg = "month " + mo;
+      else if( da < 1 || da > DateTime.DaysInMonth( yr, mo ) )
+        msg = "day " + da;
+      else if( hr > 23 )
+        msg = "hour " + hr;
+      else if( mn > 59 )
+        msg = "minute " + mn;
+      else if( sec < 0.0 || sec >= 61.0 )
+        msg = "second " + sec;
+      return msg.Length == 0;
+    }
+
 	} // end class definition CclockDataFile
 }

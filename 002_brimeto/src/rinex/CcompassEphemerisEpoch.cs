@@ -7,6 +7,11 @@ namespace brimeto.rinex
 {
 	public class CcompassEphemerisEpoch : CrinexEphemeris
 	{
+		public CcompassEphemerisEpoch(float formatVersion)
+		{
+			m_rinexVersion = formatVersion;
+		}
+
 		private double m_bigOmega;
 
 		private double m_bigOmegaDot;

@@ -48,6 +48,13 @@ namespace brimeto.rinex
             endHeaderRec = 7                                    // END OF HEADER
         };
 
+        public CcompassNavFile(string path, FileMode mode) : base(path, mode)
+        {
+            headerRecs = new CrecStruct[constants.maxComNavHeaderRecTypes];
+            initializeHdrRecInformation();
+            numberNavFiles++;
+        }
+
         /// <summary>
         /// Destructor.
         /// </summary>

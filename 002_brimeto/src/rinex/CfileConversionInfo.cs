@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.Text;
 using System.IO;
 using System.Reflection;
-using brimeto.TypeConverters;
+using DradeRen;
+using DradeRen.Converters;
+using DradeRen.Localization;
 
 namespace brimeto.rinex
 {
@@ -326,19 +328,19 @@ namespace brimeto.rinex
             // get existing site file info into a builder object
             field = new StringBuilder(512);
             sb = new StringBuilder(512);
-            // TIconvert works on a StringBuilder, so the input is copied into one. A null
+            // The interop works on a StringBuilder, so the input is copied into one. A null
             // AntennaName appends nothing, leaving sb empty.
             sb.Append(AntennaName);
 
             // Get ant name for actual antenna
-            TIconvert.GetField(sb, 27, field);
+            AntennaReceiverInterop.GetAntennaAttribute(sb, 27, field);
             // The same field builder is reused for the dome below, so the name must be copied into
             // a string before the second GetField call.
             antName = field.ToString();
 
 
             // Get Dome 
-            TIconvert.GetField(sb, 28, field);
+            AntennaReceiverInterop.GetAntennaAttribute(sb, 28, field);
             Dome = field.ToString();
 
 
@@ -364,9 +366,9 @@ namespace brimeto.rinex
         /// <returns>The receiver name to use with IGS</returns>
         public string GetIGSRxName(string ReceiverName)
         {
-            // Looks up the IGS receiver name for ReceiverName through TIconvert.GetRxEntry.
+            // Looks up the IGS receiver name for ReceiverName through GetReceiverEntryByName.
             StringBuilder sb;
-            TIconvert.TIentry IGSEntry;
+            AntennaReceiverInterop.ReceiverEntry IGSEntry;
 
 
             // get existing site file info into a builder object
@@ -375,23 +377,23 @@ namespace brimeto.rinex
 
 
             // set up the IGS entry for the receiver info
-            IGSEntry = new TIconvert.TIentry();
+            IGSEntry = new AntennaReceiverInterop.ReceiverEntry();
             // The string fields are preset to 20 blanks and the numeric fields to zero before the
             // lookup, so the entry passed by ref starts fully initialised.
-            IGSEntry.igsName = new string(' ', 20);
-            IGSEntry.localName = new string(' ', 20);
-            IGSEntry.offsets = new double[10];
-            IGSEntry.dome = new string(' ', 20);
-            IGSEntry.flags = 0;
-            IGSEntry.number = 0;
-            IGSEntry.version = 0;
-            IGSEntry.subType = 0;
+            IGSEntry.Name = new string(' ', 20);
+            IGSEntry.ShortName = new string(' ', 20);
+            IGSEntry.Values = new double[10];
+            IGSEntry.Description = new string(' ', 20);
+            IGSEntry.Attributes = 0;
+            IGSEntry.Id = 0;
+            IGSEntry.Code = 0;
+            IGSEntry.Category = 0;
             
-            TIconvert.GetRxEntry(sb, ref IGSEntry);
+            AntennaReceiverInterop.GetReceiverEntryByName(sb, ref IGSEntry);
 
             // Only the IGS name is used from the entry. The other fields filled by the lookup are
             // dropped.
-            return IGSEntry.igsName;
+            return IGSEntry.Name;
 
 
         }
@@ -482,14 +484,14 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strOutFileExt")]
-        [TypeConverter(typeof(brimeto.TypeConverters.OutputFileExtConverter))]
+        [TypeConverter(typeof(ExtensionTypeConverter))]
         [ReadOnly(false)]
         public string outFileExt
         {
             // The extension is stored as extTypeT but shown in the grid as a string, through
             // OutputFileExtConverter in both directions.
-            get { return brimeto.TypeConverters.OutputFileExtConverter.getFileExtStr(mOutFileExt); }
-            set { mOutFileExt = brimeto.TypeConverters.OutputFileExtConverter.getExtType(value); }
+            get { return ExtensionTypeConverter.GetName(mOutFileExt); }
+            set { mOutFileExt = ExtensionTypeConverter.GetExtensionType(value); }
         }
 
         /// <summary>
@@ -649,11 +651,11 @@ namespace brimeto.rinex
         [Description("")]
         [LocalizedCategory("strCat3AntennaSettings")]
         [LocalizedDisplayName("strAntennaType")]
-        [TypeConverter(typeof(AntennaTypeConverter))]
+        [TypeConverter(typeof(AntennaNameConverter))]
         public string antennaType
         {
             // This always reads as empty and discards any assigned value, so it holds no antenna
-            // state in this class. The choice is handled through AntennaTypeConverter.
+            // state in this class. The choice is handled through AntennaNameConverter.
             get { return (System.String.Empty); }
             set { }
         }
@@ -691,18 +693,18 @@ namespace brimeto.rinex
         [LocalizedCategory("strCat3AntennaSettings")]
         [LocalizedDisplayName("strAntennaMeaPoint")]
         [ReadOnly(false)]
-        [TypeConverter(typeof(AntCorrTypeConverter))]
+        [TypeConverter(typeof(AntennaCorrectionTypeConverter))]
         public string antCorrection
         {
             get {
-                AntCorrTypeConverter Conv = new AntCorrTypeConverter();
+                AntennaCorrectionTypeConverter Conv = new AntennaCorrectionTypeConverter();
 
                 // The antenna correction is stored as antCorrTypeT and mapped to and from its
-                // display string by a new AntCorrTypeConverter on each get and set.
-                return (string)Conv.getAntCorrStr(mAntCorrection);
+                // display string by a new AntennaCorrectionTypeConverter on each get and set.
+                return (string)Conv.GetName(mAntCorrection);
 
                 }
-            set { mAntCorrection = (new AntCorrTypeConverter()).getAntCorrType(value); }
+            set { mAntCorrection = (new AntennaCorrectionTypeConverter()).GetCorrectionType(value); }
         }
         #endregion
 
@@ -729,11 +731,11 @@ namespace brimeto.rinex
         [Description("")]
         [LocalizedCategory("strCat4ReceiverSettings")]
         [LocalizedDisplayName("strReceiverType")]
-        [TypeConverter(typeof(RcvrTypeConverter))]
+        [TypeConverter(typeof(ReceiverNameConverter))]
         public string rcvrType
         {
             // This always reads as empty and discards any assigned value, so it holds no receiver
-            // state in this class. The choice is handled through RcvrTypeConverter.
+            // state in this class. The choice is handled through ReceiverNameConverter.
             get { return (System.String.Empty); }
             set { }
         }
@@ -761,7 +763,7 @@ namespace brimeto.rinex
         // Category 5: Conversion Control
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strSuppressMarketNumRec")]
         [ReadOnly(false)]
@@ -778,7 +780,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strSuppressKinematicRec")]
         [ReadOnly(false)]
@@ -795,7 +797,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogContinClock")]
         [ReadOnly(false)]
@@ -817,7 +819,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogDoppler")]
         [ReadOnly(false)]
@@ -827,7 +829,7 @@ namespace brimeto.rinex
             set { mLogDoppler = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogSNR")]
         [ReadOnly(false)]
@@ -837,7 +839,7 @@ namespace brimeto.rinex
             set { mLogSNR = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strTruncMarkerName")]
         [ReadOnly(false)]
@@ -847,7 +849,7 @@ namespace brimeto.rinex
             set { mTruncateMarkerNames = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogGPSOnly")]
         [ReadOnly(false)]
@@ -857,7 +859,7 @@ namespace brimeto.rinex
             set { mLogOnlyGPS = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogClockOffset")]
         [ReadOnly(false)]
@@ -881,7 +883,7 @@ namespace brimeto.rinex
         /// name.
         /// </summary>
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strAntInitialMoving")]
         [ReadOnly(false)]

@@ -32,6 +32,13 @@ namespace brimeto.rinex
     long m_wnot;
    
 
+    public CgalileoNavFile(string path, System.IO.FileMode mode) : base(path, mode)
+    {
+      m_recStructs = new CrecStruct[constants.maxGalNavHeaderRecTypes];
+      generateRecStructs();
+      filesCount++;
+    }
+
     ~CgalileoNavFile() { filesCount--; }
 
     public ushort leapSec

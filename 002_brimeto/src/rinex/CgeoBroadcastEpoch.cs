@@ -9,7 +9,7 @@ namespace brimeto.rinex
     {
         private static CdateTime minEpochTime;
         private static CdateTime maxEpochTime;
-        private static NumberFormatInfo numberFormat = rinexEntry.NumberFormat;
+        private static NumberFormatInfo numberFormat = new NumberFormatInfo();
 
         private int _svPrn;
 

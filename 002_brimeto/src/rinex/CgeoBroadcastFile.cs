@@ -18,6 +18,11 @@ namespace brimeto.rinex
 		{
 		}
 
+        public CgeoBroadcastFile(string path, System.IO.FileMode mode) : base(path, mode)
+        {
+            createHeaderRecs();
+        }
+
         ~CgeoBroadcastFile()
         {
         }

@@ -7,6 +7,11 @@ namespace brimeto.rinex
 {
     public class CgeoEphemerisEpoch : CrinexEphemeris
     {
+        public CgeoEphemerisEpoch(float formatVersion)
+        {
+            m_rinexVersion = formatVersion;
+        }
+
         /// <summary>
         /// Returns false and leaves the fields unchanged unless the record is exactly a
         /// CdatType28_1 with subType 1.

@@ -38,6 +38,12 @@ namespace brimeto.rinex
 		private long		m_t0Sys;
 		private long		m_t0UTC;
 
+		public CglonassNavFile (string path, System.IO.FileMode mode) : base (path, mode)
+		{
+			initRecData ();
+			m_filesCount++;
+		}
+
 		/// <summary>
 		/// Decrements the shared counter when an instance is finalized. The timing depends on the
 		/// garbage collector, so the count may lag behind the number of live objects.

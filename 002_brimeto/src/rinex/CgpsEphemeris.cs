@@ -43,7 +43,7 @@ namespace brimeto.rinex
         private double m_m0;
         private double m_pDataFlagL2;
         private ushort m_prnID;
-        private string m_satelliteSystem;
+        protected string m_satelliteSystem;
         private double m_spare1;
         private double m_spare2;
         private double m_sqrtA;
@@ -60,6 +60,18 @@ namespace brimeto.rinex
         private double m_toeWeek;
         private double m_transmitTime;
         private static double[] m_svAccuracyTable;
+
+        static CgpsEphemeris()
+        {
+            // user range accuracy in meters for each accuracy index 0 to 15
+            m_svAccuracyTable = new double[] { 2.4, 3.4, 4.85, 6.85, 9.65, 13.65, 24.0, 48.0,
+                                               96.0, 192.0, 384.0, 768.0, 1536.0, 3072.0, 6144.0, 6144.0 };
+        }
+
+        public CgpsEphemeris(float formatVersion)
+        {
+            m_formatVersion = formatVersion;
+        }
 
         /// <summary>
         /// Fit interval in hours for the given issue of data, clock.
@@ -96,7 +108,7 @@ namespace brimeto.rinex
 
             CdatType21 record = (CdatType21)datRecord;
 
-            m_satelliteSystem = "";
+            m_satelliteSystem = "G";
             m_prnID = record.prn;
 
             // time of clock, in the week the record was collected unless it lies half a week or more ahead
@@ -188,26 +200,26 @@ namespace brimeto.rinex
             {
                 // The line prefix is chosen here with the epoch layout and then reused for all
                 // seven continuation lines, so the two must stay matched per version.
-                m_lineStart = "";
-                writer.Write("", m_prnID);
-                writer.Write("", m_tocYear % 100);
-                writer.Write("", m_tocMonth);
-                writer.Write("", m_tocDay);
-                writer.Write("", m_tocHour);
-                writer.Write("", m_tocMin);
-                writer.Write("", m_tocSec);
+                m_lineStart = "   ";
+                writer.Write("{0,2:D}", m_prnID);
+                writer.Write(" {0,2:D2}", m_tocYear % 100);
+                writer.Write(" {0,2:D2}", m_tocMonth);
+                writer.Write(" {0,2:D2}", m_tocDay);
+                writer.Write(" {0,2:D2}", m_tocHour);
+                writer.Write(" {0,2:D2}", m_tocMin);
+                writer.Write(" {0,4:F1}", m_tocSec);
             }
             else
             {
-                m_lineStart = "";
-                writer.Write("", m_satelliteSystem);
-                writer.Write("", m_prnID);
-                writer.Write("", m_tocYear);
-                writer.Write("", m_tocMonth);
-                writer.Write("", m_tocDay);
-                writer.Write("", m_tocHour);
-                writer.Write("", m_tocMin);
-                writer.Write("", m_tocSec);
+                m_lineStart = "    ";
+                writer.Write("{0}", m_satelliteSystem);
+                writer.Write("{0:D2}", m_prnID);
+                writer.Write(" {0:D4}", m_tocYear);
+                writer.Write(" {0,2:D2}", m_tocMonth);
+                writer.Write(" {0,2:D2}", m_tocDay);
+                writer.Write(" {0,2:D2}", m_tocHour);
+                writer.Write(" {0,2:D2}", m_tocMin);
+                writer.Write(" {0,2:D2}", m_tocSec);
             }
 
             // The three clock terms finish the epoch line; seven lines of four fields each follow,

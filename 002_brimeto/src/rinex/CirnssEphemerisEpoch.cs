@@ -61,6 +61,11 @@ namespace brimeto.rinex
         private double m_toeWeek = 0.0;
         private double m_transmitTime = 0.0;
 
+        public CirnssEphemerisEpoch(float formatVersion)
+        {
+            m_formatVersion = formatVersion;
+        }
+
         public CirnssEphemerisEpoch()
         {
         }

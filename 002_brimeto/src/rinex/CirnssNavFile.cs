@@ -38,6 +38,11 @@ namespace brimeto.rinex
         public CirnssNavFile() // parameterless constructor
 		{
 		}
+        public CirnssNavFile(string path, System.IO.FileMode mode) : base(path, mode)
+        {
+            initHeaderRecs();
+            m_numberNavFiles++;
+        }
         //Destructor
         ~CirnssNavFile()
         {

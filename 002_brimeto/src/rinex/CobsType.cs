@@ -381,8 +381,8 @@ namespace brimeto.rinex
     private string ToStringV2()
     {
         StringWriter aWriter = new StringWriter();
-        // In version 2, a C observation with attribute D, P, W, Y or M leaves out the type letter,
-        // so only the band is written.
+        // In version 2, a C observation with attribute D, P, W, Y or M is a P code observation,
+        // written P and the band number.
         if ((type == obsTypeV3.C)
             && ((attribute == obsAttributeV3.D)
              || (attribute == obsAttributeV3.P)
@@ -390,7 +390,7 @@ namespace brimeto.rinex
              || (attribute == obsAttributeV3.Y)
              || (attribute == obsAttributeV3.M)))
         {
-            aWriter.Write("");
+            aWriter.Write("P");
         }
         else if (type == obsTypeV3.none)
         {
@@ -400,7 +400,7 @@ namespace brimeto.rinex
         {
             aWriter.Write("{0}", type);
         }
-        aWriter.Write("{0}", band);
+        aWriter.Write("{0}", (int)band);
         return aWriter.ToString();
 
     }
@@ -417,7 +417,7 @@ namespace brimeto.rinex
         else
             aWriter.Write("{0}", type);
 
-        aWriter.Write("{0}", band);
+        aWriter.Write("{0}", (int)band);
 
         if (attribute == obsAttributeV3.none)
             aWriter.Write("");
@@ -462,7 +462,7 @@ namespace brimeto.rinex
     {
         get {
             if (
-                (band == obsBandV3.none)
+                (band == obsBandV3.X)
             || (type == obsTypeV3.none)
              )
                 return (false); 

@@ -26,6 +26,13 @@ namespace brimeto.rinex
         private double m_utcA1;
         private long m_WN_t;
 
+        public CqzssNavFile(string path, System.IO.FileMode mode) : base(path, mode)
+        {
+            m_headerRecs = new CrecStruct[constants.maxQzssNavHeaderRecTypes];
+            initHeaderRecs();
+            m_numberNavFiles++;
+        }
+
         /// <summary>
         /// The static file count is decremented when an instance is finalized; the count is shared
         /// by all instances.
@@ -462,5 +469,35 @@ namespace brimeto.rinex
             leapSecRec = 6,
             endHeaderRec = 7,
         }
+    }
+
+    /// <summary>
+    /// Header labels and formats of the QZSS navigation file; the labels and formats are those
+    /// of the other navigation writers.
+    /// </summary>
+    public static class rinexProperties
+    {
+        public const string CNavT = "N";
+        public const string QZSS = "J (QZSS)";
+        public const string SATSYSTEMISS = " NAVIGATION DATA";
+        public const string RINEXVERSIONTYPE = "RINEX VERSION / TYPE";
+        public const string PGMRUNBY = "PGM / RUN BY / DATE";
+        public const string COMMENT = "COMMENT";
+        public const string IONOSPHERECOPPA = "ION ALPHA";
+        public const string IONOSPHERELAMBDA = "ION BETA";
+        public const string TOTIonoRecord = "DELTA-UTC: A0,A1,T,W";
+        public const string DELTAUTCCOPPAA0A1 = "DELTA-UTC: A0,A1,T,W";
+        public const string LEAPSECONDS = "LEAP SECONDS";
+        public const string ENDOFHEADER = "END OF HEADER";
+        public const string IONOSPHERERECORD = "IONOSPHERIC CORR";
+        public const string TIMESYSTEMCORR = "TIME SYSTEM CORR";
+        public const string hdr1Format = "{0,9:f2}           {1,-20}{2,-20}";
+        public const string hdr2Format = "{0,-20:s}{1,-20:s}{2,-20:s}";
+        public const string ionAlphaFormat = "QZSA {0}{1}{2}{3}";
+        public const string ionBetaFormat = "QZSB {0}{1}{2}{3}";
+        public const string deltaUTCFormat = "QZUT {0}{1}{2,7}{3,5}";
+        public const string leapSecFormat = "{0,6}";
+        public const string endHeaderFormat = "{0,-60}";
+        public const string endHeaderText = "";
     }
 }

@@ -116,6 +116,16 @@ namespace brimeto.rinex
 
         private List<CsensorPosition> m_sensorPositions; // list of sensor positions
 
+        public CrinexAuxFile(string path, FileMode mode) : base(path, mode)
+        {
+            m_recordTypes = new CrecStruct[constants.maxAuxHeaderRecTypes];
+            m_fileTypes = new List<auxTypeT>();
+            m_sensorInfos = new List<CsensorInfo>();
+            m_sensorPositions = new List<CsensorPosition>();
+            initRecordTypes();
+            s_instanceCount++;
+        }
+
         ~CrinexAuxFile()
         {
             // The count is decremented only when the finalizer runs, which happens at an

@@ -41,6 +41,15 @@ namespace brimeto.rinex
         public delegate void statusMessageReportDelegate(string msg);  // callback delegate for status messages
 
         /// <summary>
+        /// Shows a warning of the conversion engine and its caption; a message box unless the
+        /// client application (the command line) hands in another.
+        /// </summary>
+        public static Action<string, string> warningReport = delegate(string text, string caption)
+        {
+            MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        };
+
+        /// <summary>
         /// The default conversion settings for all instances of this class and therefore all conversions.
         /// </summary>
         public static CfileConversionInfo fileConversionDefaults
@@ -160,8 +169,8 @@ namespace brimeto.rinex
             // warning box and returns the height unchanged, apart from rounding.
             if ("RSV0123456789".IndexOf(antHeightCode) == -1)
             {
-                MessageBox.Show(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg045"), antHeightCode.ToString()),
-                                m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg045"), antHeightCode.ToString()),
+                              m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"));
                 arp = antHeight;
             }
             else if (antHeightCode == 'R')
@@ -170,8 +179,8 @@ namespace brimeto.rinex
             }
             else if (!CrinexFile.getAntenna(antType).HasRINEXMethod)
             {
-                MessageBox.Show(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg046"), antType),
-                                m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg046"), antType),
+                              m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"));
                 arp = antHeight;
             }
             else
@@ -259,7 +268,7 @@ namespace brimeto.rinex
             logTilt = file.metFileGeneration == CfileConversionInfo.metGenTypeT.alwaysCreate
                       || (file.metFileGeneration == CfileConversionInfo.metGenTypeT.createIfPresentInInput && fileStatus.haveTiltData);
 
-            if (file.outFileExt == CfileConversionInfo.extTypeT.standard)
+            if (DradeRen.ExtensionTypeConverter.GetExtensionType(file.outFileExt) == CfileConversionInfo.extTypeT.yyo_yyn_yym)
             {
                 // int.MaxValue in the start week or start time of week means no start time is
                 // known, so a default CdateTime is used.
@@ -275,7 +284,7 @@ namespace brimeto.rinex
                 }
                 startTime.getYMDHMS();
 
-                // The suffix is fixed at "a", so the standard and obs_nav_met naming schemes
+                // The suffix is fixed at "a", so the short and obs_nav_met naming schemes
                 // differ only by this trailing letter. Any other extension type leaves the names
                 // without an extension.
                 fileSuffix = "a";
@@ -291,7 +300,7 @@ namespace brimeto.rinex
                 irnssFileName += string.Format(".i{0}", fileSuffix);
                 geoFileName += string.Format(".oa{0}", fileSuffix);
             }
-            else if (file.outFileExt == CfileConversionInfo.extTypeT.obs_nav_met)
+            else if (DradeRen.ExtensionTypeConverter.GetExtensionType(file.outFileExt) == CfileConversionInfo.extTypeT.obs_nav_met)
             {
                 navFileName += ".rx";
                 obsFileName += ".ia";
@@ -321,8 +330,8 @@ namespace brimeto.rinex
             geoOutFile = new CgeoBroadcastFile(geoFileName, FileMode.Create);
             irnssOutFile = new CirnssNavFile(irnssFileName, FileMode.Create);
 
-            outObsFile.observerAgency = conversionDefaults.agency;
-            outObsFile.observerName = conversionDefaults.observer;
+            outObsFile.observerAgency = file.agency;
+            outObsFile.observerName = file.observer;
 
             programName = "rinexConverter";
             if (AssemblyVersion.Length > 0)
@@ -403,11 +412,11 @@ namespace brimeto.rinex
             nextProgress = progressStep;
             prnList = new Hashtable();
 
-            // Format versions below 3.02 use the list-based epoch writer (CobsEpoch2). From 3.02
+            // Format versions below 3.02 use the list-based epoch writer (obsOEM6_v3). From 3.02
             // on the dictionary-based one (CobsEpoch3) is used.
             if (outObsFile.formatVersion < 3.02f)
             {
-                outObsEpoch = new CobsEpoch2(outObsFile.formatVersion, outObsFile.obsTypeList,
+                outObsEpoch = new DradeRen.obsOEM6_v3(outObsFile.formatVersion, outObsFile.obsTypeList,
                                              file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
             }
             else
@@ -446,10 +455,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        // DoEvents keeps the Windows Forms UI responsive during the long read
-                        // loop. Callers must therefore allow UI events, including reentry, at
-                        // these points.
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -474,7 +479,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -502,7 +506,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -530,7 +533,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -542,7 +544,7 @@ namespace brimeto.rinex
                 errorMsg = m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg043") + file.inFileType.ToString();
                 statusMessageReport(errorMsg);
                 statusMessageReport("\r\n");
-                MessageBox.Show(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"));
                 // An unsupported input type returns here without closing the output files created
                 // above.
                 return;
@@ -925,7 +927,9 @@ namespace brimeto.rinex
 		/// </summary>
 		private void m_progressCallback()
 		{
-			if (progressCallback != null) { progressCallback(); }
+			// DoEvents keeps the Windows Forms UI responsive during the long read loop. Callers
+			// must therefore allow UI events, including reentry, at these points.
+			if (progressCallback != null) { progressCallback(); Application.DoEvents(); }
 		}
 	}
 }

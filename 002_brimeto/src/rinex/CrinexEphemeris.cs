@@ -45,7 +45,7 @@ namespace brimeto.rinex
       }
 
       // Format number
-      format = string.Format(m_provider, "{{0:{0}F{1}}}{{1}}{{2:D2}}", fieldWidth - 4, decimalPlaces);
+      format = string.Format(m_provider, "{{0,{0}:F{1}}}D{{1}}{{2:D2}}", fieldWidth - 4, decimalPlaces);
 
       return string.Format(m_provider, format, absolute_value, postfix, exponent);
     }

@@ -24,6 +24,16 @@ namespace brimeto.rinex
         private List<CsensorInfo> m_sensorsList;
         private List<CsensorPosition> m_sensorPositionsList;
 
+        public CrinexMetFile(string path, FileMode mode) : base(path, mode)
+        {
+            m_recordArray = new CrecStruct[constants.maxMetHeaderRecTypes];
+            m_metTypesList = new List<metTypeT>();
+            m_sensorsList = new List<CsensorInfo>();
+            m_sensorPositionsList = new List<CsensorPosition>();
+            initRecordArray();
+            liveInstances++;
+        }
+
         /// <summary>
         /// Destructor for CrinexMetFile
         /// </summary>

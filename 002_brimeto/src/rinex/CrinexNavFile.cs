@@ -40,6 +40,16 @@ namespace brimeto.rinex
 		long m_utcRefWeek;
 		
 		
+		public CrinexNavFile(string path, System.IO.FileMode mode) : base(path, mode)
+		{
+			m_headerRecs = new CrecStruct[constants.maxNavHeaderRecTypes];
+			setHeaderRecList();
+			// no ionospheric/UTC data and no leap seconds until the file status gives them
+			m_utcRefTime = -9999;
+			m_leapSec = 9999;
+			m_numberNavFiles++;
+		}
+		
 		protected void generateHeaderRecs()
 		{
 			// Clears any earlier records so that regenerating does not append a second copy of the
@@ -339,7 +349,7 @@ namespace brimeto.rinex
 			m_rinexHeaderImage.writeHeaderImage(m_outputStream);
 		}
 		
-		public void writePRNBlock(brimeto.binexNavigation.CgpsEphemeris eph)
+		public void writePRNBlock(CgpsEphemeris eph)
 		{
 			// Each ephemeris is written as its own text form. The header must be written first for
 			// the file to be read in order.

@@ -22,11 +22,11 @@ namespace brimeto.rinex
             List<List<string>> typeLists = new List<List<string>>();
             if (m_formatVersion < 3.0)
             {
-                typeLists.Add(GTIDfxvPE6);
+                typeLists.Add(m_lSVlist);
             }
             else
             {
-                typeLists.AddRange(ThZDt6wAJi.Values);
+                typeLists.AddRange(GPS_SV_DICT.Values);
             }
 
             foreach (List<string> types in typeLists)
@@ -70,7 +70,7 @@ namespace brimeto.rinex
             // When the flag is off, every type whose first character is 'S' is removed from all
             // lists, but only if at least one exists. The method then returns without adding
             // anything.
-            if (!TN9rNeU5WU)
+            if (!m_logSNR)
             {
                 if (!hasSnr)
                 {
@@ -79,7 +79,7 @@ namespace brimeto.rinex
                 if (m_formatVersion < 3.0)
                 {
                     List<string> snrTypes = new List<string>();
-                    foreach (string obsType in GTIDfxvPE6)
+                    foreach (string obsType in m_lSVlist)
                     {
                         if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
                         {
@@ -90,12 +90,12 @@ namespace brimeto.rinex
                     // List<T> while enumerating it with foreach throws InvalidOperationException.
                     foreach (string snrType in snrTypes)
                     {
-                        GTIDfxvPE6.Remove(snrType);
+                        m_lSVlist.Remove(snrType);
                     }
                 }
                 else
                 {
-                    foreach (KeyValuePair<char, List<string>> system in ThZDt6wAJi)
+                    foreach (KeyValuePair<char, List<string>> system in GPS_SV_DICT)
                     {
                         List<string> snrTypes = new List<string>();
                         foreach (string obsType in system.Value)
@@ -130,60 +130,60 @@ namespace brimeto.rinex
                 {
                     // The indexer throws KeyNotFoundException if the dictionary lacks one of the
                     // keys 'G', 'R', 'S' or 'E', so those entries must exist before this runs.
-                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
-                    ThZDt6wAJi['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
-                    ThZDt6wAJi['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
-                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    GPS_SV_DICT['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    GPS_SV_DICT['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    GPS_SV_DICT['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    GPS_SV_DICT['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
                 }
                 if (hasBand2)
                 {
-                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
-                    ThZDt6wAJi['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                    GPS_SV_DICT['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                    GPS_SV_DICT['R'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
                 }
                 if (hasBand5)
                 {
-                    ThZDt6wAJi['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
-                    ThZDt6wAJi['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
-                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    GPS_SV_DICT['G'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    GPS_SV_DICT['S'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    GPS_SV_DICT['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
                 }
                 if (hasBand6)
                 {
-                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
+                    GPS_SV_DICT['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
                 }
                 if (hasBand7)
                 {
-                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
+                    GPS_SV_DICT['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
                 }
                 if (hasBand8)
                 {
-                    ThZDt6wAJi['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
+                    GPS_SV_DICT['E'].Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
                 }
             }
             else
             {
                 if (hasBand1)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2714));
                 }
                 if (hasBand2)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2722));
                 }
                 if (hasBand5)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2730));
                 }
                 if (hasBand6)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2738));
                 }
                 if (hasBand7)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2746));
                 }
                 if (hasBand8)
                 {
-                    GTIDfxvPE6.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
+                    m_lSVlist.Add(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(2754));
                 }
             }
         }
@@ -191,7 +191,7 @@ namespace brimeto.rinex
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         ~CrinexObsFile()
         {
-            jLPrXT8jco--;
+            m_blkCount--;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -206,11 +206,11 @@ namespace brimeto.rinex
             // therefore takes the first branch, even though its types were kept per system.
             if (m_formatVersion < 3.02f)
             {
-                JaLrnNXBmt();
+                buildObservationHeader();
             }
             else
             {
-                XZ9rLoxm1f();
+                GenerateRinexObsHeaderImage();
             }
         }
     }

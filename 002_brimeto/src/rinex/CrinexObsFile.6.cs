@@ -13,92 +13,91 @@ namespace brimeto.rinex {
             datetime.GPSTime resStart = new datetime.GPSTime();
             int satSystemCount;
 
-            aSDrepnk9q = fileStatus.markerName;
-            kCsrP5sb50 = fileStatus.markerNumber;
-            Q8IDjnBBZj = fileStatus.observer;
-            W0QDModHKO = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892);
-            RjTDF0Bjok = fileStatus.agency;
-            OpkrqTnl2b = fileStatus.recvType;
-            U6BrYRvV3j = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4910);
-            DrcrGANhPg = fileStatus.antennaDeltaH;
-            EsprllBHL1 = fileStatus.antennaDeltaE;
-            B4qr35m1YK = fileStatus.sumOfeachSignalStrength;
-            oeyrO3lfBe = fileStatus.levelingSecond;
-            ppirHlam68 = 0.0;
-            AK9rdnMpTy = 0.0;
-            pPRr9ToOOW = 1;
-            ui3r1WY4NJ = 1;
+            m_marker_name = fileStatus.stnName;
+            m_markerNumber = fileStatus.stnID;
+            m_receiverNumber = fileStatus.rcvrSerialnumber;
+            m_receiverType = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892);
+            m_receiverVersion = fileStatus.rcvrVersion;
+            m_antennaNumber = fileStatus.antSerialnumber;
+            m_antennaType = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4910);
+            m_approxX = fileStatus.stnX;
+            m_approxY = fileStatus.stnY;
+            m_approxZ = fileStatus.stnZ;
+            m_antennaDeltaH = fileStatus.antHeight;
+            m_antennaDeltaE = 0.0;
+            m_antennaDeltaN = 0.0;
+            m_defWaveLenFactorL1 = 1;
+            m_defWaveLenFactorL2 = 1;
 
             satSystemCount = 0;
-            if (fileStatus.hasGPS)
+            if (fileStatus.haveGPS)
                 satSystemCount++;
-            if (fileStatus.hasGLONASS)
+            if (fileStatus.haveGLONASS)
                 satSystemCount++;
-            if (fileStatus.hasSBAS)
+            if (fileStatus.haveGeo)
                 satSystemCount++;
-            if (fileStatus.hasGalileo)
+            if (fileStatus.haveGalileo)
                 satSystemCount++;
 
             // More than one system among GPS, GLONASS, SBAS and Galileo gives the mixed code; with
             // none of them set, the code falls through to GPS.
             if (satSystemCount > 1)
                 m_satSystem = svCode.Mixed.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4936);
-            else if (fileStatus.hasGLONASS)
+            else if (fileStatus.haveGLONASS)
                 m_satSystem = svCode.GLONASS.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4954);
-            else if (fileStatus.hasSBAS)
+            else if (fileStatus.haveGeo)
                 m_satSystem = svCode.GEO.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4976);
-            else if (fileStatus.hasGalileo)
+            else if (fileStatus.haveGalileo)
                 m_satSystem = svCode.GALILEO.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4992);
-            else if (fileStatus.hasGalileo)
+            else if (fileStatus.haveQZSS)
                 m_satSystem = svCode.QZSS.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5014);
-            else if (fileStatus.hasGalileo)
+            else if (fileStatus.haveCOMPASS)
                 m_satSystem = svCode.COMPASS.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5030);
             else
                 m_satSystem = svCode.GPS.ToString() + DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4076);
 
             // int.MaxValue means no epoch was read, so the week falls back to the header week;
             // seconds of week are still taken from the epoch field.
-            resStart.gpsWeek = fileStatus.firstEpochGpsWeek != int.MaxValue ? fileStatus.firstEpochGpsWeek : fileStatus.headerFirstGpsWeek;
-            resStart.secondsOfWeek = fileStatus.firstEpochSecondsOfWeek;
-            ayfr70WPmd = new datetime.CdateTime(resStart);
+            resStart.gpsWeek = fileStatus.measStartWeek != int.MaxValue ? fileStatus.measStartWeek : fileStatus.startWeek;
+            resStart.secondsOfWeek = fileStatus.measStartTimeOfWeek;
+            m_firstObsTime = new datetime.CdateTime(resStart);
 
             // The time system follows the first matching system in the order GPS, GLONASS,
             // Galileo; with only SBAS, or no system, the field is left unchanged.
-            if (fileStatus.hasGPS)
-                t6era0SeVB = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5052);
-            else if (fileStatus.hasGLONASS)
-                t6era0SeVB = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5062);
-            else if (fileStatus.hasGalileo)
-                t6era0SeVB = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5072);
+            if (fileStatus.haveGPS)
+                m_firstObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5052);
+            else if (fileStatus.haveGLONASS)
+                m_firstObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5062);
+            else if (fileStatus.haveGalileo)
+                m_firstObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5072);
 
             // resStart is reused for the last observation time; this works because the first
             // CdateTime was already built from it above.
-            resStart.gpsWeek = fileStatus.lastEpochGpsWeek != int.MaxValue ? fileStatus.lastEpochGpsWeek : fileStatus.headerLastGpsWeek;
-            resStart.secondsOfWeek = fileStatus.lastEpochSecondsOfWeek;
+            resStart.gpsWeek = fileStatus.measStopWeek != int.MaxValue ? fileStatus.measStopWeek : fileStatus.stopWeek;
+            resStart.secondsOfWeek = fileStatus.measStopTimeOfWeek;
             // A week and seconds of week both equal to -1 mean no last time is known, so loading
             // stops here before the header can get an end time.
             if (resStart.gpsWeek == -1 && resStart.secondsOfWeek == -1.0)
                 throw new Exception(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5082));
-            FQOrxRBZMN = new datetime.CdateTime(resStart);
+            m_lastObsTime = new datetime.CdateTime(resStart);
 
-            if (fileStatus.hasGPS)
-                uXMrgBD3oV = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5052);
-            else if (fileStatus.hasGLONASS)
-                uXMrgBD3oV = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5062);
-            else if (fileStatus.hasGalileo)
-                uXMrgBD3oV = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5072);
+            if (fileStatus.haveGPS)
+                m_lastObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5052);
+            else if (fileStatus.haveGLONASS)
+                m_lastObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5062);
+            else if (fileStatus.haveGalileo)
+                m_lastObsTimeSystem = DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(5072);
 
-            // The year of the first observation time must fit in a UInt16, or Convert throws.
-            xx1rIjrClK = Convert.ToUInt16(ayfr70WPmd.year);
+            m_leapSeconds = Convert.ToUInt16(fileStatus.deltaTLeapSeconds);
 
             // The ver302 path builds observation types per satellite system; every other version
             // builds one shared list of observation types.
-            if (conversionInfo.verType == CfileConversionInfo.verTypeT.ver302)
+            if (conversionInfo.outFileVersion == CfileConversionInfo.verTypeT.ver302)
                 loadSvSummaryPerSystem(fileStatus);
             else
                 loadSvSummary(fileStatus);
 
-            initConverting(conversionInfo);
+            loadConversionInfo(conversionInfo);
         }
 
         /// <summary>
@@ -107,9 +106,9 @@ namespace brimeto.rinex {
         /// </summary>
         private void loadSvSummary(brimeto.file.CfileStatus a) {
             // Convert.ToUInt16 throws if there are more than 65535 satellites.
-            FEsr8Rd9to = Convert.ToUInt16(a.svSummary.Count);
-            AwcD4Gpw7L.Clear();
-            GTIDfxvPE6.Clear();
+            m_numberOfSatellites = Convert.ToUInt16(a.svSummary.Count);
+            m_rCurEpochSV.Clear();
+            m_lSVlist.Clear();
             foreach (var item in a.svSummary) {
                 CobsCountForPRN cobsCountForPrn = new CobsCountForPRN();
                 // A type outside this switch leaves the constellation letter at its default.
@@ -143,16 +142,16 @@ namespace brimeto.rinex {
                 foreach (var prnObsCount in cobsCountForPrn.prnObsCount) {
                     // Skips a type already in the list, so each type appears only once; the list
                     // is sorted after all satellites are read.
-                    if (GTIDfxvPE6.Contains(prnObsCount.Key))
+                    if (m_lSVlist.Contains(prnObsCount.Key))
                         continue;
-                    GTIDfxvPE6.Add(prnObsCount.Key);
+                    m_lSVlist.Add(prnObsCount.Key);
                 }
                 // Add throws on a duplicate key, but keys come from the status dictionary, so they
                 // are unique.
-                AwcD4Gpw7L.Add(item.Key, cobsCountForPrn);
+                m_rCurEpochSV.Add(item.Key, cobsCountForPrn);
             }
-            GTIDfxvPE6.Sort();
-            U9mDobuFpr = (float)a.obsIntervalInSec;
+            m_lSVlist.Sort();
+            m_interval = (float)a.measInterval;
         }
 
         /// <summary>
@@ -160,10 +159,10 @@ namespace brimeto.rinex {
         /// satellite system and also takes the GLONASS frequency numbers.
         /// </summary>
         private void loadSvSummaryPerSystem(brimeto.file.CfileStatus a) {
-            FEsr8Rd9to = Convert.ToUInt16(a.svSummary.Count);
-            AwcD4Gpw7L.Clear();
-            ThZDt6wAJi.Clear();
-            um7rUg98WU.Clear();
+            m_numberOfSatellites = Convert.ToUInt16(a.svSummary.Count);
+            m_rCurEpochSV.Clear();
+            GPS_SV_DICT.Clear();
+            m_RXC_SV_Dict.Clear();
             foreach (var item in a.svSummary)
             {
                 CobsCountForPRN cobsCountForPrn = new CobsCountForPRN();
@@ -194,21 +193,21 @@ namespace brimeto.rinex {
                 {
                     // Creates a system's list on the first type seen for that system, so a
                     // satellite with no observations adds no entry.
-                    if (!ThZDt6wAJi.ContainsKey(cobsCountForPrn.GetSatSystem()))
-                        ThZDt6wAJi.Add(cobsCountForPrn.GetSatSystem(), new List<string>());
+                    if (!GPS_SV_DICT.ContainsKey(cobsCountForPrn.GetSatSystem()))
+                        GPS_SV_DICT.Add(cobsCountForPrn.GetSatSystem(), new List<string>());
 
-                    if (ThZDt6wAJi[cobsCountForPrn.GetSatSystem()].Contains(prnObsCount.Key))
+                    if (GPS_SV_DICT[cobsCountForPrn.GetSatSystem()].Contains(prnObsCount.Key))
                         continue;
-                    ThZDt6wAJi[cobsCountForPrn.GetSatSystem()].Add(prnObsCount.Key);
+                    GPS_SV_DICT[cobsCountForPrn.GetSatSystem()].Add(prnObsCount.Key);
                 }
-                AwcD4Gpw7L.Add(item.Key, cobsCountForPrn);
+                m_rCurEpochSV.Add(item.Key, cobsCountForPrn);
             }
-            foreach (var item in ThZDt6wAJi)
+            foreach (var item in GPS_SV_DICT)
             {
                 item.Value.Sort();
             }
-            U9mDobuFpr = (float)a.obsIntervalInSec;
-            um7rUg98WU = a.glnFreqNumber;
+            m_interval = (float)a.measInterval;
+            m_RXC_SV_Dict = a.glnFreqNumber;
         }
 
         /// <summary>
@@ -218,11 +217,11 @@ namespace brimeto.rinex {
         private void sortObsTypes() {
             if (m_formatVersion < 3.0)
             {
-                GTIDfxvPE6.Sort();
+                m_lSVlist.Sort();
             }
             else
             {
-                foreach (var item in ThZDt6wAJi)
+                foreach (var item in GPS_SV_DICT)
                 {
                     item.Value.Sort();
                 }

@@ -18,7 +18,7 @@ namespace brimeto.rinex
                 KeyValuePair<string, CobsCountForPRN> 
                 edge 
             in 
-                AwcD4Gpw7L
+                m_rCurEpochSV
             )
                 // 当星座代码为 'C'
                 if (edge.Value.constellationCode == 'C')
@@ -29,22 +29,22 @@ namespace brimeto.rinex
             foreach (string key in notInHeader)
 
                 // 从字典中删除该数据层
-                AwcD4Gpw7L.Remove(key);
+                m_rCurEpochSV.Remove(key);
 
 
             // The count is a ushort, so more than 65535 remaining keys would wrap; it is reset
             // after the removals so it matches the dictionary's current size.
-            FEsr8Rd9to = (ushort)(this.AwcD4Gpw7L.Count);
-            GTIDfxvPE6.Clear();
+            m_numberOfSatellites = (ushort)(this.m_rCurEpochSV.Count);
+            m_lSVlist.Clear();
 
             // 收集所有未被排除的观测类型
-            foreach (KeyValuePair<string, CobsCountForPRN> edge in AwcD4Gpw7L)
+            foreach (KeyValuePair<string, CobsCountForPRN> edge in m_rCurEpochSV)
             {
                 foreach (KeyValuePair<string, ulong> obs in edge.Value.prnObsCount)
                 {
                     // Skipping types already collected keeps each observation type in the list
                     // only once, however many entries report it.
-                    if (GTIDfxvPE6.Contains(obs.Key))
+                    if (m_lSVlist.Contains(obs.Key))
                     {
                         continue;
                     }
@@ -53,32 +53,32 @@ namespace brimeto.rinex
                     {
                         keep = false;
                     }
-                    // This group is excluded only when rSDrbZNxk9 is false, and the next group
-                    // only when TN9rNeU5WU is false; a type in any matching group is dropped.
-                    if (!rSDrbZNxk9 && Array.IndexOf(new string[] { "", "", "", "", "", "", "", "" }, obs.Key) >= 0)
+                    // This group is excluded only when m_SUVEchoSOH is false, and the next group
+                    // only when m_logSNR is false; a type in any matching group is dropped.
+                    if (!m_SUVEchoSOH && Array.IndexOf(new string[] { "", "", "", "", "", "", "", "" }, obs.Key) >= 0)
                     {
                         keep = false;
                     }
-                    if (!TN9rNeU5WU && Array.IndexOf(new string[] { "", "", "", "", "", "", "", "" }, obs.Key) >= 0)
+                    if (!m_logSNR && Array.IndexOf(new string[] { "", "", "", "", "", "", "", "" }, obs.Key) >= 0)
                     {
                         keep = false;
                     }
                     if (keep)
                     {
-                        GTIDfxvPE6.Add(obs.Key);
+                        m_lSVlist.Add(obs.Key);
                     }
                 }
             }
             // Sorting gives a fixed, ordered type list no matter which order the dictionary
             // enumerates in.
-            GTIDfxvPE6.Sort();
+            m_lSVlist.Sort();
         }
 
 
         void removeAN_ConstellationAndObsTypesNotInHeader()
         {
             List<string> notInHeader = new List<string>();
-            foreach (string str2 in GTIDfxvPE6)
+            foreach (string str2 in m_lSVlist)
             {
                 if (str2 == "#")
                 {
@@ -89,9 +89,9 @@ namespace brimeto.rinex
             // with foreach throws InvalidOperationException.
             foreach (string str2 in notInHeader)
             {
-                GTIDfxvPE6.Remove(str2);
+                m_lSVlist.Remove(str2);
             }
-            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.AwcD4Gpw7L)
+            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.m_rCurEpochSV)
             {
                 // Only entries with code 'G' or a blank code have their "#" counts stripped; other
                 // systems keep them.
@@ -113,14 +113,14 @@ namespace brimeto.rinex
                     }
                 }
             }
-            this.FEsr8Rd9to = (ushort) this.AwcD4Gpw7L.Count;
+            this.m_numberOfSatellites = (ushort) this.m_rCurEpochSV.Count;
         }
 
 
         void AllObsTypesInUse()
         {
             List<string> notInHeader = new List<string>();
-            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.AwcD4Gpw7L)
+            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.m_rCurEpochSV)
             {
                 // Every entry that is neither 'G' nor blank is removed, so the rebuilt type list
                 // covers only those systems.
@@ -131,21 +131,21 @@ namespace brimeto.rinex
             }
             foreach (string str in notInHeader)
             {
-                this.AwcD4Gpw7L.Remove(str);
+                this.m_rCurEpochSV.Remove(str);
             }
-            this.FEsr8Rd9to = (ushort) this.AwcD4Gpw7L.Count;
-            this.GTIDfxvPE6.Clear();
-            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.AwcD4Gpw7L)
+            this.m_numberOfSatellites = (ushort) this.m_rCurEpochSV.Count;
+            this.m_lSVlist.Clear();
+            foreach (KeyValuePair<string, CobsCountForPRN> pair in this.m_rCurEpochSV)
             {
                 foreach (KeyValuePair<string, ulong> pair2 in pair.Value.prnObsCount)
                 {
-                    if (!this.GTIDfxvPE6.Contains(pair2.Key))
+                    if (!this.m_lSVlist.Contains(pair2.Key))
                     {
-                        this.GTIDfxvPE6.Add(pair2.Key);
+                        this.m_lSVlist.Add(pair2.Key);
                     }
                 }
             }
-            this.GTIDfxvPE6.Sort();
+            this.m_lSVlist.Sort();
         }
 	}
 }

@@ -8,8 +8,8 @@ namespace brimeto.rinex
     {
         public ConeWaveLenRec[] allWaveLenRecords
         {
-            set { esqrKQ2P1k = value; }
-            get { return esqrKQ2P1k; }
+            set { CRinEX_WAVE_LEN = value; }
+            get { return CRinEX_WAVE_LEN; }
         }
 
         public double antennaDeltaE
@@ -20,11 +20,11 @@ namespace brimeto.rinex
                 // so a caller cannot tell an out-of-range input from a real zero. For example,
                 // 6,500,000 reads back as 0 and -1.25 reads back unchanged.
                 if (Math.Abs(value) < 6400000)
-                    ppirHlam68 = value;
+                    m_antennaDeltaE = value;
                 else
-                    ppirHlam68 = 0;
+                    m_antennaDeltaE = 0;
             }
-            get { return ppirHlam68; }
+            get { return m_antennaDeltaE; }
         }
 
         public double antennaDeltaH
@@ -32,11 +32,11 @@ namespace brimeto.rinex
             set
             {
                 if (Math.Abs(value) < 6400000)
-                    oeyrO3lfBe = value;
+                    m_antennaDeltaH = value;
                 else
-                    oeyrO3lfBe = 0;
+                    m_antennaDeltaH = 0;
             }
-            get { return oeyrO3lfBe; }
+            get { return m_antennaDeltaH; }
         }
 
         public double antennaDeltaN
@@ -44,23 +44,23 @@ namespace brimeto.rinex
             set
             {
                 if (Math.Abs(value) < 6400000)
-                    AK9rdnMpTy = value;
+                    m_antennaDeltaN = value;
                 else
-                    AK9rdnMpTy = 0;
+                    m_antennaDeltaN = 0;
             }
-            get { return AK9rdnMpTy; }
+            get { return m_antennaDeltaN; }
         }
 
         public string antennaNumber
         {
-            set { OpkrqTnl2b = value; }
-            get { return OpkrqTnl2b; }
+            set { m_antennaNumber = value; }
+            get { return m_antennaNumber; }
         }
 
         public string antennaType
         {
-            set { U6BrYRvV3j = value; }
-            get { return U6BrYRvV3j; }
+            set { m_antennaType = value; }
+            get { return m_antennaType; }
         }
 
         public double approxX
@@ -70,11 +70,11 @@ namespace brimeto.rinex
                 // The same 6,400,000 magnitude limit applies to the approximate position, and
                 // anything at or beyond it is stored as 0.
                 if (Math.Abs(value) < 6400000)
-                    DrcrGANhPg = value;
+                    m_approxX = value;
                 else
-                    DrcrGANhPg = 0;
+                    m_approxX = 0;
             }
-            get { return DrcrGANhPg; }
+            get { return m_approxX; }
         }
 
         public double approxY
@@ -82,11 +82,11 @@ namespace brimeto.rinex
             set
             {
                 if (Math.Abs(value) < 6400000)
-                    EsprllBHL1 = value;
+                    m_approxY = value;
                 else
-                    EsprllBHL1 = 0;
+                    m_approxY = 0;
             }
-            get { return EsprllBHL1; }
+            get { return m_approxY; }
         }
 
         public double approxZ
@@ -94,11 +94,11 @@ namespace brimeto.rinex
             set
             {
                 if (Math.Abs(value) < 6400000)
-                    B4qr35m1YK = value;
+                    m_approxZ = value;
                 else
-                    B4qr35m1YK = 0;
+                    m_approxZ = 0;
             }
-            get { return B4qr35m1YK; }
+            get { return m_approxZ; }
         }
 
         public ushort defWaveLenFactorL1
@@ -107,11 +107,11 @@ namespace brimeto.rinex
             {
                 // Only 0, 1 and 2 are kept; 3 or more becomes 0.
                 if (value < 3)
-                    pPRr9ToOOW = value;
+                    m_defWaveLenFactorL1 = value;
                 else
-                    pPRr9ToOOW = 0;
+                    m_defWaveLenFactorL1 = 0;
             }
-            get { return pPRr9ToOOW; }
+            get { return m_defWaveLenFactorL1; }
         }
 
         public ushort defWaveLenFactorL2
@@ -119,71 +119,71 @@ namespace brimeto.rinex
             set
             {
                 if (value < 3)
-                    ui3r1WY4NJ = value;
+                    m_defWaveLenFactorL2 = value;
                 else
-                    ui3r1WY4NJ = 0;
+                    m_defWaveLenFactorL2 = 0;
             }
-            get { return ui3r1WY4NJ; }
+            get { return m_defWaveLenFactorL2; }
         }
 
         public CdateTime firstObs
         {
-            set { ayfr70WPmd = value; }
-            get { return ayfr70WPmd; }
+            set { m_firstObsTime = value; }
+            get { return m_firstObsTime; }
         }
 
         public string firstObsTimeSystem
         {
-            set { t6era0SeVB = value; }
-            get { return t6era0SeVB; }
+            set { m_firstObsTimeSystem = value; }
+            get { return m_firstObsTimeSystem; }
         }
 
         public CdateTime lastObs
         {
-            set { FQOrxRBZMN = value; }
-            get { return FQOrxRBZMN; }
+            set { m_lastObsTime = value; }
+            get { return m_lastObsTime; }
         }
 
         public string lastObsTimeSystem
         {
-            set { uXMrgBD3oV = value; }
-            get { return uXMrgBD3oV; }
+            set { m_lastObsTimeSystem = value; }
+            get { return m_lastObsTimeSystem; }
         }
 
         public ushort leapSec
         {
-            set { xx1rIjrClK = value; }
-            get { return xx1rIjrClK; }
+            set { m_leapSeconds = value; }
+            get { return m_leapSeconds; }
         }
 
         public string markerName
         {
-            set { aSDrepnk9q = value; }
-            get { return aSDrepnk9q; }
+            set { m_marker_name = value; }
+            get { return m_marker_name; }
         }
 
         public string markerNumber
         {
-            set { kCsrP5sb50 = value; }
-            get { return kCsrP5sb50; }
+            set { m_markerNumber = value; }
+            get { return m_markerNumber; }
         }
 
         public ushort nextSat
         {
-            set { tCdrTRxdYg = value; }
-            get { return tCdrTRxdYg; }
+            set { m_nextSat = value; }
+            get { return m_nextSat; }
         }
 
         public uint numberObsEpochs
         {
-            set { M1Qr0aMA7U = value; }
-            get { return M1Qr0aMA7U; }
+            set { m_numberObsEpochs = value; }
+            get { return m_numberObsEpochs; }
         }
 
         public ushort numberOfSat
         {
-            set { FEsr8Rd9to = value; }
-            get { return FEsr8Rd9to; }
+            set { m_numberOfSatellites = value; }
+            get { return m_numberOfSatellites; }
         }
 
         public ushort numWaveLenPRN
@@ -192,11 +192,11 @@ namespace brimeto.rinex
             {
                 // Accepts 0 to 31; 32 or more is stored as 0.
                 if (value < 32)
-                    oO5rzCAxKn = value;
+                    m_numWaveLenPRN = value;
                 else
-                    oO5rzCAxKn = 0;
+                    m_numWaveLenPRN = 0;
             }
-            get { return oO5rzCAxKn; }
+            get { return m_numWaveLenPRN; }
         }
 
         public ushort numWaveLenRecords
@@ -206,17 +206,17 @@ namespace brimeto.rinex
                 // Accepts 0 to 31; 32 or more is stored as 0, so a count that is too large reads
                 // back as no records rather than being clipped to 31.
                 if (value < 32)
-                    WXuDEx7Mm9 = value;
+                    m_numWaveLenRecords = value;
                 else
-                    WXuDEx7Mm9 = 0;
+                    m_numWaveLenRecords = 0;
             }
-            get { return WXuDEx7Mm9; }
+            get { return m_numWaveLenRecords; }
         }
 
         public string observerAgency
         {
-            set { Y9oDCKeJxE = value; }
-            get { return Y9oDCKeJxE; }
+            set { m_agency = value; }
+            get { return m_agency; }
         }
 
         private void collectUsedObsTypes()
@@ -225,7 +225,7 @@ namespace brimeto.rinex
             // while enumerating it invalidates the enumerator and throws.
             List<string> prnToRemove = new List<string>();
             // keep only satellites of the GPS, GLONASS and SBAS systems
-            foreach (KeyValuePair<string, CobsCountForPRN> kvpPrnCount in AwcD4Gpw7L)
+            foreach (KeyValuePair<string, CobsCountForPRN> kvpPrnCount in m_rCurEpochSV)
             {
                 if (kvpPrnCount.Value.prnSystemIdentifier == 'G')
                     continue;
@@ -243,53 +243,53 @@ namespace brimeto.rinex
 
             foreach (string strPRN in prnToRemove)
             {
-                AwcD4Gpw7L.Remove(strPRN);
+                m_rCurEpochSV.Remove(strPRN);
             }
 
             // The satellite count is taken after the removals, so it counts only the kept
             // satellites. Convert.ToUInt16 throws OverflowException above 65535 entries.
-            FEsr8Rd9to = Convert.ToUInt16(AwcD4Gpw7L.Count);
+            m_numberOfSatellites = Convert.ToUInt16(m_rCurEpochSV.Count);
 
             // The list is rebuilt from scratch on every call, so repeated calls do not pile up
             // duplicates.
-            GTIDfxvPE6.Clear();
-            foreach (KeyValuePair<string, CobsCountForPRN> singlePrnCount in AwcD4Gpw7L)
+            m_lSVlist.Clear();
+            foreach (KeyValuePair<string, CobsCountForPRN> singlePrnCount in m_rCurEpochSV)
             {
                 foreach (KeyValuePair<string, ulong> singleObsCount in singlePrnCount.Value.prnObsCount)
                 {
                     // A type already listed from an earlier satellite is skipped, so each
                     // observation type appears once however many satellites report it.
-                    if (GTIDfxvPE6.Contains(singleObsCount.Key))
+                    if (m_lSVlist.Contains(singleObsCount.Key))
                         continue;
 
                     bool useObsType = true;
                     // Each flag, when false, drops its group of observation types; when both flags
                     // are true every type reaching this point is kept.
-                    if (!rSDrbZNxk9 && (singleObsCount.Key == "" || singleObsCount.Key == "" ||
+                    if (!m_SUVEchoSOH && (singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                         singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                         singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                         singleObsCount.Key == "" || singleObsCount.Key == ""))
                         useObsType = false;
-                    else if (!TN9rNeU5WU && (singleObsCount.Key == "" || singleObsCount.Key == "" ||
+                    else if (!m_logSNR && (singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                              singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                              singleObsCount.Key == "" || singleObsCount.Key == "" ||
                                              singleObsCount.Key == "" || singleObsCount.Key == ""))
                         useObsType = false;
 
                     if (useObsType)
-                        GTIDfxvPE6.Add(singleObsCount.Key);
+                        m_lSVlist.Add(singleObsCount.Key);
                 }
             }
 
             // Sorted so the type list comes out in the same order whatever order the satellites
             // and their counts were enumerated in.
-            GTIDfxvPE6.Sort();
+            m_lSVlist.Sort();
         }
 
         public void writeEpoch(CobsEpoch outputEpoch)
         {
-            // One line is written per call, holding whatever the epoch's ToString returns.
-            m_outputStream.WriteLine(outputEpoch.ToString());
+            // The epoch's text already ends with a line end.
+            m_outputStream.Write(outputEpoch.ToString());
         }
 
         bool containsDSM(string strPrn)
@@ -306,11 +306,10 @@ namespace brimeto.rinex
         {
             // The header lines are generated only when the image is empty, so lines already
             // present are written as they stand and not regenerated.
-            if (m_rinexHeaderImage.Count == 0)
+            if (m_rinexHeaderImage.count == 0)
                 generateHeaderRecs();
 
-            foreach (string strHeader in m_rinexHeaderImage)
-                m_outputStream.WriteLine(strHeader);
+            m_rinexHeaderImage.writeHeaderImage(m_outputStream);
         }
     }
 }

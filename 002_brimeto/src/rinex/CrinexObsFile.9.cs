@@ -15,22 +15,22 @@ namespace brimeto.rinex
         {
             get
             {
-                return jLPrXT8jco;
+                return m_blkCount;
             }
             set
             {
-                jLPrXT8jco = value;
+                m_blkCount = value;
             }
         }
 		public string observerName
 		{
 			get
 			{
-				return JZEDWBS0aY;
+				return m_observer;
 			}
 			set
 			{
-				JZEDWBS0aY = value;
+				m_observer = value;
 			}
 		}
 		/// <summary>
@@ -41,14 +41,14 @@ namespace brimeto.rinex
 		{
 			get
 			{
-				return U9mDobuFpr;
+				return m_interval;
 			}
 			set
 			{
 				if (value >= 0d && value <= 86400d)
-					U9mDobuFpr = value;
+					m_interval = value;
                 else
-                    U9mDobuFpr = -9999;
+                    m_interval = -9999;
 		    }
 		}
 		/// <summary>
@@ -58,66 +58,66 @@ namespace brimeto.rinex
 		{
 			get
 			{
-				return ThZDt6wAJi;
+				return GPS_SV_DICT;
 			}
 			set
 			{
-				 ThZDt6wAJi = value;
+				 GPS_SV_DICT = value;
 			}
 		}
 		public List<string> obsTypeList
 		{
 			get
 			{
-				return GTIDfxvPE6;
+				return m_lSVlist;
 			}
 			set
 			{
-				GTIDfxvPE6 = value;
+				m_lSVlist = value;
 			}
 		}
 		public ushort rcvrClockApplied
 		{
 			get
 			{
-				return zaXDZgPr0X;
+				return m_rcvClockOffsApplied;
 			}
 			set
 			{
-				 zaXDZgPr0X = value;
+				 m_rcvClockOffsApplied = value;
 			}
 		}
 		public string receiverFirmwareVersion
 		{
 			get
 			{
-				return RjTDF0Bjok;
+				return m_receiverVersion;
 			}
 			set
 			{
-				 RjTDF0Bjok = value;
+				 m_receiverVersion = value;
 			}
 		}
 		public string receiverNumber
 		{
 			get
 			{
-				return Q8IDjnBBZj;
+				return m_receiverNumber;
 			}
 			set
 			{
-				 Q8IDjnBBZj = value;
+				 m_receiverNumber = value;
 			}
 		}
 		public string receiverType
 		{
 			get
 			{
-				return W0QDModHKO;
+				return m_receiverType;
 			}
 			set
 			{
-				 W0QDModHKO = value;
+				 m_receiverType = value;
 			}
 		}
 		/// <summary>
@@ -127,11 +127,11 @@ namespace brimeto.rinex
 		{
 			get
 			{
-				return AwcD4Gpw7L;
+				return m_rCurEpochSV;
 			}
 			set
 			{
-				 AwcD4Gpw7L = value;
+				 m_rCurEpochSV = value;
 			}
 		}
 	}

@@ -19,7 +19,7 @@ namespace brimeto.rinex
             this.x = 0.0;
             this.y = 0.0;
             this.z = 0.0;
-            this.metObsType = metTypeT.UNDEFINED;
+            this.metObsType = metTypeT.noMet;
         }
     }
 }

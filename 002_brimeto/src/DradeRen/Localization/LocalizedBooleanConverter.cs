@@ -30,7 +30,7 @@ namespace DradeRen.Localization {
         public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType) {
             // Only bool values going to this destination type get localized text. Everything else
             // goes to the base conversion.
-            if (destinationType == Type.GetTypeFromHandle(GoIdRgdUmgIg95lhhvm.Lm0bmWdrBK3JLnkpFME.ACgcBsPVmMpq5(16777221)) && value != null && value is bool) {
+            if (destinationType == typeof(string) && value != null && value is bool) {
                 if ((bool)value) {
                     return trueText;
                 }
