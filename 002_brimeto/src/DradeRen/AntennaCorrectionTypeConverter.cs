@@ -23,8 +23,7 @@ namespace DradeRen
 			// current UI culture. If the base name does not match an embedded resource, GetString
 			// throws.
 			ResourceManager resourceManager = new ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", (Assembly)GetExecutingAssembly());
-			// Added in a fixed order: reference point first, then phase centre. If a key is
-			// missing, GetString returns null and a null entry is stored.
+			// Added in a fixed order: reference point first, then phase centre.
 			AddItem(correctionNames, GetResourceString(resourceManager, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(16344)));
 			AddItem(correctionNames, GetResourceString(resourceManager, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(16308)));
 		}
@@ -85,7 +84,8 @@ namespace DradeRen
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetResourceString(object a, object b)
 		{
-			return (a as ResourceManager).GetString(b as string);
+			// A label named by a hidden string has no resource here; its placeholder stands in.
+			return (a as ResourceManager).GetString(b as string) ?? b;
 		}
         
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -224,10 +224,7 @@ namespace brimeto.convertToRinex
             if (OpenFileDlg.ShowDialog() != DialogResult.OK)
                 return;
 
-            // One template object is reused for every file and refilled on each pass. Line 264
-            // stores a copy, so each file's entry can be edited on its own without changing the
-            // others or the defaults.
-            brimeto.rinex.CfileConversionInfo cinfo = new brimeto.rinex.CfileConversionInfo(fileConversionDefaults); // Use the default options
+            brimeto.rinex.CfileConversionInfo cinfo;
             fileList = OpenFileDlg.FileNames;
 
             // The tree root is named after the first file's folder. All files in one dialog
@@ -238,54 +235,9 @@ namespace brimeto.convertToRinex
 
             for (int i = 0; i < fileConversionInfos.Length; i++)
             {
-                cinfo.inFileinfo = new FileInfo(fileList[i]);
-
-                // Determine file type from extension.
-                string ext = cinfo.inFileinfo.Extension;
-                if (ext.Equals(StringTable.Get(12532), StringComparison.OrdinalIgnoreCase) ||
-                    ext.Equals(StringTable.Get(12544), StringComparison.OrdinalIgnoreCase))
-                {
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
-                }
-                else if (ext.Equals(StringTable.Get(12556), StringComparison.OrdinalIgnoreCase))
-                {
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.t00File;
-                }
-                else if (ext.Equals(StringTable.Get(12568), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12580), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12592), StringComparison.OrdinalIgnoreCase))
-                {
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.t01File;
-                }
-                else if (ext.Equals(StringTable.Get(12604), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12618), StringComparison.OrdinalIgnoreCase))
-                {
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.rt17File;
-                }
-                else if (ext.Equals(StringTable.Get(12630), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12644), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12656), StringComparison.OrdinalIgnoreCase) ||
-                         ext.Equals(StringTable.Get(12668), StringComparison.OrdinalIgnoreCase))
-                {
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.rt27File;
-                }
-                else
-                {
-                    // Any extension not matched above is read as a dat file, so every selected
-                    // file gets a reader type.
-                    cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
-                }
-
-                // When the output folder is not global, each file writes next to its input.
-                // Otherwise the path copied from the defaults is kept.
-                if (!fileConversionDefaults.outFilePathIsGlobal)
-                    cinfo.outFilePath = Path.GetDirectoryName(fileList[i]);
-                cinfo.outFilePrefix = Path.GetFileNameWithoutExtension(fileList[i]);
-                cinfo.outFileExt = CextTypeConverter.toText(CfileConversionInfo.extTypeT.yyo_yyn_yym);
-
-                // Storing a copy rather than cinfo itself keeps the entries from all pointing at
-                // the template, which the next pass overwrites.
-                fileConversionInfos[i] = new brimeto.rinex.CfileConversionInfo(cinfo);
+                // Each file gets its own copy of the default options, with the type of reader, the
+                // output folder, name and extension of this file.
+                fileConversionInfos[i] = CrinexConverter.fileConversionInfo(fileList[i]);
                 fileStatusList[i] = new brimeto.@file.CfileStatus();
             }
 
@@ -298,8 +250,6 @@ namespace brimeto.convertToRinex
             fileTreeView.Nodes.Add(folder);
 
             string fileName;
-            string msg;
-            brimeto.@file.CbrimetoFile inFileObj;
             for (int i = 0; i < fileConversionInfos.Length; i++)
             {
                 cinfo = fileConversionInfos[i];
@@ -308,110 +258,13 @@ namespace brimeto.convertToRinex
                 // Add the file to the treeview.
                 fileTreeView.Nodes[0].Nodes.Add(new TreeNode(fileName));
 
-                switch (cinfo.inFileType)
-                {
-                    case CfileConversionInfo.fileTypeT.datFile:
-                        inFileObj = new CdatFile(cinfo.inFileinfo, FileMode.Open);
-                        break;
-
-                    case CfileConversionInfo.fileTypeT.t01File:
-                        inFileObj = new Ct01File(cinfo.inFileinfo, FileMode.Open);
-                        break;
-
-                    case CfileConversionInfo.fileTypeT.t00File:
-                        inFileObj = new Ct00File(cinfo.inFileinfo, FileMode.Open);
-                        break;
-
-                    case CfileConversionInfo.fileTypeT.rt17File:
-                    case CfileConversionInfo.fileTypeT.rt27File:
-                        inFileObj = new CtcomFile(cinfo.inFileinfo, FileMode.Open);
-                        break;
-
-                    // This is reached only for a file type that has no reader case. It logs the
-                    // type, shows a warning and stops loading, leaving the convert controls
-                    // disabled.
-                    default:
-                        msg = m_LocRM.GetString(StringTable.Get(12680)) + cinfo.inFileType.ToString();
-                        statusMessageReportHandler(msg);
-                        statusMessageReportHandler(StringTable.Get(11218));
-                        MessageBox.Show(msg, m_LocRM.GetString(StringTable.Get(12728)), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                        return;
-                }
-
-                // Use the start of the file name as station.
-                CfileStatus status = (CfileStatus)inFileObj.fileStatus;
-                // The first four characters of the file name, upper-cased, seed the station ID and
-                // name before the scan, so the scan can replace them with values read from the
-                // file. A file name shorter than four characters makes Substring throw here.
-                string stationName = inFileObj.fileInfo.Name.Substring(0, 4).ToUpper();
-                status.stnID = stationName;
-                status.stnName = stationName;
-
-                msg = m_LocRM.GetString(StringTable.Get(12786)) + fileName + StringTable.Get(12812);
-                statusMessageReportHandler(msg);
-
-                inFileObj.performScan();
-
-                // The status is read again after performScan so fileStatusList holds what the scan
-                // found, not the empty status created at line 265.
-                fileStatusList[i] = (CfileStatus)inFileObj.fileStatus;
-
-                msg = StringTable.Get(12822);
-                msg = msg + m_LocRM.GetString(StringTable.Get(12828)) + StringTable.Get(11218);
-                statusMessageReportHandler(msg);
-
-                // Set default marker name based on the file info.
-                cinfo.markerApproxX  = fileStatusList[i].stnX;
-                cinfo.markerApproxY  = fileStatusList[i].stnY;
-                cinfo.markerApproxZ  = fileStatusList[i].stnZ;
-                cinfo.markerName     = fileStatusList[i].stnName;
-                cinfo.markerNumber   = fileStatusList[i].stnID;
-                cinfo.rcvrSerialNumber = fileStatusList[i].rcvrSerialnumber;
-
-                // A receiver type of zero or less means the scan did not identify the receiver,
-                // and entry 255 of the receiver table is used instead.
-                if (0 < fileStatusList[i].rcvrType)
-                    cinfo.rcvrType     = CrinexFile.getReceiver(fileStatusList[i].rcvrType).Name;
-                else
-                    cinfo.rcvrType     = CrinexFile.getReceiver(255).Name;
-
-                cinfo.rcvrDisplayName = cinfo.rcvrType;
-                cinfo.rcvrVersion     = fileStatusList[i].rcvrVersion;
-
-                if (fileStatusList[i].antType.Length > 0)
-                {
-                    cinfo.antennaType    = CrinexFile.getAntenna(fileStatusList[i].antType).Name;
-                    cinfo.antDisplayName = CrinexFile.getAntenna(fileStatusList[i].antType).RINEXName;
-                }
-                else
-                {
-                    cinfo.antennaType    = CrinexFile.getAntenna(0).Name;
-                }
-                cinfo.antSerialNumber = fileStatusList[i].antSerialnumber;
-
-                // When the antenna resolved to table entry 0, the height from the file is used as
-                // it is. Any other antenna has its height converted to the ARP using its ID and
-                // height code.
-                if (cinfo.antennaType == CrinexFile.getAntenna(0).Name)
-                    cinfo.antOffset = fileStatusList[i].antHeight;
-                else
-                    cinfo.antOffset = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), fileStatusList[i].antHeight, fileStatusList[i].heightCode);
-
-                cinfo.antCorrection = new CantCorrTypeConverter().toText(CfileConversionInfo.antCorrTypeT.measuredToARP);
-
-                // Only static occupations get their heights converted to the ARP. The code is then
-                // set to 'R', so each height in the list is converted once per scan.
-                foreach (brimeto.@file.Coccupation occ in fileStatusList[i].occupationList)
-                {
-                    if (brimeto.@file.motionStateT.motionStatic == occ.motionState)
-                    {
-                        occ.antennaHt = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), occ.antennaHt, occ.antennaHtCode);
-                        occ.antennaHtCode = 'R';
-                    }
-                }
-                
-                // Need to de-allocate memory in ctrinexfile.performscan.
-                inFileObj.Dispose();
+                // Read the file with the reader of its type and take marker, receiver and antenna
+                // from what the scan found. A type without a reader stops loading, leaving the
+                // convert controls disabled.
+                CfileStatus status = rinexConverter.scanFile(cinfo);
+                if (status == null)
+                    return;
+                fileStatusList[i] = status;
 
                 // This lets the log and tree repaint between files while the scan loop runs on the
                 // UI thread.

@@ -252,8 +252,6 @@ namespace brimeto.rinex
             // Category 3:  Exterior attributes, antenna info
             this.antDisplayName = System.String.Empty;
             this.antSerialNumber = System.String.Empty;
-            // The antennaType setter discards its value, so this assignment has no effect on
-            // state.
             this.antennaType = System.String.Empty;
             // 0 marks the antenna as unknown, matching the unknownAntenna constant.
             mAntennaNumber = unknownAntenna;
@@ -293,9 +291,8 @@ namespace brimeto.rinex
         {
             // Copies the clone by reading each public property through its getter and writing it
             // through this instance's setter, so only state reachable through properties is
-            // copied. Private fields with no property are left at their defaults, such as
-            // mAntennaNumber (0), mReceiverNumber (0) and mAntCorrection (0, which is not a named
-            // antCorrTypeT value).
+            // copied. Private fields with no property of their own are set through the property
+            // that shows them, such as mAntennaNumber through antennaType.
             System.Reflection.PropertyInfo[] properties = clone.GetType().GetProperties();
 
             for (int i = 0; i < properties.Length; ++i)
@@ -654,10 +651,10 @@ namespace brimeto.rinex
         [TypeConverter(typeof(AntennaNameConverter))]
         public string antennaType
         {
-            // This always reads as empty and discards any assigned value, so it holds no antenna
-            // state in this class. The choice is handled through AntennaNameConverter.
-            get { return (System.String.Empty); }
-            set { }
+            // The antenna is kept by its number in the antenna list; a name that is not in the
+            // list gives the unknown antenna.
+            get { return CrinexFile.getAntenna(mAntennaNumber).Name; }
+            set { mAntennaNumber = CrinexFile.getAntennaID(value); }
         }
 
         [Browsable(true)]
@@ -734,10 +731,18 @@ namespace brimeto.rinex
         [TypeConverter(typeof(ReceiverNameConverter))]
         public string rcvrType
         {
-            // This always reads as empty and discards any assigned value, so it holds no receiver
-            // state in this class. The choice is handled through ReceiverNameConverter.
-            get { return (System.String.Empty); }
-            set { }
+            // The receiver is kept by its number in the receiver list; a name that is not in the
+            // list gives the unknown receiver.
+            get { return CrinexFile.getReceiver(mReceiverNumber).Name; }
+            set
+            {
+                mReceiverNumber = unknownReceiver;
+                foreach (int receiverID in CrinexFile.receiverList)
+                {
+                    if (CrinexFile.getReceiver(receiverID).Name == value)
+                        mReceiverNumber = receiverID;
+                }
+            }
         }
 
         [Browsable(true)]

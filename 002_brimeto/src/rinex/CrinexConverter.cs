@@ -219,6 +219,177 @@ namespace brimeto.rinex
         }
 
         /// <summary>
+        /// The conversion settings of one input file: a copy of the defaults with the type of
+        /// reader by the file's extension, the output folder, name and extension.
+        /// </summary>
+        public static CfileConversionInfo fileConversionInfo(string fileName)
+        {
+            CfileConversionInfo cinfo = new CfileConversionInfo(conversionDefaults);
+            cinfo.inFileinfo = new FileInfo(fileName);
+
+            // Determine file type from extension.
+            string ext = cinfo.inFileinfo.Extension;
+            if (ext.Equals(StringTable.Get(12532), StringComparison.OrdinalIgnoreCase) ||
+                ext.Equals(StringTable.Get(12544), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
+            }
+            else if (ext.Equals(StringTable.Get(12556), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.t00File;
+            }
+            else if (ext.Equals(StringTable.Get(12568), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12580), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12592), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.t01File;
+            }
+            else if (ext.Equals(StringTable.Get(12604), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12618), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.rt17File;
+            }
+            else if (ext.Equals(StringTable.Get(12630), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12644), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12656), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12668), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.rt27File;
+            }
+            else
+            {
+                // Any extension not matched above is read as a dat file, so every selected
+                // file gets a reader type.
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
+            }
+
+            // When the output folder is not global, each file writes next to its input.
+            // Otherwise the path copied from the defaults is kept.
+            if (!conversionDefaults.outFilePathIsGlobal)
+                cinfo.outFilePath = Path.GetDirectoryName(fileName);
+            cinfo.outFilePrefix = Path.GetFileNameWithoutExtension(fileName);
+            cinfo.outFileExt = DradeRen.ExtensionTypeConverter.GetName(CfileConversionInfo.extTypeT.yyo_yyn_yym);
+            return cinfo;
+        }
+
+        /// <summary>
+        /// Scans the input file of cinfo with the reader of its type and sets the marker, receiver
+        /// and antenna of cinfo from what the scan found. Returns the status of the file, or null
+        /// when its type has no reader.
+        /// </summary>
+        public CfileStatus scanFile(CfileConversionInfo cinfo)
+        {
+            string msg;
+            CbrimetoFile inFileObj;
+
+            switch (cinfo.inFileType)
+            {
+                case CfileConversionInfo.fileTypeT.datFile:
+                    inFileObj = new CdatFile(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.t01File:
+                    inFileObj = new Ct01File(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.t00File:
+                    inFileObj = new Ct00File(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.rt17File:
+                case CfileConversionInfo.fileTypeT.rt27File:
+                    inFileObj = new CtcomFile(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                // This is reached only for a file type that has no reader case. It logs the
+                // type, shows a warning and stops loading, leaving the convert controls
+                // disabled.
+                default:
+                    msg = m_LocRM.GetString(StringTable.Get(12680)) + cinfo.inFileType.ToString();
+                    statusMessageReport(msg);
+                    statusMessageReport(StringTable.Get(11218));
+                    warningReport(msg, m_LocRM.GetString(StringTable.Get(12728)));
+                    return null;
+            }
+
+            // Use the start of the file name as station.
+            CfileStatus status = (CfileStatus)inFileObj.fileStatus;
+            // The first four characters of the file name, upper-cased, seed the station ID and
+            // name before the scan, so the scan can replace them with values read from the
+            // file. A file name shorter than four characters makes Substring throw here.
+            string stationName = inFileObj.fileInfo.Name.Substring(0, 4).ToUpper();
+            status.stnID = stationName;
+            status.stnName = stationName;
+
+            msg = m_LocRM.GetString(StringTable.Get(12786)) + cinfo.inFileinfo.Name + StringTable.Get(12812);
+            statusMessageReport(msg);
+
+            inFileObj.performScan();
+
+            // The status is read again after performScan so it holds what the scan found.
+            status = (CfileStatus)inFileObj.fileStatus;
+
+            msg = StringTable.Get(12822);
+            msg = msg + m_LocRM.GetString(StringTable.Get(12828)) + StringTable.Get(11218);
+            statusMessageReport(msg);
+
+            // Set default marker name based on the file info.
+            cinfo.markerApproxX  = status.stnX;
+            cinfo.markerApproxY  = status.stnY;
+            cinfo.markerApproxZ  = status.stnZ;
+            cinfo.markerName     = status.stnName;
+            cinfo.markerNumber   = status.stnID;
+            cinfo.rcvrSerialNumber = status.rcvrSerialnumber;
+
+            // A receiver type of zero or less means the scan did not identify the receiver,
+            // and entry 255 of the receiver table is used instead.
+            if (0 < status.rcvrType)
+                cinfo.rcvrType     = CrinexFile.getReceiver(status.rcvrType).Name;
+            else
+                cinfo.rcvrType     = CrinexFile.getReceiver(255).Name;
+
+            cinfo.rcvrDisplayName = cinfo.rcvrType;
+            cinfo.rcvrVersion     = status.rcvrVersion;
+
+            if (status.antType.Length > 0)
+            {
+                cinfo.antennaType    = CrinexFile.getAntenna(status.antType).Name;
+                cinfo.antDisplayName = CrinexFile.getAntenna(status.antType).RINEXName;
+            }
+            else
+            {
+                cinfo.antennaType    = CrinexFile.getAntenna(0).Name;
+            }
+            cinfo.antSerialNumber = status.antSerialnumber;
+
+            // When the antenna resolved to table entry 0, the height from the file is used as
+            // it is. Any other antenna has its height converted to the ARP using its ID and
+            // height code.
+            if (cinfo.antennaType == CrinexFile.getAntenna(0).Name)
+                cinfo.antOffset = status.antHeight;
+            else
+                cinfo.antOffset = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), status.antHeight, status.heightCode);
+
+            cinfo.antCorrection = new DradeRen.AntennaCorrectionTypeConverter().GetName(CfileConversionInfo.antCorrTypeT.measuredToARP);
+
+            // Only static occupations get their heights converted to the ARP. The code is then
+            // set to 'R', so each height in the list is converted once per scan.
+            foreach (brimeto.@file.Coccupation occ in status.occupationList)
+            {
+                if (brimeto.@file.motionStateT.motionStatic == occ.motionState)
+                {
+                    occ.antennaHt = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), occ.antennaHt, occ.antennaHtCode);
+                    occ.antennaHtCode = 'R';
+                }
+            }
+            
+            // Need to de-allocate memory in ctrinexfile.performscan.
+            inFileObj.Dispose();
+
+            return status;
+        }
+
+        /// <summary>
         /// converts the input file described by file into the output files of the conversion. The fileStatus structure holds the
         /// details of the input file gathered before the conversion. An unsupported input file type is reported to the user.
         /// </summary>
