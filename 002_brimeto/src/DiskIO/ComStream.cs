@@ -2,6 +2,7 @@ using System;
 using Brimeto.DiskIO.StructuredStorage;
 using System.Runtime.InteropServices;
 using System.IO;
+using STATSTG = Brimeto.DiskIO.StructuredStorage.STATSTG;
 
 namespace Brimeto.DiskIO
 {

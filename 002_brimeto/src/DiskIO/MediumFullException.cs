@@ -9,5 +9,9 @@ namespace Brimeto.DiskIO
     [Serializable]
     public class MediumFullException : IOException
     {
+        /// <summary>
+        /// Carries the message and the storage error that caused it.
+        /// </summary>
+        public MediumFullException(string message, Exception innerException) : base(message, innerException) {}
     }
 }

@@ -432,7 +432,7 @@ namespace Brimeto.DiskIO
 						// Class custom attribute must be defined.
 						if (    typeof (IOptionsPage).IsAssignableFrom (OptionType)
 							&&  OptionType.IsSubclassOf (typeof (OptionsPage))
-							&&  OptionType.IsDefined(typeof (HasPageAttribute), false))
+							&&  OptionType.IsDefined(typeof (OptionsPageAttribute), false))
 						{
 							System.Reflection.ConstructorInfo ci = OptionType.GetConstructor(System.Type.EmptyTypes);
 							if (ci == null)

@@ -14,5 +14,9 @@ namespace Brimeto.DiskIO
     /// </summary>
     public class ShareViolationException : System.IO.IOException
     {
+        /// <summary>
+        /// Carries the message and the storage error that caused it.
+        /// </summary>
+        public ShareViolationException(string message, Exception innerException) : base(message, innerException) {}
     }
 }

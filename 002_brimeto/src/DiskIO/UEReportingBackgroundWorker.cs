@@ -24,7 +24,7 @@ namespace Brimeto.DiskIO
             {
 				// Reports the error while still on the worker thread, then rethrows so the
 				// exception still reaches RunWorkerCompleted through e.Error.
-				Utilities.BackgroundThreadExceptionReporter.Unhandled(ex);
+				BackgroundThreadExceptionReporter.Unhandled(ex);
                 throw;
             }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.InteropServices;
+using strings = THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl;
 
 
 

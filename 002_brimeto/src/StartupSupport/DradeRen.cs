@@ -195,6 +195,7 @@ namespace Brimeto.DiskIO
     [Flags]
     public enum ShareMode : uint
     {
+        None = 0u,
         FILE_SHARE_READ = 1u,
         FILE_SHARE_WRITE = 2u,
         FILE_SHARE_DELETE = 4u
@@ -230,6 +231,44 @@ namespace Brimeto.DiskIO
 
 namespace Brimeto.DiskIO.StructuredStorage
 {
+    /// <summary>
+    /// COM enumerator of the elements of a storage (IUnknown-derived, bound by vtable slot). Next is
+    /// the first slot; Skip, Reset and Clone follow it and are not called here.
+    /// </summary>
+    [ComImport]
+    [Guid("0000000d-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IEnumSTATSTG
+    {
+        [PreserveSig]
+        int Next([In] uint celt, [Out, MarshalAs(UnmanagedType.LPArray)] STATSTG[] rgelt, out int pceltFetched);
+    }
+
+    /// <summary>
+    /// COM interface of a storage object, bound by vtable slot like IStream. The members keep the
+    /// native order up to EnumElements; the slots after it are not called here and are left out.
+    /// </summary>
+    [ComImport]
+    [Guid("0000000b-0000-0000-C000-000000000046")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+    public interface IStorage
+    {
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IStream CreateStream([In, MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In, MarshalAs(UnmanagedType.U4)] STGM grfMode, [In] int reserved1, [In] int reserved2);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IStream OpenStream([In, MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In] int reserved1, [In, MarshalAs(UnmanagedType.U4)] STGM grfMode, [In] int reserved2);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IStorage CreateStorage([In, MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In, MarshalAs(UnmanagedType.U4)] STGM grfMode, [In] int reserved1, [In] int reserved2);
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IStorage OpenStorage([In, MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In, MarshalAs(UnmanagedType.Interface)] IStorage pstgPriority, [In, MarshalAs(UnmanagedType.U4)] STGM grfMode, [In] IntPtr snbExclude, [In] int reserved);
+        void CopyTo([In] int ciidExclude, [In] IntPtr rgiidExclude, [In] IntPtr snbExclude, [In, MarshalAs(UnmanagedType.Interface)] IStorage pstgDest);
+        void MoveElementTo([In, MarshalAs(UnmanagedType.LPWStr)] string pwcsName, [In, MarshalAs(UnmanagedType.Interface)] IStorage pstgDest, [In, MarshalAs(UnmanagedType.LPWStr)] string pwcsNewName, [In, MarshalAs(UnmanagedType.U4)] STGMOVE grfFlags);
+        void Commit([In, MarshalAs(UnmanagedType.U4)] STGC grfCommitFlags);
+        void Revert();
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IEnumSTATSTG EnumElements([In] int reserved1, [In] int reserved2, [In] int reserved3);
+    }
+
     /// <summary>
     /// This is a COM interface derived from IUnknown, so calls bind by vtable slot. Keep the method
     /// order and signatures exactly as declared, and never insert or reorder members.
@@ -308,6 +347,20 @@ namespace Brimeto.DiskIO.StructuredStorage
         STGFMT_FILE = 3u,
         STGFMT_ANY = 4u,
         STGFMT_DOCFILE = 5u
+    }
+
+    /// <summary>
+    /// Storage access and sharing flags, combined with OR. STGM_DIRECT and the read flag are both
+    /// zero, so STGM_DIRECT alone opens read-only.
+    /// </summary>
+    [Flags]
+    public enum STGM : uint
+    {
+        STGM_DIRECT = 0u,
+        STGM_WRITE = 1u,
+        STGM_READWRITE = 2u,
+        STGM_SHARE_EXCLUSIVE = 16u,
+        STGM_CREATE = 4096u
     }
 
     public enum STGMOVE : uint

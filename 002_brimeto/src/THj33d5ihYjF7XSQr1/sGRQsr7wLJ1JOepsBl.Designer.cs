@@ -41,6 +41,24 @@ namespace THj33d5ihYjF7XSQr1 {
             }
         }
         
+        internal static string AccessDenied_Folder {
+            get {
+                return ResourceManager.GetString("AccessDenied_Folder", resourceCulture);
+            }
+        }
+        
+        internal static string DirectoryNull {
+            get {
+                return ResourceManager.GetString("DirectoryNull", resourceCulture);
+            }
+        }
+        
+        internal static string DiskFull {
+            get {
+                return ResourceManager.GetString("DiskFull", resourceCulture);
+            }
+        }
+        
         internal static string strAbout {
             get {
                 return ResourceManager.GetString("strAbout", resourceCulture);
