@@ -326,7 +326,7 @@ namespace Brimeto.DiskIO
                 //catch everything else
                 default :
                     throw new System.IO.IOException(
-                        String.Format("Exception fom HRESULT: 0x{0:X}.", fileName), e);
+                        String.Format("Exception fom HRESULT: 0x{0:X}.", e.ErrorCode), e);
             }
         }
 
@@ -378,7 +378,7 @@ namespace Brimeto.DiskIO
                 //catch everything else
                 default :
                     throw new System.IO.IOException(
-                        String.Format("Exception fom HRESULT: 0x{0:X}.", fileName), e);
+                        String.Format("Exception fom HRESULT: 0x{0:X}.", e.ErrorCode), e);
             }
         }
     }

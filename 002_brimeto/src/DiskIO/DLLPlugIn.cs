@@ -119,16 +119,11 @@ namespace Brimeto.DiskIO {
       if (_Methods.ContainsKey(typeof(T)) == false) {
         try {
           var DLLStruct = new DLLPLUGINSTRUCT();
-          // GetProcAddress returns zero when the export is missing, and that zero pointer is
-          // marshalled and cached without any check.
+          // GetProcAddress returns zero when the export is missing; the delegate is then refused
+          // with an ArgumentNullException.
           DLLStruct.funcptr = GetProcAddress(_MyDLL, name);
-          // The buffer is sized from T, not from the struct it receives, and is freed in finally
-          // whatever happens.
-          structPointer = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)));
-          Marshal.StructureToPtr(DLLStruct, structPointer, false);
-          var f = (T) Marshal.PtrToStructure(structPointer, typeof(T));
 
-          _Methods.Add(typeof(T), Marshal.PtrToStructure(structPointer, typeof(T)));
+          _Methods.Add(typeof(T), Marshal.GetDelegateForFunctionPointer(DLLStruct.funcptr, typeof(T)));
         }
         finally {
           if ( structPointer != IntPtr.Zero)

@@ -74,7 +74,7 @@ namespace Brimeto.DiskIO
                 Marshal.StructureToPtr(recipDescs[i], p, false);
                 // This advances the pointer by one structure size per element. For example, with
                 // three recipients the third one is written at recips + 2 * size.
-                p = (IntPtr) (((int) p) + Marshal.SizeOf(recipDescs[i]));
+                p = (IntPtr) (((long) p) + Marshal.SizeOf(recipDescs[i]));
             }
 
             MapiFileDesc[] fileDescs = new MapiFileDesc[attachments.Length];
@@ -97,7 +97,7 @@ namespace Brimeto.DiskIO
             for (int i = 0; i < fileDescs.Length; i++)
             {
                 Marshal.StructureToPtr(fileDescs[i], p, false);
-                p = (IntPtr) (((int) p) + Marshal.SizeOf(fileDescs[i]));
+                p = (IntPtr) (((long) p) + Marshal.SizeOf(fileDescs[i]));
             }
 
             // Flags 9 combine MAPI_LOGON_UI (1) and MAPI_DIALOG (8), so the client shows its

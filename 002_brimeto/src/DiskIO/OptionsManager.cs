@@ -182,6 +182,9 @@ namespace Brimeto.DiskIO
 			{
 					if (Item == null)
 					{
+						// A key saved with another type is replaced, so that it stays one item.
+						foreach (OptionItem Old in m_Options.ToArray ())
+							if (Old.Key == (string) Key) m_Options.Remove (Old);
 						m_Options.Add (new OptionItem ((string) Key, Value));
 					}
 					return;

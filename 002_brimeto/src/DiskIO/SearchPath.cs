@@ -781,11 +781,11 @@ namespace Brimeto.DiskIO
             if (ext == null || ext.Length < 1)
                 return new string[0];
             // The extension must start with a period, for example ".txt"; any other value returns
-            // an empty array instead of matching everything.
+            // an empty array instead of matching everything. The pattern for ".txt" is "\.(txt)$".
             if (ext[0] != '.')
                 return new string[0];
             else
-                return GetFiles(directory, String.Format(@"\.({0})", ext));
+                return GetFiles(directory, String.Format(@"\.({0})$", ext.Substring(1)));
         }
 
 		/// <summary>
