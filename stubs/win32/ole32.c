@@ -392,8 +392,10 @@ static HRESULT openStream(Storage *self, const wchar16 *name, uint32_t mode, int
         else if (lockElement(fd, mode) != 0) {
             close(fd);
             hr = STG_E_ACCESSDENIED; /* open already */
+        } else if (create && ftruncate(fd, 0) != 0) {
+            hr = storageError(errno, STG_E_WRITEFAULT);
+            close(fd);
         } else {
-            if (create && ftruncate(fd, 0) != 0) {}
             *out = (Stream *)newObject(sizeof(Stream), streamVtbl, IID_IStream);
             (*out)->name = toUtf8(name);
             (*out)->fd = fd;
