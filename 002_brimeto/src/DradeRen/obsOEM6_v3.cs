@@ -1058,25 +1058,27 @@ namespace DradeRen
                     if (obsIndex != 0 && obsIndex % 5 == 0)
                         outputEpoch.WriteLine();
 
+                    // Each observation is a 16 column field: the value in 14 columns with 3
+                    // decimals, then the loss of lock and signal strength digits.
                     if (obsSet.obsPresent)
                     {
-                        outputEpoch.Write("{0}", obsSet.observation);
+                        outputEpoch.Write("{0,14:F3}", obsSet.observation);
 
-                        // A value of 0 or 9999 is treated as no flag and leaves the field empty.
+                        // A value of 0 or 9999 is treated as no flag and leaves the field blank.
                         if (obsSet.LLI == 9999 || obsSet.LLI == 0)
-                            outputEpoch.Write("");
+                            outputEpoch.Write(" ");
                         else
                             outputEpoch.Write("{0}", obsSet.LLI);
 
                         if (obsSet.sigStrength == 9999 || obsSet.sigStrength == 0)
-                            outputEpoch.Write("");
+                            outputEpoch.Write(" ");
                         else
                             outputEpoch.Write("{0}", obsSet.sigStrength);
                     }
                     else if (obsIndex != m_satList[satIndex].obsList.Count - 1
                         && (obsIndex + 1) % 5 != 0)
                     {
-                        outputEpoch.Write("");
+                        outputEpoch.Write(new string(' ', 16));
                     }
 
                     obsIndex++;

@@ -141,7 +141,8 @@ namespace brimeto.rinex
 
                 bool haveL2 = (svMeas.flags1 & 1) > 0;
                 ushort lliL1 = (ushort)((svMeas.flags1 & 2) > 0 ? 1 : 0);
-                ushort lliL2 = (ushort)((svMeas.flags1 & 4) > 0 ? 1 : 0);
+                // as in the version 2 epoch, bit 4 is always set on the second band
+                ushort lliL2 = (ushort)(((svMeas.flags1 & 4) > 0 ? 1 : 0) | 4);
                 bool phaseValidL1 = (svMeas.flags1 & 16) > 0;
                 bool codeValidL2 = (svMeas.flags1 & 32) > 0;
                 bool codeValidL1 = (svMeas.flags1 & 64) > 0;

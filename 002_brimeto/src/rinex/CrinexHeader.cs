@@ -162,9 +162,9 @@ namespace brimeto.rinex
 			recordHold = new System.IO.StringWriter();
 			foreach(CheaderRecord letter in JumpToHeaderImage)
 			{
-				// Body first, then label, so each line reads in file order with the label in
-				// columns 61-80; lengths are not padded or checked here.
-				recordHold.WriteLine("{0}{1}", letter.first60, letter.label);
+				// Body first, padded to 60 columns, then label, so each line reads in file order
+				// with the label in columns 61-80.
+				recordHold.WriteLine("{0,-60}{1}", letter.first60, letter.label);
 			}
 			return recordHold.ToString();
 		}
@@ -176,8 +176,9 @@ namespace brimeto.rinex
 			foreach(CheaderRecord kvp in JumpToHeaderImage)
 			{
 				// Records are written in list order, so the order of appends and inserts is the
-				// order of lines in the output file.
-				outputStream.WriteLine("{0}{1}", kvp.first60, kvp.label);
+				// order of lines in the output file. The body is padded to 60 columns, so the
+				// label starts in column 61.
+				outputStream.WriteLine("{0,-60}{1}", kvp.first60, kvp.label);
 			}
 		}
 		#endregion
