@@ -108,7 +108,7 @@ namespace brimeto.rinex
             m_marker_name = (string)MBLdvuWNTxbrKjODtqv(conversionInfo);
             if (Q1qPVCWnMsI3IsOVfAE(conversionInfo))
             {
-                ite5jGW2Psq3ul9TONJ(m_marker_name, 4);
+                m_marker_name = ite5jGW2Psq3ul9TONJ(m_marker_name, 4);
             }
 
             m_markerNumber = (string)fiyEEcWXsiMrrw32Gwp(conversionInfo);
