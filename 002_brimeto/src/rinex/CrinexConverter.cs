@@ -302,8 +302,7 @@ namespace brimeto.rinex
                     break;
 
                 // This is reached only for a file type that has no reader case. It logs the
-                // type, shows a warning and stops loading, leaving the convert controls
-                // disabled.
+                // type, shows a warning and gives no status.
                 default:
                     msg = m_LocRM.GetString(StringTable.Get(12680)) + cinfo.inFileType.ToString();
                     statusMessageReport(msg);
