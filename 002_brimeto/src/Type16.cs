@@ -164,7 +164,7 @@ namespace brimeto
         /// </summary>
         public class CdatType16_48 : CdatRecord
         {
-            public CdatType16_48() : base(datType.V16HEADER, (byte)48)
+            public CdatType16_48() : base(datType.t16, (byte)48)
             { }
 
             public override int bufferedSize()

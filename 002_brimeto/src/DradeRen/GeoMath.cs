@@ -104,7 +104,7 @@ namespace DradeRen
 				return;
 			}
 			value = Dot(side, residualUnit);
-			roll = Math.Atan2(value, 1.0 - value * value);
+			roll = Math.Atan2(value, Math.Sqrt(1.0 - value * value));
 			if (roll > 3.141592653589793)
 			{
 				roll -= 6.283185307179586;
@@ -267,7 +267,7 @@ namespace DradeRen
 			double length = 0.0;
 			if (!Normalize(CrossProduct(pole, from), ref north, ref length))
 			{
-				if (((double[])from)[3] > 0.0)
+				if (((double[])from)[2] > 0.0)
 				{
 					azimuth = 3.1415926535898;
 				}

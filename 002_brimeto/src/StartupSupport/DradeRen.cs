@@ -409,6 +409,12 @@ namespace brimeto.datetime
     {
         public int gpsWeek;
         public double secondsOfWeek;
+
+        public GPSTime(int gpsWeek, double secondsOfWeek)
+        {
+            this.gpsWeek = gpsWeek;
+            this.secondsOfWeek = secondsOfWeek;
+        }
     }
 }
 
@@ -687,6 +693,7 @@ namespace brimeto.rinex
         L2 = 2,
         L5 = 5,
         LEX6 = 6,
+        none = 0,
         X = 0
     }
 

@@ -220,6 +220,17 @@ namespace brimeto.datetime
         public int hour;
         public int min;
         public double sec;
+
+		public YMDHMS(int year, int month, int day, int hour, int min, double sec)
+        {
+            this.year = year;
+            this.month = month;
+            this.day = day;
+            this.hour = hour;
+            this.min = min;
+            this.sec = sec;
+        }
+
         /// <summary>
         /// Forces time value into normalized format with values within range
         /// </summary>

@@ -379,7 +379,7 @@ namespace brimeto.file
                                 double refZ;
                                 // Latitude and longitude are converted from degrees to radians
                                 // before the call.
-                                UFunpTwaXAvRdnPwpb.mcKmxgCIeZqbUwIBDo.apYOfQEoID(type05_0.refLat * Math.PI / 180.0, type05_0.refLon * Math.PI / 180.0, type05_0.refHt, out refX, out refY, out refZ);
+                                DradeRen.GeoMath.GeodeticToEcef(type05_0.refLat * Math.PI / 180.0, type05_0.refLon * Math.PI / 180.0, type05_0.refHt, out refX, out refY, out refZ);
                                 // Rounds to 0.1 mm. For example, 1234567.89016 times 10000 gives
                                 // 12345678901.6, which rounds to 12345678902 and then divides back
                                 // to 1234567.8902.
@@ -417,7 +417,7 @@ namespace brimeto.file
                                 double posX;
                                 double posY;
                                 double posZ;
-                                UFunpTwaXAvRdnPwpb.mcKmxgCIeZqbUwIBDo.apYOfQEoID(latitude, longitude, altitude, out posX, out posY, out posZ);
+                                DradeRen.GeoMath.GeodeticToEcef(latitude, longitude, altitude, out posX, out posY, out posZ);
                                 m_fileStatus.stnX = Convert.ToDouble(Convert.ToInt64(posX * 10000.0)) / 10000.0;
                                 m_fileStatus.stnY = Convert.ToDouble(Convert.ToInt64(posY * 10000.0)) / 10000.0;
                                 m_fileStatus.stnZ = Convert.ToDouble(Convert.ToInt64(posZ * 10000.0)) / 10000.0;
@@ -532,7 +532,7 @@ namespace brimeto.file
                                     double x;
                                     double y;
                                     double z;
-                                    UFunpTwaXAvRdnPwpb.mcKmxgCIeZqbUwIBDo.apYOfQEoID(phi, lambda, height, out x, out y, out z);
+                                    DradeRen.GeoMath.GeodeticToEcef(phi, lambda, height, out x, out y, out z);
                                     m_fileStatus.stnX = Convert.ToDouble(Convert.ToInt64(x * 10000.0)) / 10000.0;
                                     m_fileStatus.stnY = Convert.ToDouble(Convert.ToInt64(y * 10000.0)) / 10000.0;
                                     m_fileStatus.stnZ = Convert.ToDouble(Convert.ToInt64(z * 10000.0)) / 10000.0;
@@ -865,7 +865,7 @@ namespace brimeto.file
                                 double x;
                                 double y;
                                 double z;
-                                UFunpTwaXAvRdnPwpb.mcKmxgCIeZqbUwIBDo.apYOfQEoID(phi, lambda, altitude, out x, out y, out z);
+                                DradeRen.GeoMath.GeodeticToEcef(phi, lambda, altitude, out x, out y, out z);
                                 m_fileStatus.stnX = Convert.ToDouble(Convert.ToInt64(x * 10000.0)) / 10000.0;
                                 m_fileStatus.stnY = Convert.ToDouble(Convert.ToInt64(y * 10000.0)) / 10000.0;
                                 m_fileStatus.stnZ = Convert.ToDouble(Convert.ToInt64(z * 10000.0)) / 10000.0;

@@ -7,7 +7,7 @@ using brimeto.t01lib;
 
 namespace brimeto.file
 {
-    internal partial class CbrimetoT01File : CbrimetoFile
+    internal partial class Ct00File : CbrimetoFile
     {
         /// <summary>
         /// Get the next .dat record decoded from the .t01 input.
@@ -125,7 +125,8 @@ namespace brimeto.file
 
             switch ((datType)(header.recordType))
             {
-                // The type 03 record is consumed but never returned, so rec stays null for it.
+                // The type 03 record is consumed but never returned, so rec is an empty
+                // CdatUnknown for it.
                 case datType.t03: // obsolete
                     new CdatType03().readFromStream(bic);
                     break;
@@ -150,7 +151,7 @@ namespace brimeto.file
                 // These records are read past, but not returned.
                 case datType.t11:
                     // Skipped record types are read to keep the stream consistent, but rec is
-                    // returned as null for them.
+                    // returned as an empty CdatUnknown for them.
                     skippedRecord = new CdatType11();
                     skippedRecord.header = header;
                     skippedRecord.readFromStream(bic);
@@ -177,8 +178,17 @@ namespace brimeto.file
                         case 29:
                             cdatRecord = new CdatType16_29();
                             break;
+                        case 30:
+                            cdatRecord = new CdatType16_30();
+                            break;
+                        case 31:
+                            cdatRecord = new CdatType16_31();
+                            break;
                         case 43:
                             cdatRecord = new CdatType16_43();
+                            break;
+                        case 199:
+                            cdatRecord = new CdatType16_199();
                             break;
                         case 254:
                             type16_254 = new CdatType16_254();
@@ -374,16 +384,15 @@ namespace brimeto.file
                     break;
                 default:
                     // Unrecognised types are read through a placeholder and dropped, so rec is
-                    // null for them.
+                    // an empty CdatUnknown for them.
                     skippedRecord = new CdatUnknown();
                     skippedRecord.header = header;
                     skippedRecord.readFromStream(bic);
                     break;
             }
 
-            // rec is null for every skipped or obsolete type; callers must test for null even when
-            // true is returned.
-            rec = cdatRecord;
+            // Every skipped or obsolete type gives an empty CdatUnknown, as when no record is ready.
+            rec = cdatRecord ?? new CdatUnknown();
             return (haveInputNow);
         }
         /// <summary>

@@ -7,7 +7,7 @@ namespace brimeto.file
     /// <summary>
     /// Reads .dat records out of .t01 files.
     /// </summary>
-    internal partial class CbrimetoT01File : CbrimetoFile
+    internal partial class Ct00File : CbrimetoFile
     {
         private object m_cdatHeader;
         private bool isDisposed;
@@ -16,6 +16,16 @@ namespace brimeto.file
         private int m_datRecordLength;
         public static object resourceManager;
         private object t01;
+
+        /// <summary>
+        /// Opens the file through the base class, then creates the header and the decoding
+        /// instance of the T01 decoder.
+        /// </summary>
+        public Ct00File(FileInfo info, FileMode mode) : base(info, mode)
+        {
+            m_cdatHeader = new CdatHeader();
+            t01 = new Ct01lib(false);
+        }
 
         /// <summary>
         /// Free resources used by this class
@@ -49,7 +59,7 @@ namespace brimeto.file
         /// <summary>
         /// Finalizer for class.
         /// </summary>
-        ~CbrimetoT01File()
+        ~Ct00File()
         {
             // Called with false so the finalizer never touches other managed objects.
             Dispose(false);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using AircraftDataAnalyze.Utility;
 namespace brimeto.file {
 	/// <summary>
 	/// Converts between raw record bytes and machine values, reversing byte order whenever
@@ -20,7 +21,7 @@ namespace brimeto.file {
 		public const int TWOto16 = 65536;
 		public const int TWOto8 = 256;
 		public const byte ZEROBYTE = 0;
-		private CbyteUnion byteUnion = default(CbyteUnion);
+		private ByteUnion byteUnion = default(ByteUnion);
 		private bool bMachineLittleEndian = true;
 		private bool bRecordLittleEndian;
 		private bool bSwapBytes;
@@ -62,20 +63,20 @@ namespace brimeto.file {
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double fp4toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 4, offset);
+			byteUnion.SetBytes(pinput, 4, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(4);
+				byteUnion.ReverseBytes(4);
 			}
 			// A float widens to a double without any change in value.
-			return (Convert.ToDouble(byteUnion.fBuff));
+			return (Convert.ToDouble(byteUnion.FloatValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double fp8toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 8, offset);
+			byteUnion.SetBytes(pinput, 8, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(8);
+				byteUnion.ReverseBytes(8);
 			}
-			return byteUnion.dBuff;
+			return byteUnion.DoubleValue;
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double ieee8byte2Double(byte[] bytes) {
@@ -126,86 +127,86 @@ namespace brimeto.file {
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void longToBuffer(int theLong, int nBytes, ref byte[] buffer) {
 			int ii;
-			byteUnion.lBuff = theLong;
+			byteUnion.IntValue = theLong;
 			if (bSwapBytes) {
 				// The value is reversed before copying, so the first nBytes bytes that go out are
 				// in record order. buffer must hold at least nBytes.
-				byteUnion.reverseBytes(nBytes);
+				byteUnion.ReverseBytes(nBytes);
 			}
 			for (ii = 0; ii < nBytes; ii++) {
-				buffer[ii] = byteUnion.getBytes()[ii];
+				buffer[ii] = byteUnion.Bytes[ii];
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s1toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 1, offset);
-			return Convert.ToDouble(byteUnion.cBuff);
+			byteUnion.SetBytes(pinput, 1, offset);
+			return Convert.ToDouble(byteUnion.SByteValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s2toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 2, offset);
+			byteUnion.SetBytes(pinput, 2, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(2);
+				byteUnion.ReverseBytes(2);
 			}
-			return Convert.ToDouble(byteUnion.iBuff);
+			return Convert.ToDouble(byteUnion.ShortValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s3toIEEEfp(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 3, offset);
+			byteUnion.SetBytes(pinput, 3, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(3);
+				byteUnion.ReverseBytes(3);
 			}
 			// Sign extension comes after the reversal, because only then is the sign bit in the
 			// top byte of the field.
-			byteUnion.signExtend(3);
-			return Convert.ToDouble(byteUnion.lBuff);
+			byteUnion.SignExtend(3);
+			return Convert.ToDouble(byteUnion.IntValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s4toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 4, offset);
+			byteUnion.SetBytes(pinput, 4, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(4);
+				byteUnion.ReverseBytes(4);
 			}
 			// Four bytes fill lBuff, so no sign extension is needed here. The same holds for 2
 			// bytes in iBuff and 8 bytes in llBuff.
-			return Convert.ToDouble(byteUnion.lBuff);
+			return Convert.ToDouble(byteUnion.IntValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s5toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 5, offset);
+			byteUnion.SetBytes(pinput, 5, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(5);
+				byteUnion.ReverseBytes(5);
 			}
 			// A 5, 6 or 7 byte field does not fill llBuff, so it is sign-extended to keep negative
 			// values negative.
-			byteUnion.signExtend(5);
-			return Convert.ToDouble(byteUnion.llBuff);
+			byteUnion.SignExtend(5);
+			return Convert.ToDouble(byteUnion.LongValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s6toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 6, offset);
+			byteUnion.SetBytes(pinput, 6, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(6);
+				byteUnion.ReverseBytes(6);
 			}
-			byteUnion.signExtend(6);
-			return Convert.ToDouble(byteUnion.llBuff);
+			byteUnion.SignExtend(6);
+			return Convert.ToDouble(byteUnion.LongValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s7toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 7, offset);
+			byteUnion.SetBytes(pinput, 7, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(7);
+				byteUnion.ReverseBytes(7);
 			}
-			byteUnion.signExtend(7);
-			return Convert.ToDouble(byteUnion.llBuff);
+			byteUnion.SignExtend(7);
+			return Convert.ToDouble(byteUnion.LongValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double s8toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 8, offset);
+			byteUnion.SetBytes(pinput, 8, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(8);
+				byteUnion.ReverseBytes(8);
 			}
-			return Convert.ToDouble(byteUnion.llBuff);
+			return Convert.ToDouble(byteUnion.LongValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void setRecordBigEndian(bool bRecordBigEndian) {
@@ -216,12 +217,12 @@ namespace brimeto.file {
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void shortToBuffer(short theShort, ref byte[] buffer) {
-			byteUnion.iBuff = theShort;
+			byteUnion.ShortValue = theShort;
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(2);
+				byteUnion.ReverseBytes(2);
 			}
-			buffer[0] = byteUnion.getBytes()[0];
-			buffer[1] = byteUnion.getBytes()[1];
+			buffer[0] = byteUnion.Bytes[0];
+			buffer[1] = byteUnion.Bytes[1];
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static byte swapBits(byte inWord) {
@@ -274,89 +275,89 @@ namespace brimeto.file {
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double u2toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 2, offset);
+			byteUnion.SetBytes(pinput, 2, offset);
 			if (bSwapBytes)
-				byteUnion.reverseBytes(2);
-			return (Convert.ToDouble(byteUnion.us2Buff));
+				byteUnion.ReverseBytes(2);
+			return (Convert.ToDouble(byteUnion.UShortValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected short u2tosignedint(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 2, offset);
+			byteUnion.SetBytes(pinput, 2, offset);
 			if (bSwapBytes)
-				byteUnion.reverseBytes(2);
-			return (byteUnion.iBuff);
+				byteUnion.ReverseBytes(2);
+			return (byteUnion.ShortValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected ushort u2tounsignedint(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 2, offset);
+			byteUnion.SetBytes(pinput, 2, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(2);
+				byteUnion.ReverseBytes(2);
 			}
-			return (byteUnion.us2Buff);
+			return (byteUnion.UShortValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double u3toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 3, offset);
+			byteUnion.SetBytes(pinput, 3, offset);
 			if (bSwapBytes)
-				byteUnion.reverseBytes(3);
+				byteUnion.ReverseBytes(3);
 			// The 3 bytes are read as unsigned through ulBuff, with no sign extension.
-			return (Convert.ToDouble(byteUnion.ulBuff));
+			return (Convert.ToDouble(byteUnion.UIntValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected UInt32 u3tounsignedlong(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 3, offset);
+			byteUnion.SetBytes(pinput, 3, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(3);
+				byteUnion.ReverseBytes(3);
 			}
-			return (byteUnion.ulBuff);
+			return (byteUnion.UIntValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double u4toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 4, offset);
+			byteUnion.SetBytes(pinput, 4, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(4);
+				byteUnion.ReverseBytes(4);
 			}
-			return (Convert.ToDouble(byteUnion.ulBuff));
+			return (Convert.ToDouble(byteUnion.UIntValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected int u4tosignedlong(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 4, offset);
+			byteUnion.SetBytes(pinput, 4, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(4);
+				byteUnion.ReverseBytes(4);
 			}
-			return (byteUnion.lBuff);
+			return (byteUnion.IntValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected UInt32 u4tounsignedlong(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 4, offset);
+			byteUnion.SetBytes(pinput, 4, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(4);
+				byteUnion.ReverseBytes(4);
 			}
-			return (byteUnion.ulBuff);
+			return (byteUnion.UIntValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double u6toIEEEfp(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 6, offset);
+			byteUnion.SetBytes(pinput, 6, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(6);
+				byteUnion.ReverseBytes(6);
 			}
-			return (Convert.ToDouble(byteUnion.ullBuff));
+			return (Convert.ToDouble(byteUnion.ULongValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected UInt64 u6tounsigned64(byte[] pinput, UInt32 offset) {
-			byteUnion.copyBytes(pinput, 6, offset);
+			byteUnion.SetBytes(pinput, 6, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(6);
+				byteUnion.ReverseBytes(6);
 			}
-			return (byteUnion.ullBuff);
+			return (byteUnion.ULongValue);
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double u8toIEEEfp(byte[] pinput, uint offset) {
-			byteUnion.copyBytes(pinput, 8, offset);
+			byteUnion.SetBytes(pinput, 8, offset);
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(8);
+				byteUnion.ReverseBytes(8);
 			}
-			return (Convert.ToDouble(byteUnion.ullBuff));
+			return (Convert.ToDouble(byteUnion.ULongValue));
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected double uchar2double(byte u) {
@@ -369,12 +370,12 @@ namespace brimeto.file {
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void ulongToBuffer(UInt32 theLong, int nBytes, ref byte[] buffer) {
 			int ii;
-			byteUnion.ulBuff = theLong;
+			byteUnion.UIntValue = theLong;
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(nBytes);
+				byteUnion.ReverseBytes(nBytes);
 			}
 			for (ii = 0; ii < nBytes; ii++) {
-				buffer[ii] = byteUnion.getBytes()[ii];
+				buffer[ii] = byteUnion.Bytes[ii];
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -383,12 +384,12 @@ namespace brimeto.file {
 		}
 		[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected void ushortToBuffer(ushort theShort, ref byte[] buffer) {
-			byteUnion.us2Buff = theShort;
+			byteUnion.UShortValue = theShort;
 			if (bSwapBytes) {
-				byteUnion.reverseBytes(2);
+				byteUnion.ReverseBytes(2);
 			}
-			buffer[0] = byteUnion.getBytes()[0];
-			buffer[1] = byteUnion.getBytes()[1];
+			buffer[0] = byteUnion.Bytes[0];
+			buffer[1] = byteUnion.Bytes[1];
 		}
 	}
 }

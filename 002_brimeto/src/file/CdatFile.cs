@@ -18,6 +18,16 @@ namespace brimeto.file
 
         private int m_lastRecordLength;
 
+        /// <summary>
+        /// Opens the file through the base class and creates the header that every block is
+        /// decoded with.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public CdatFile(FileInfo info, FileMode mode) : base(info, mode)
+        {
+            m_datHeader = new CdatHeader();
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
@@ -295,8 +305,14 @@ namespace brimeto.file
                             case 30:
                                 aRecord = new CdatType16_30();
                                 break;
+                            case 31:
+                                aRecord = new CdatType16_31();
+                                break;
                             case 43:
                                 aRecord = new CdatType16_43();
+                                break;
+                            case 199:
+                                aRecord = new CdatType16_199();
                                 break;
                             case 254:
                                 {
@@ -661,8 +677,9 @@ namespace brimeto.file
                     }
             }
 
-            // On every path that got here a whole block was buffered, so retVal is true.
-            inRecord = aRecord;
+            // On every path that got here a whole block was buffered, so retVal is true. A block
+            // that is read past and not handed on gives an empty CdatUnknown, as for no record.
+            inRecord = aRecord ?? new CdatUnknown();
             // The full block length, header included, is kept so the next call can shift exactly
             // this block out of the buffer.
             lastRecordLength = length;

@@ -34,11 +34,11 @@ namespace brimeto.file {
 		private double value25;
 		
 		/// <summary>
-		/// Tags this record with datType.Type03 so the base class can tell it apart from other
+		/// Tags this record with datType.t03 so the base class can tell it apart from other
 		/// record types.
 		/// </summary>
 		public CdatType03()
-            : base(datType.Type03)
+            : base(datType.t03)
 		{
 		}
 		

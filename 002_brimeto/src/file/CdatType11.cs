@@ -12,6 +12,10 @@ namespace brimeto.file
 	/// </summary>
 	public class CdatType11 : CdatRecord
 	{
+		public CdatType11() : base(datType.t11)
+		{
+		}
+
 		private double altDotField;
 		private double altitudeField;
 		private byte[] chanIDField;

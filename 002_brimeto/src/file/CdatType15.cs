@@ -124,7 +124,7 @@ namespace brimeto.file {
         }
 
         // Creator
-        public CdatType15() : base(datType.cdatwtypeType15) {
+        public CdatType15() : base(datType.t15) {
         }
 
         // Class read/write

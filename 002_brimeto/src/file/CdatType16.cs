@@ -11,7 +11,7 @@ namespace brimeto.file {
 
         byte[] _rec;
 
-        public CdatType16() : base(datType.cdatwtypeType16) {
+        public CdatType16() : base(datType.t16) {
         }
 
         public byte[] record {

@@ -5,8 +5,8 @@ namespace brimeto.file {
     /// Type 16 subtype 1 has no body, so reading and writing consume nothing.
     /// </summary>
     public class CdatType16_1 : CdatRecord {
-        public CdatType16_1() : base(datType.cdatwtypeType16,
-                datSubtype.cdatType16subType1) {
+        public CdatType16_1() : base(datType.t16,
+                (byte)1) {
         }
         public override void readFromStream(System.IO.BinaryReader inStream) {
         }

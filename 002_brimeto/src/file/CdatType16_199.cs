@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using brimeto.navigation;
-using brimeto.io;
 
 namespace brimeto.file
 {

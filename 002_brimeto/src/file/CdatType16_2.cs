@@ -5,8 +5,8 @@ namespace brimeto.file {
     /// Type 16 subtype 2 has no body, so reading and writing consume nothing.
     /// </summary>
     public class CdatType16_2 : CdatRecord {
-        public CdatType16_2() : base(datType.cdatwtypeType16,
-                datSubtype.cdatType16subType2) {
+        public CdatType16_2() : base(datType.t16,
+                (byte)2) {
         }
         public override void readFromStream(System.IO.BinaryReader inStream) {
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -7,6 +8,9 @@ namespace brimeto.file
 
     public class CdatType16_254 : CdatRecord
     {
+        public CdatType16_254() : base(datType.t16, (byte)254)
+        {
+        }
 
         public int gpsWeek
         {
@@ -132,6 +136,55 @@ namespace brimeto.file
         public override void writeToStream(BinaryWriter outStream)
         {
             outStream.Write(met3MessageBytes);
+        }
+
+        /// <summary>
+        /// Parses the message text into the met and tilt values. The text holds sentences split
+        /// by ';', each a comma list:
+        ///   MET,timeOfWeek,pressure,dryBulb,wetBulb,humidity,weatherCode
+        ///     (seconds of week, mbar, degrees C, degrees C, percent, code)
+        ///   TILT,timeOfWeek,north,east,temperature
+        ///     (seconds of week, degrees, degrees, degrees C)
+        /// The values are kept in the units the met and aux epochs read: pressure and humidity in
+        /// tenths, temperatures in hundredths. A sentence that does not parse is skipped, so its
+        /// flag stays false unless another sentence of that kind parses.
+        /// </summary>
+        private void clearOmit()
+        {
+            haveMet_ = false;
+            haveTilt_ = false;
+            foreach (string sentence in met3Message.Split(';'))
+            {
+                string[] fields = sentence.Split(',');
+                double[] values = new double[fields.Length - 1];
+                bool parsed = true;
+                for (int i = 1; i < fields.Length; i++)
+                {
+                    parsed &= double.TryParse(fields[i].Trim(), NumberStyles.Float, m_provider, out values[i - 1]);
+                }
+                if (!parsed)
+                {
+                    continue;
+                }
+                if (fields[0].Trim() == "MET" && values.Length == 6)
+                {
+                    timeOfWeek_ = values[0];
+                    pressure_ = Convert.ToInt16(values[1] * 10.0);
+                    tempDryBulb_ = Convert.ToInt16(values[2] * 100.0);
+                    tempWetBulb_ = Convert.ToInt16(values[3] * 100.0);
+                    humidity_ = Convert.ToInt16(values[4] * 10.0);
+                    weatherCode_ = Convert.ToUInt32(values[5]);
+                    haveMet_ = true;
+                }
+                else if (fields[0].Trim() == "TILT" && values.Length == 4)
+                {
+                    tiltTimeOfWeek_ = values[0];
+                    tiltNorth_ = values[1];
+                    tiltEast_ = values[2];
+                    tiltTemp_ = values[3] * 100.0;
+                    haveTilt_ = true;
+                }
+            }
         }
 
         private int gpsWeek_;

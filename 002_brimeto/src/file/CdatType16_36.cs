@@ -21,7 +21,7 @@ namespace brimeto.file
 		/// <summary>
 		/// Record 16:36 carries only its header, with no body bytes.
 		/// </summary>
-		public CdatType16_36():base( datType._16, (byte)36 )
+		public CdatType16_36():base( datType.t16, (byte)36 )
 		{
 		}
 

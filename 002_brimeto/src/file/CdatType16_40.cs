@@ -20,7 +20,7 @@ namespace brimeto.file
 		/// <summary>
 		/// Record 16:40 carries only its header, with no body bytes.
 		/// </summary>
-		public CdatType16_40() : base(datType._16, (byte) 40)
+		public CdatType16_40() : base(datType.t16, (byte) 40)
 		{
 		}
 

@@ -20,7 +20,7 @@ namespace brimeto.file
 		/// <summary>
 		/// Record 16:41 carries only its header, with no body bytes.
 		/// </summary>
-		public CdatType16_41() : base(datType._16, (byte) 41)
+		public CdatType16_41() : base(datType.t16, (byte) 41)
 		{
 		}
 

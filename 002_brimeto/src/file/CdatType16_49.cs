@@ -1,6 +1,4 @@
 using System.IO;
-using brimeto.navigation;
-using brimeto.io;
 
 namespace brimeto.file
 {

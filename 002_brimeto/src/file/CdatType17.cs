@@ -13,11 +13,15 @@ namespace brimeto.@file
 
 		private byte nMeasurementSetsField;
 
-		private measT[] svMeasField;
+		private measT[] svMeasField = new measT[0];
 
 		private double tmeasGPSField;
 
 		private double tmeasRCVRField;
+
+		public CdatType17() : base(datType.t17)
+		{
+		}
 
 		public double clockOffset
 		{

@@ -11,6 +11,10 @@ namespace brimeto.file
     /// </summary>
     public class CdatType19_3 : CdatRecord
     {
+        public CdatType19_3() : base(datType.t19, (byte)3)
+        {
+        }
+
         /// <summary>
         /// Returns the size in bytes of the CDAT record as implemented by the CDAT object.
         /// </summary>

@@ -21,6 +21,9 @@ namespace brimeto.file
     /// </remarks>
     public class CdatType19_8 : CdatRecord
     {
+        public CdatType19_8() : base(datType.t19, (byte)8)
+        {
+        }
 
 		/// <summary>
 		/// Holds the raw bytes as stored, not the decoded text. The comment getter filters these

@@ -9,6 +9,9 @@ namespace brimeto.file
     /// </summary>
     public class CdatType21 : CdatRecord
 	{
+        public CdatType21() : base(datType.t21)
+        {
+        }
 
         private double _af0;
         public double af0

@@ -7,6 +7,10 @@ namespace brimeto.file
     /// </summary>
     public class CdatType26 : CdatRecord
     {
+        public CdatType26() : base(datType.t26)
+        {
+        }
+
         /// <summary>
         /// Read and size both depend on this; it is never assigned in this class, so it stays zero
         /// unless set elsewhere.

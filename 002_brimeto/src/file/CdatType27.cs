@@ -340,10 +340,9 @@ namespace brimeto.file {
         svID_ = inStream.ReadByte();   // PRN
         // The high 2 bits carry the antenna number.
         svType_ = inStream.ReadByte(); // 6bits + 2bits 
-        // Masking here discards the top 2 bits before the shift below. As a result, antennaNumber
-        // is always 0 after a read.
-        svType_ &= 63;
+        // The antenna number is shifted out before the mask leaves the 6-bit type.
         antennaNumber_ = (byte)(svType_ >> 6);
+        svType_ &= 63;
         svChannel_ = inStream.ReadByte(); 
         // This count sets how many measBlockT follow, from 0 to 255.
         nBlocks_ = inStream.ReadByte();    // number of blocks following this.
@@ -499,9 +498,12 @@ namespace brimeto.file {
         }
       }
     };
-    private epochHeaderT epochHeader_;
-    private measT[] meas_;
-    private sysOffsetT sysOffset_;
+    private epochHeaderT epochHeader_ = new epochHeaderT();
+    private measT[] meas_ = new measT[0];
+    private sysOffsetT sysOffset_ = new sysOffsetT();
+
+    public CdatType27() : base(datType.t27) {
+    }
 
     public epochHeaderT epochHeader {
       get { return epochHeader_; }

@@ -80,7 +80,7 @@ namespace brimeto.file
         /// Default constructor
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public CdatType28_2() : base(datType.type28, 2)
+        public CdatType28_2() : base(datType.t28, 2)
         {
         }
 

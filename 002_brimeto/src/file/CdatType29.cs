@@ -5,6 +5,10 @@ namespace brimeto.file
 {
 	public class CdatType29 : CdatRecord
 	{
+		public CdatType29() : base(datType.t29)
+		{
+		}
+
 		public float ageOfData { get; set; }
 		public double altitude { get; set; }
 		public byte augmentationType { get; set; }

@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using System.IO;
-using BRIDAFEN.SatLib.util;
-using BRIDAFEN.SatLib;
 namespace brimeto.file {
     // ReSharper disable InconsistentNaming
     /// <summary>

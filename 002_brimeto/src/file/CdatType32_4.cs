@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using brimeto.file; 
-using c_types; 
 using System.Runtime.CompilerServices; 
 
 namespace brimeto.file
@@ -41,7 +40,7 @@ namespace brimeto.file
 
       [MethodImpl (MethodImplOptions.NoInlining)] public
       CdatType32_4 ()
-         : base (datType.GLONASS, (byte) 4)
+         : base (datType.t32, (byte) 4)
       {
       }
       // returns the buffered size of this type

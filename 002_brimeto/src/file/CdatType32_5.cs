@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using brimeto.file; 
-using c_types; 
 using System.Runtime.CompilerServices; 
 
 namespace brimeto.file
@@ -39,7 +38,7 @@ namespace brimeto.file
 
       [MethodImpl (MethodImplOptions.NoInlining)] public
       CdatType32_5 ()
-         : base (datType.GLONASS, (byte) 5)
+         : base (datType.t32, (byte) 5)
       {
       }
       //--------------------------------------------------

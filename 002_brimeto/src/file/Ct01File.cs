@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Resources;
 using System.Text;
 using System.IO;
-using brimeto.recType;
 using brimeto.t01lib;
 
 
@@ -21,9 +20,19 @@ namespace brimeto.file
         bool m_firstTimeCalled;
         bool m_datRecordReady;
         int m_datRecordLength;
-        public static ResourceManager m_LocRM;
+        public static ResourceManager m_LocRM = new ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", typeof(Ct01File).Assembly);
         bool m_decoderPending;
         Ct01lib t01;
+
+        /// <summary>
+        /// Opens the file through the base class, then creates the header and the decoding
+        /// instance of the T01 decoder.
+        /// </summary>
+        public Ct01File(FileInfo info, FileMode mode) : base(info, mode)
+        {
+            m_datHeader = new CdatHeader();
+            t01 = new Ct01lib(false);
+        }
 
 
         #region Dispose/Finalize
@@ -318,6 +327,12 @@ namespace brimeto.file
                         case 29:
                             curRecord = new CdatType16_29();
                             break;
+                        case 30:
+                            curRecord = new CdatType16_30();
+                            break;
+                        case 31:
+                            curRecord = new CdatType16_31();
+                            break;
                         case 43:
                             curRecord = new CdatType16_43();
                             break;
@@ -610,7 +625,9 @@ namespace brimeto.file
                     unknownRecord.readFromStream(recordReader);
                     break;
             }
-            inRecord = curRecord;
+            // A record that is read past and not handed on gives an empty CdatUnknown, as for no
+            // record.
+            inRecord = curRecord ?? new CdatUnknown();
             return retVal;
         }
 

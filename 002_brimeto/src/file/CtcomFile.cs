@@ -6,6 +6,16 @@ namespace brimeto.file
 	///<summary>A class representing a TCOM file.</summary>
 	public class CtcomFile : CbrimetoFile
 	{
+		/// <summary>
+		/// Opens the file through the base class and creates the packet header and tail that
+		/// every packet is read with.
+		/// </summary>
+		public CtcomFile(FileInfo info, FileMode mode) : base(info, mode)
+		{
+			m_packetHeader = new CtcomHeader();
+			m_packetTail = new CtcomTail();
+		}
+
 		#region Static constructor
 
 		/// <summary>

@@ -348,7 +348,7 @@ namespace brimeto.file
         /// <summary>
         /// Holds the CT-COM tail object.
         /// </summary>
-		private CtcomTail m_tail;
+		private CtcomTail m_tail = new CtcomTail();
 		
 		/// <summary>
 		/// Derived records decode their fields from the payload stream here. It is called after

@@ -45,7 +45,7 @@ namespace brimeto.file
 		/// </summary>
 		/// <returns>the number of the bytes in the object.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint ReadData()
+		internal override uint unpackData()
 		{
 			#region variable declaration
 
@@ -64,7 +64,7 @@ namespace brimeto.file
 			// and ReadBytes returned fewer.
 			return (uint)20;
 
-		}/* end of this.ReadData() */
+		}/* end of this.unpackData() */
 
 
 		/// <summary>
@@ -73,7 +73,7 @@ namespace brimeto.file
 		/// </summary>
 		/// <returns>the number of the bytes in the object.</returns>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint WriteData()
+		internal override uint packData()
 		{
 			#region variable declaration
 			// generate the resource manager
@@ -83,7 +83,7 @@ namespace brimeto.file
 
 			// The text thrown below comes from this assembly's embedded resources, so the message
 			// can be localized without a code change.
-			string extraMessage = resources.GetString(sGRQsr7wLJ1JOepsBl.gY8WPNsrAA);
+			string extraMessage = resources.GetString(THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strErrorMethodNotImplemented);
 			#endregion
 
 			// This record type is read-only. Writing always throws, so callers must not include it
@@ -91,7 +91,7 @@ namespace brimeto.file
 			throw new InvalidOperationException(extraMessage);
 
 
-		}/* end of this.WriteData() */
+		}/* end of this.packData() */
 
 
 
@@ -129,7 +129,7 @@ namespace brimeto.file
 			set
 			{
 				// The value is stored as decimal text in a 7-byte field. The setter must use the
-				// same width that ReadData consumes, or the record layout breaks.
+				// same width that unpackData consumes, or the record layout breaks.
 				this.solutionMode = this.convert(Convert.ToString(value), 7u);
 
 			}/* end of set SolutionMode */

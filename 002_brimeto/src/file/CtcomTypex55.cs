@@ -8,14 +8,14 @@ public abstract class CtcomTypex55 : CtcomRecord
 {
 
 
-	public static System.Resources.ResourceManager m_LocRM;
+	public static System.Resources.ResourceManager m_LocRM = new System.Resources.ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", typeof(CtcomTypex55).Assembly);
 
 	private byte m_subType;
 
 	private byte m_prn;
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal override uint Decode()
+	internal override uint unpackData()
 	{
 
 			// Returns 2 so subclasses continue right after the sub-type and PRN bytes.
@@ -26,10 +26,10 @@ public abstract class CtcomTypex55 : CtcomRecord
 	}
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal override uint Encode()
+	internal override uint packData()
 	{
 
-			// Writes the same two bytes in the same order Decode reads them, keeping the two
+			// Writes the same two bytes in the same order unpackData reads them, keeping the two
 			// symmetric.
 			data[0] = m_subType;
 			data[1] = m_prn;

@@ -54,10 +54,10 @@ public class CtcomTypex55_0 : CtcomTypex55
 	private ulong m_svGenerationW;
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal override uint Decode()
+	internal override uint unpackData()
 	{
 		// Fields follow in a fixed order; reordering any read shifts every later offset.
-		uint num = base.Decode();
+		uint num = base.unpackData();
 		m_flagsEphemeris = u4tounsignedlong(data, num);
 		num += 4u;
 		m_flagsAlmanac = u4tounsignedlong(data, num);
@@ -128,7 +128,7 @@ public class CtcomTypex55_0 : CtcomTypex55
 	}
 
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	internal override uint Encode()
+	internal override uint packData()
 	{
 		// This record type cannot be written back; any attempt throws with a localized message.
 		throw new InvalidOperationException(m_LocRM.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(14776)));

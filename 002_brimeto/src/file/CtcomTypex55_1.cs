@@ -48,11 +48,11 @@ namespace brimeto.file
         /// bytes: 2+2+1+1 = 6, then 3×4 = 12, then 19×8 = 152, then 4.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override UInt32 DecodeBinary()
+        internal override UInt32 unpackData()
         {
             // The base call decodes the common header (prn included) and returns the offset of the
             // first record-specific byte.
-            uint _srcIndex = base.DecodeBinary();
+            uint _srcIndex = base.unpackData();
 
             this.week = this.u2tounsignedint(data, _srcIndex);
             _srcIndex += 2;
@@ -149,10 +149,10 @@ namespace brimeto.file
 
         /// <summary>
         /// The second binary layout is rejected. Every call throws, so callers must decode through
-        /// DecodeBinary.
+        /// unpackData.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override UInt32 DecodeAs54ByteBinaryArray()
+        internal override UInt32 packData()
         {
             throw new InvalidOperationException(
                 CtcomTypex55.m_LocRM.GetString("LibBrimetoCtcomConsole_CtcomType1100_NotImplYet")

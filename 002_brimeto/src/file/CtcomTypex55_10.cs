@@ -78,12 +78,12 @@ namespace brimeto.file
         /// Parses the fields of the message
         /// </summary>
         /// <returns>the position after the parsed fields</returns>
-        internal override uint parseFields()
+        internal override uint unpackData()
         {
             // Field order after the base fields is fixed: health week, health time of
             // applicability, 32 health bytes, then config week, config time of applicability, 32
             // config bytes, 68 bytes in all.
-            uint dataPtr = base.parseFields();
+            uint dataPtr = base.unpackData();
             //fields
             m_healthWeek = this.data[dataPtr++];
             m_healthToa = this.data[dataPtr++];
@@ -121,7 +121,7 @@ namespace brimeto.file
         /// Encoding is not supported for this message
         /// </summary>
         /// <returns>never returns</returns>
-        internal override uint encodeMessage()
+        internal override uint packData()
         {
             //if it is a ctcom message, it is not built for sending
             throw new System.InvalidOperationException(StringResources.CtcomSend);

@@ -4,7 +4,7 @@ using System.Text;
 namespace brimeto.file
 {
     /// <summary>
-    /// Holds the fields of one navigation record subtype, filled from the raw buffer by m5wB0ARqBE
+    /// Holds the fields of one navigation record subtype, filled from the raw buffer by unpackData
     /// and copied into the export type by ToDatType28_4.
     /// </summary>
     public class CtcomTypex55_11 : CtcomTypex55
@@ -46,76 +46,76 @@ namespace brimeto.file
         /// Reads this subtype's fields in layout order and returns the offset just past the last
         /// byte consumed.
         /// </summary>
-        internal override uint m5wB0ARqBE()
+        internal override uint unpackData()
         {
 
             // Continues from the offset where the base class stopped reading, so the base fields
             // must be parsed first and this layout begins right after them.
-            uint num = base.m5wB0ARqBE();
+            uint num = base.unpackData();
             // The field order and every advance must match the record layout byte for byte; each
             // advance equals the width of the value just read.
             m_source = data[num++];
-            m_week = CtcomTypex55.u2tounsignedint(data, num);
+            m_week = u2tounsignedint(data, num);
             num += 2U;
-            m_tow = CtcomTypex55.u4tosignedlong(data, num);
+            m_tow = u4tosignedlong(data, num);
             num += 4U;
-            m_iodnav = CtcomTypex55.u2tounsignedint(data, num);
+            m_iodnav = u2tounsignedint(data, num);
             num += 2U;
-            m_toe = CtcomTypex55.u4tosignedlong(data, num);
+            m_toe = u4tosignedlong(data, num);
             num += 4U;
             // The fifteen eight-byte values follow in a fixed order; swapping any two reads or
             // skipping an advance shifts every later field and corrupts the rest of the record.
-            m_crs = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_crs = fp8toIEEEfp(data, num);
             num += 8U;
-            m_deltan = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_deltan = fp8toIEEEfp(data, num);
             num += 8U;
-            m_msub0 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_msub0 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_cuc = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_cuc = fp8toIEEEfp(data, num);
             num += 8U;
-            m_eccent = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_eccent = fp8toIEEEfp(data, num);
             num += 8U;
-            m_cus = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_cus = fp8toIEEEfp(data, num);
             num += 8U;
-            m_sqrta = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_sqrta = fp8toIEEEfp(data, num);
             num += 8U;
-            m_cic = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_cic = fp8toIEEEfp(data, num);
             num += 8U;
-            m_omegasub0 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_omegasub0 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_cis = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_cis = fp8toIEEEfp(data, num);
             num += 8U;
-            m_isub0 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_isub0 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_crc = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_crc = fp8toIEEEfp(data, num);
             num += 8U;
-            m_omega = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_omega = fp8toIEEEfp(data, num);
             num += 8U;
-            m_omegadot = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_omegadot = fp8toIEEEfp(data, num);
             num += 8U;
-            m_idot = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_idot = fp8toIEEEfp(data, num);
             num += 8U;
             // sisa is one byte read directly, with no converter, so the offset advances by one
             // through the post-increment.
             m_sisa = data[num++];
-            m_hsdvs = CtcomTypex55.u2tounsignedint(data, num);
+            m_hsdvs = u2tounsignedint(data, num);
             num += 2U;
             // toc uses the unsigned four-byte converter, while tow and toe use the signed one, so
             // the three time fields differ in range even though each takes 4 bytes.
-            m_toc = CtcomTypex55.u4tounsignedlong(data, num);
+            m_toc = u4tounsignedlong(data, num);
             num += 4U;
-            m_af0 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_af0 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_af1 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_af1 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_af2 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_af2 = fp8toIEEEfp(data, num);
             num += 8U;
-            m_bgd1 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_bgd1 = fp8toIEEEfp(data, num);
             num += 8U;
             // Each single-byte model value sits right after the eight-byte value before it, so the
             // fields cannot be read as one contiguous block of doubles.
             m_model1 = data[num++];
-            m_bgd2 = CtcomTypex55.fp8toIEEEfp(data, num);
+            m_bgd2 = fp8toIEEEfp(data, num);
             num += 8U;
             m_model2 = data[num++];
             // The returned offset is 182 bytes past the base offset: 13 bytes of header fields, 15
@@ -125,9 +125,9 @@ namespace brimeto.file
         }
 
         /// <summary>
-        /// This subtype always throws here, so callers must not route it through qvHBvEFKdK.
+        /// This subtype always throws here, so callers must not route it through packData.
         /// </summary>
-        internal override uint qvHBvEFKdK()
+        internal override uint packData()
         {
             throw new InvalidOperationException(CtcomTypex55.m_LocRM.GetString("InvalidSubtypeObjectError"));
         }

@@ -38,11 +38,11 @@ namespace brimeto.file {
    
    private short m_week;
 
-   internal override uint m5wB0ARqBE()
+   internal override uint unpackData()
    {
     // The base header is decoded first, and its returned offset is where this record's body
     // begins.
-    uint result = base.m5wB0ARqBE();
+    uint result = base.unpackData();
     m_towCollect = u4tounsignedlong(data, result);
     result = (uint)(result + 4u);
     // The week is a signed 16-bit value, while the two times around it are unsigned 32-bit values.
@@ -72,7 +72,7 @@ namespace brimeto.file {
     return result;
    }
 
-   internal override uint qvHBvEFKdK()
+   internal override uint packData()
    {
     // Writing this record type always throws with a localized message.
     throw new InvalidOperationException(((ResourceManager)m_LocRM).GetString((string)DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(14776)));

@@ -428,13 +428,13 @@ namespace brimeto.file
 			}
 		}
 
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
 			// The fields start at the offset the base class returns after its own header, and each
 			// read advances it by the field's width. Reads must stay in this exact order, because
 			// the layout is positional: 2+2+1+1 bytes, three 4-byte times, nineteen 8-byte floats,
 			// then a 4-byte flags word, 174 bytes past the base offset in all.
-			uint result = base.m5wB0ARqBE();
+			uint result = base.unpackData();
 			// The satellite ID comes from the base class's prn, not from the bytes read here.
 			m_satelliteID = prn;
 			m_week = u2tounsignedint(data, result);
@@ -497,7 +497,7 @@ namespace brimeto.file
 			return result + 4u;
 		}
 
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			// This record type does not support this operation, so any call fails with a localized
 			// message.

@@ -52,14 +52,14 @@ namespace brimeto.file
 		byte m_weeknsubT;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
 			// Parses this record's payload, starting at the offset returned by the base parse, and
 			// returns the offset just past the last byte consumed. The layout is fixed: 14
 			// eight-byte values, then 9 single bytes, so 112 + 9 = 121 bytes follow the base
 			// portion. The field order here is the file order and must not be changed, since every
 			// later field is located only by the running offset.
-			uint offset = base.m5wB0ARqBE();
+			uint offset = base.unpackData();
 			// Each 8-byte field is converted from the file's floating-point encoding into an IEEE
 			// double by fp8toIEEEfp. The offset advances by exactly 8 after each one.
 			m_alpha0 = fp8toIEEEfp(data, offset);
@@ -111,7 +111,7 @@ namespace brimeto.file
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			// This record type does not support this operation and always throws. The message text
 			// comes from the shared localized resource manager.

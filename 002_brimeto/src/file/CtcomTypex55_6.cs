@@ -36,47 +36,47 @@ namespace brimeto.file
     private uint m_stateBit1TrackingL2;
     
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint m5wB0ARqBE()
+    internal override uint unpackData()
     {
       // The base class consumes the shared header first and returns the offset where this record's
       // own fields begin.
-      uint num = base.m5wB0ARqBE();
+      uint num = base.unpackData();
       // The field order here is the order of the bytes in the file, not the order the fields are
       // declared in. Reordering these reads shifts every later value.
-      this.m_flagsEphemeris = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_flagsEphemeris = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_flagsAlmanac = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_flagsAlmanac = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_flagsSVsDisabled = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_flagsSVsDisabled = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_flagsSVsUnhealthy = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_flagsSVsUnhealthy = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_stateBit0TrackingL1 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_stateBit0TrackingL1 = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_stateBit0TrackingL2 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_stateBit0TrackingL2 = u4tounsignedlong(this.data, num);
       num += 4U;
       // The Y-code flags sit between the bit-0 and bit-1 tracking words in the layout, so this
       // read must stay in this position.
-      this.m_flagsYCode = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_flagsYCode = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_stateBit1TrackingL1 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_stateBit1TrackingL1 = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_stateBit1TrackingL2 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_stateBit1TrackingL2 = u4tounsignedlong(this.data, num);
       num += 4U;
       // The three reserved words are still read so that the returned offset lands past the whole
       // record.
-      this.m_reserved1 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_reserved1 = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_reserved2 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_reserved2 = u4tounsignedlong(this.data, num);
       num += 4U;
-      this.m_reserved3 = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_reserved3 = u4tounsignedlong(this.data, num);
       // The returned position is 48 bytes past the base offset (12 words × 4). For example, a base
       // offset of 10 returns 58.
       return num + 4U;
     }
     
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint qvHBvEFKdK()
+    internal override uint packData()
     {
       // This record type does not support this operation, so it always throws. The message text
       // comes from the localized resources.

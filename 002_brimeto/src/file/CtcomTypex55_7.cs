@@ -38,42 +38,42 @@ namespace brimeto.file
     private short m_week;
     
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint m5wB0ARqBE()
+    internal override uint unpackData()
     {
       // Fields start right after the common header. Every read below advances the offset by that
       // field's size in the file.
-      uint num = base.m5wB0ARqBE();
-      this.m_towCollect = CtcomTypex55.u4tounsignedlong(this.data, num);
+      uint num = base.unpackData();
+      this.m_towCollect = u4tounsignedlong(this.data, num);
       num += 4U;
       // The week is read as a signed 2-byte value, so the next field starts only 2 bytes later.
-      this.m_week = CtcomTypex55.u2tosignedint(this.data, num);
+      this.m_week = u2tosignedint(this.data, num);
       num += 2U;
       // The three fields read so far take 10 bytes (4 + 2 + 4). The first floating-point field
       // therefore starts 10 bytes past the base offset.
-      this.m_toa = CtcomTypex55.u4tounsignedlong(this.data, num);
+      this.m_toa = u4tounsignedlong(this.data, num);
       num += 4U;
       // The seven 8-byte orbit values from here to msub0 occupy 56 bytes. Their order must match
       // the file layout exactly.
-      this.m_sqrta = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_sqrta = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_eccent = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_eccent = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_isub0 = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_isub0 = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_bigomegaDot = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_bigomegaDot = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_bigomega0 = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_bigomega0 = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_lilomega = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_lilomega = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_msub0 = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_msub0 = fp8toIEEEfp(this.data, num);
       num += 8U;
       // The health byte is read raw and advances the offset by 1. This leaves the following fields
       // at an odd offset, 67 bytes past the base.
       this.m_health = this.data[num++];
-      this.m_asubf0 = CtcomTypex55.fp4toIEEEfp(this.data, num);
+      this.m_asubf0 = fp4toIEEEfp(this.data, num);
       num += 8U;
-      this.m_asubf1 = CtcomTypex55.fp4toIEEEfp(this.data, num);
+      this.m_asubf1 = fp4toIEEEfp(this.data, num);
       return num + 8U;
     }
     
@@ -82,7 +82,7 @@ namespace brimeto.file
     /// message.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint qvHBvEFKdK()
+    internal override uint packData()
     {
       throw new InvalidOperationException((string)CtcomTypex55_7.GetResourceString(CtcomTypex55.m_LocRM, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(14776)));
     }

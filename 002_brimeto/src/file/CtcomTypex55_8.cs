@@ -34,34 +34,34 @@ namespace brimeto.file
     private double m_timeOfAscendingNode;
     
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint m5wB0ARqBE()
+    internal override uint unpackData()
     {
       // The record fields follow the common header parsed by the base class.
-      uint num = base.m5wB0ARqBE();
+      uint num = base.unpackData();
       // The day number is an unsigned 2-byte value, unlike the signed week in the other almanac
       // record.
-      this.m_dayNumber = CtcomTypex55.u2tounsignedint(this.data, num);
+      this.m_dayNumber = u2tounsignedint(this.data, num);
       num += 2U;
       // The channel number is reinterpreted as signed, so raw bytes 128–255 become -128 to -1. For
       // example, 0xF9 gives -7.
       this.m_fdmaChannel = (sbyte)this.data[num++];
       // Eight consecutive 8-byte values start 3 bytes past the base offset. Their order is the
       // file order, and changing it mislabels every orbit parameter.
-      this.m_eccentricity = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_eccentricity = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_argOfPerigee = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_argOfPerigee = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_orbitPeriod = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_orbitPeriod = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_orbitPeriodCorr = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_orbitPeriodCorr = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_lonOfAscendingNode = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_lonOfAscendingNode = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_timeOfAscendingNode = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_timeOfAscendingNode = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_inclination = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_inclination = fp8toIEEEfp(this.data, num);
       num += 8U;
-      this.m_a0 = CtcomTypex55.fp8toIEEEfp(this.data, num);
+      this.m_a0 = fp8toIEEEfp(this.data, num);
       num += 8U;
       // The trailing health byte is read with a post-increment, so the offset already points past
       // it and no extra step is added.
@@ -76,7 +76,7 @@ namespace brimeto.file
     /// message.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
-    internal override uint qvHBvEFKdK()
+    internal override uint packData()
     {
       throw new InvalidOperationException((string)CtcomTypex55_8.GetResourceString(CtcomTypex55.m_LocRM, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(14776)));
     }

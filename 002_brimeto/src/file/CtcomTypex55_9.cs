@@ -13,12 +13,12 @@ namespace brimeto.file
     public class CtcomTypex55_9 : CtcomTypex55
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override UInt32 m5wB0ARqBE()
+        internal override UInt32 unpackData()
         {
             // The base reader consumes the common header first and returns where this type's body
             // starts. All offsets below are relative to that value, so the base call must stay
             // first.
-            UInt32 iIndex = base.m5wB0ARqBE();
+            UInt32 iIndex = base.unpackData();
 
             // weekValid and towValid are parsed and exposed but never copied into the output
             // record; ToDatType28_2 uses the collect week and time instead.
@@ -93,7 +93,7 @@ namespace brimeto.file
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override UInt32 qvHBvEFKdK()
+        internal override UInt32 packData()
         {
             // This record type does not support this operation and always throws. The message text
             // comes from the resource manager, so callers must not route this type through it.
@@ -112,7 +112,7 @@ namespace brimeto.file
             // Subtype 2 matches the CdatType28_2 target. The writer of the output format may
             // depend on it, so it must stay in step with the target type.
             SetSubType(cdatType28_, 2);
-            // prn is set by the base reader, so this method is only meaningful after m5wB0ARqBE
+            // prn is set by the base reader, so this method is only meaningful after unpackData
             // has run. Otherwise every copied field holds its default value.
             SetSatelliteID(cdatType28_, prn);
             // The output record has a single week field, and it gets the collection week, not the

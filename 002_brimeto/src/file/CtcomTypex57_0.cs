@@ -515,9 +515,9 @@ namespace brimeto.file
 		private double m_tmeasRCVR;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
-			uint offset = base.m5wB0ARqBE();
+			uint offset = base.unpackData();
 			// A partial set stops after the base header, so the time fields and blocks keep
 			// whatever values they held from the previous decode.
 			if (partialSet)
@@ -564,7 +564,7 @@ namespace brimeto.file
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			throw new InvalidOperationException(CtcomTypex57.m_LocRM.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));
 		}

@@ -40,12 +40,12 @@ namespace brimeto.file
 		#region methods
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
 			// Layout after the base header: nine 8-byte floats, a 4-byte time, a flag byte and a
 			// count byte, then two lists of nSVs bytes each. That is 78 + 2 × nSVs bytes. For
 			// example, 12 satellites take 102 bytes past the base offset.
-			uint offset = base.m5wB0ARqBE();
+			uint offset = base.unpackData();
 			m_latitude = fp8toIEEEfp(data, offset);
 			offset += 8u;
 			m_longitude = fp8toIEEEfp(data, offset);
@@ -93,7 +93,7 @@ namespace brimeto.file
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			// This message type only supports reading; this override always throws.
 			throw new InvalidOperationException(CtcomTypex57.m_LocRM.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));
@@ -128,7 +128,7 @@ namespace brimeto.file
 			}
 
 			// The copy loop indexes both source arrays by nSVs, so channelNumber and prnID must
-			// each hold at least nSVs entries. This holds after m5wB0ARqBE, but it may not hold
+			// each hold at least nSVs entries. This holds after unpackData, but it may not hold
 			// after the setters assign arrays independently.
 			for (int i = 0; i < m_nSVs; i++)
 			{

@@ -28,11 +28,11 @@ namespace brimeto.file
 		private byte[] remarksBytes;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
 			// Starts after the bytes the base class consumed; the order source, port, number, time
 			// must match the message layout.
-			uint index = base.m5wB0ARqBE();
+			uint index = base.unpackData();
 			eventSourceValue = data[index++];
 			eventPortValue = data[index++];
 			eventNumberValue = u2tounsignedint(data, index);
@@ -72,7 +72,7 @@ namespace brimeto.file
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			throw new InvalidOperationException(CtcomTypex57.m_LocRM.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));
 		}

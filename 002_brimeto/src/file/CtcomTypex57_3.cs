@@ -42,9 +42,9 @@ namespace brimeto.file
 		private uint weatherCodeValue;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
-			uint index = base.m5wB0ARqBE();
+			uint index = base.unpackData();
 			gpsTimeOfWeekMs = u4tounsignedlong(data, index);
 			index += 4;
 			// The text takes the rest of the message after 8 header bytes and one more byte, e.g.
@@ -63,8 +63,31 @@ namespace brimeto.file
 			return index;
 		}
 
+		/// <summary>
+		/// Takes the weather and tilt values from the text, parsed as a type 16-254 record parses
+		/// its message.
+		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		private void tEWQfAteac()
+		{
+			CdatType16_254 parsed = new CdatType16_254();
+			parsed.met3Message = met3Message;
+			hasMet = parsed.haveMet;
+			hasTilt = parsed.haveTilt;
+			pressureValue = parsed.pressure;
+			tempDryBulbValue = parsed.tempDryBulb;
+			tempWetBulbValue = parsed.tempWetBulb;
+			humidityValue = parsed.humidity;
+			weatherCodeValue = parsed.weatherCode;
+			timeOfWeekValue = parsed.timeOfWeek;
+			tiltNorthValue = parsed.tiltNorth;
+			tiltEastValue = parsed.tiltEast;
+			tiltTempValue = parsed.tiltTemp;
+			tiltTimeOfWeekValue = parsed.tiltTimeOfWeek;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal override uint packData()
 		{
 			throw new InvalidOperationException(CtcomTypex57.m_LocRM.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));
 		}

@@ -15,11 +15,11 @@ namespace brimeto.file
         private byte m_waasSVprn;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override uint m5wB0ARqBE()
+        internal override uint unpackData()
         {
             // Fields start where the base header ends; the returned offset lets the caller
             // continue from the byte after this record.
-            var offset = base.m5wB0ARqBE();
+            var offset = base.unpackData();
             // Layout after the header is 4-byte time of week, 2-byte week, 1-byte satellite
             // number, then 28 message bytes, 35 bytes in all.
             m_gpsTimeOfWeek = u4tounsignedlong(data, offset);
@@ -38,7 +38,7 @@ namespace brimeto.file
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override uint qvHBvEFKdK()
+        internal override uint packData()
         {
             // This record type does not support this operation and always throws.
             throw new System.InvalidOperationException(

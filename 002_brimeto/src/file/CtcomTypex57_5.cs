@@ -16,11 +16,11 @@ namespace brimeto.file
         private byte[] m_rawGPSMessage;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override uint m5wB0ARqBE()
+        internal override uint unpackData()
         {
             // Parsing resumes at the offset returned by the base header, so the base must be read
             // first.
-            var endIndex = base.m5wB0ARqBE();
+            var endIndex = base.unpackData();
             // Layout is 4-byte time of week, 2-byte week, 1-byte satellite number, 1 flag byte,
             // then 38 message bytes, 46 bytes after the header; a header ending at 10 returns 56.
             m_gpsTimeOfWeek = u4tounsignedlong(data, endIndex);
@@ -39,7 +39,7 @@ namespace brimeto.file
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override uint qvHBvEFKdK()
+        internal override uint packData()
         {
             // This record type does not support this operation and always throws.
             throw new System.InvalidOperationException(

@@ -3,7 +3,6 @@ using System.Text;
 
 using System.Resources;
 using System.Diagnostics;
-using ttm4100.aircam.observation;
 using System.Security.Cryptography;
 
 namespace brimeto.file
@@ -21,9 +20,9 @@ namespace brimeto.file
         private const string m_sceMeasurementBlockKey = "sceInvalidMeasurementBlock";
         private const string m_sceSysOffsetsLengthKey = "sceInvalidSysOffsetsLength";
 
-        private Cx57_6epochHeader m_epochHeader;
+        private Cx57_6epochHeader m_epochHeader = new Cx57_6epochHeader();
         private Cx57_6measurement[] m_measurement;
-        private Cx57_6sysOffsets m_sysOffsets;
+        private Cx57_6sysOffsets m_sysOffsets = new Cx57_6sysOffsets();
 
         public Cx57_6epochHeader epochHeader
         {
@@ -50,17 +49,17 @@ namespace brimeto.file
         }
 
         [DebuggerStepThrough]
-        internal override uint decodeData()
+        internal override uint packData()
         {
-            // Only decodePayload applies to this record type, so the generic decode entry point
+            // Only unpackData applies to this record type, so the generic decode entry point
             // throws.
             throw(new System.InvalidOperationException(m_LocRM.GetString(CbrimetoReadingException.m_sceInvalidContextStr)));
         }
 
         [DebuggerStepThrough]
-        internal override uint decodePayload()
+        internal override uint unpackData()
         {
-            uint offset = base.decodePayload();
+            uint offset = base.unpackData();
 
             // When the base decode reports a partial set, the payload past the common part is not
             // read, and the epoch header and measurements keep their previous contents.

@@ -111,12 +111,12 @@ namespace brimeto.file
         private double m_velUp;
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override uint m5wB0ARqBE()
+        internal override uint unpackData()
         {
             // Fields follow the base header in a fixed order, and each optional block is present
             // only when an earlier flag or type byte says so. Every read must move the offset by
             // exactly the field width, or every later field is read from the wrong place.
-            uint offset = base.m5wB0ARqBE();
+            uint offset = base.unpackData();
             m_blockLength = data[offset++];
             // Header block lengths above 15 are rejected before any further field is read.
             if (m_blockLength > 15)
@@ -308,7 +308,7 @@ namespace brimeto.file
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal override uint qvHBvEFKdK()
+        internal override uint packData()
         {
             throw new System.InvalidOperationException((string)GetResourceString(CtcomTypex57.m_LocRM, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));
         }

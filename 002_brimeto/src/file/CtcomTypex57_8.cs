@@ -16,11 +16,11 @@ namespace brimeto.file
 		private byte m_lineNumber;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint m5wB0ARqBE()
+		internal override uint unpackData()
 		{
 			// Fields start where the base class stops reading, so the base layout must be parsed
 			// first.
-			uint offset = base.m5wB0ARqBE();
+			uint offset = base.unpackData();
 			m_gpsTimeOfWeek = u4tounsignedlong(data, offset);
 			offset += 4u;
 			m_gpsWeek = u2tounsignedint(data, offset);
@@ -40,7 +40,7 @@ namespace brimeto.file
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override uint qvHBvEFKdK()
+		internal override uint packData()
 		{
 			// Writing this record type is not supported and always throws.
 			throw new InvalidOperationException((string)GetLocalizedString(m_LocRM, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(27990)));

@@ -5,7 +5,10 @@ namespace brimeto.file
 {
 	public abstract class CtcomTypex57 : CtcomRecord
 	{
-		private byte[] m_ba;
+		/// <summary>
+		/// The pages of a set collected: at most 15 pages of at most 251 bytes after the common part.
+		/// </summary>
+		private byte[] m_ba = new byte[15 * 251];
  
 		private byte m_bFlags;
 
@@ -21,11 +24,11 @@ namespace brimeto.file
  
 		private byte m_bSubType;
  
-		public static System.Resources.ResourceManager m_LocRM;
+		public static System.Resources.ResourceManager m_LocRM = new System.Resources.ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", typeof(CtcomTypex57).Assembly);
  
 		private uint m_LookAhead;
 
-		internal override uint Read()
+		internal override uint unpackData()
 		{
 			byte pageNumber;
 			byte replyNum;
@@ -82,7 +85,7 @@ namespace brimeto.file
 			return wOffset;
 		}
  
-		internal override uint Write()
+		internal override uint packData()
 		{
 			uint wOffset;
  

@@ -4,6 +4,27 @@ using System.IO;
 namespace brimeto.file
 {
     /// <summary>
+    /// Packet types, the type byte of a CtcomHeader. A request is one below its reply. The readers
+    /// turn RET_TIME, RET_SVDATA and RET_RAWDATA packets into records; the other types need only
+    /// values apart from those.
+    /// </summary>
+    public enum tcomType : byte
+    {
+        RET_TIME = 0x15,
+        RETOPT = 0x4B,
+        STARTSURV = 0x4C,
+        COMMCTRL = 0x4D,
+        MET_TILT_CMD = 0x4E,
+        GET_SVDATA = 0x54,
+        RET_SVDATA = 0x55,
+        GET_RAWDATA = 0x56,
+        RET_RAWDATA = 0x57,
+        GETXBASE = 0x58,
+        RETXBASE = 0x59,
+        RET_SATINFO = 0x5B
+    }
+
+    /// <summary>
     /// Fixed four-byte record header: preamble, status, type and length, one byte each and in that
     /// order on the stream. For records whose type has a subtype, the status byte carries it.
     /// </summary>

@@ -4,12 +4,12 @@ namespace brimeto.file
 {
     public class CtcomUnknown : CtcomRecord
     {
-        internal override UInt32 getInternalDataSize()
+        internal override UInt32 unpackData()
         {
             return 0;
         }
 
-        internal override UInt32 getStructureOffset()
+        internal override UInt32 packData()
         {
             return 0;
         }
