@@ -18,7 +18,7 @@ namespace brimeto.file
 
 		private double altDotField;
 		private double altitudeField;
-		private byte[] chanIDField;
+		private byte[] chanIDField = new byte[0];
 		private double clockOffsetField;
 		private double freqOffsetField;
 		private double latDotField;
@@ -29,7 +29,7 @@ namespace brimeto.file
 		private double pdopField;
 		private byte posOldNewField;
 		private int posTimeTagField;
-		private byte[] prnField;
+		private byte[] prnField = new byte[0];
 
 		/// <summary>
 		/// Must match the bytes writeToStream emits. 72 is nine 8-byte doubles, 4 is the Int32 time
