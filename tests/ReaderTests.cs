@@ -97,8 +97,9 @@ namespace tests
         [Test]
         public void DamagedRecordIsSkippedAndReadingGoesOn()
         {
-            // A type 17 header whose length (8192 bytes) is past what a record may hold.
-            byte[] badLength = { 0x74, 0x00, 0x20, 0x11 };
+            // A type 17 header whose length (8192 bytes) is past what a record may hold, and a type
+            // 19 header whose length (0) is shorter than the header.
+            byte[] badLength = { 0x74, 0x00, 0x20, 0x11, 0x74, 0x00, 0x05, 0x13 };
             byte[] dat = Join(DatRecord(Time19(345600)), badLength, DatRecord(Ephemeris21()));
             FileInfo datInfo = WriteFile("bad.dat", dat);
             using (CdatFile reader = new CdatFile(datInfo, FileMode.Open))

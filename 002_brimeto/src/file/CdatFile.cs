@@ -147,9 +147,10 @@ namespace brimeto.file
             datHeader.readFromStream(dis);
             int length = datHeader.length();
 
-            // A length larger than the buffer capacity cannot be held, so the block is taken as
+            // A length larger than the buffer capacity cannot be held, and one shorter than the
+            // header would hand the same block on again and again, so the block is taken as
             // corrupt.
-            if (length > m_buffer.Length)
+            if (length > m_buffer.Length || length < datHeader.bufferedSize())
             {
                 appendToWarningMessages("\r\nLength of record is not valid in file " + fileInfo.Name + ".");
                 blockHeaderRead = false;
