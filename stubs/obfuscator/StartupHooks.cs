@@ -92,6 +92,16 @@ namespace DradeRen
     }
 }
 
+namespace DradeRen
+{
+    internal partial class AntennaReceiverInterop
+    {
+        private static void Setup(object instance)
+        {
+        }
+    }
+}
+
 namespace DradeRen.Lib
 {
     internal partial class NativeLibraryWrapper

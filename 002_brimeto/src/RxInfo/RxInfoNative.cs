@@ -11,6 +11,15 @@ namespace RxInfo
     class RxInfoNative
     {
         /// <summary>
+        /// Initializes the library once, before the first call reaches it, with the folder that
+        /// holds this assembly and the library's receiver tables.
+        /// </summary>
+        static RxInfoNative()
+        {
+            Initialize(System.IO.Path.GetDirectoryName(typeof(RxInfoNative).Assembly.Location));
+        }
+
+        /// <summary>
         /// Node in the native receiver list; the embedded records are laid out inline in this
         /// order, so a size change in any of them shifts the link, previous and next pointers.
         /// </summary>
@@ -134,19 +143,19 @@ namespace RxInfo
         {
             private Int16 id;
 
-            private Int16 manufacturerId;
+            private Int16 oldId;
 
             private UInt32 flags;
 
-            private Int16 typeCode;
+            private Int16 aliasCount;
 
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
             private char[] nameChars;
 
-            private Int16 modelCode;
+            private Int16 manufacturerId;
 
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-            private char[] serialNumberChars;
+            private char[] manufacturerChars;
 
             /// <summary>
             /// Ten doubles copied by value; Parameters returns this array itself, so callers that
@@ -168,14 +177,14 @@ namespace RxInfo
             }
 
             /// <summary>
-            /// Serial number without its padding null characters.
+            /// Manufacturer name without its padding null characters.
             /// </summary>
-            public string SerialNumber
+            public string Manufacturer
             {
                 get
                 {
-                    string serialNumber = new string(serialNumberChars);
-                    return serialNumber.Trim(new char[] { '\0' });
+                    string manufacturer = new string(manufacturerChars);
+                    return manufacturer.Trim(new char[] { '\0' });
                 }
             }
 
@@ -187,11 +196,14 @@ namespace RxInfo
                 }
             }
 
-            public Int16 ManufacturerId
+            /// <summary>
+            /// -1 when the receiver has no old id.
+            /// </summary>
+            public Int16 OldId
             {
                 get
                 {
-                    return manufacturerId;
+                    return oldId;
                 }
             }
 
@@ -203,19 +215,19 @@ namespace RxInfo
                 }
             }
 
-            public Int16 TypeCode
+            public Int16 NumberOfAlias
             {
                 get
                 {
-                    return typeCode;
+                    return aliasCount;
                 }
             }
 
-            public Int16 ModelCode
+            public Int16 ManufacturerId
             {
                 get
                 {
-                    return modelCode;
+                    return manufacturerId;
                 }
             }
 

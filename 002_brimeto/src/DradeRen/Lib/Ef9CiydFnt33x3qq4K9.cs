@@ -11,10 +11,10 @@ InitializeRuntime();
 n7xnartQaa1LyEXjY9Gp(this);
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B CreateFromName(string name)
+public RxInfo.RxInfoNative.ReceiverEntry CreateFromName(string name)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.IjuUSCqhAy(name, out result);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetReceiverEntryByName(name, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42684));
@@ -22,10 +22,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B CreateFromBuffer(ref nint buffer, bool option)
+public RxInfo.RxInfoNative.ReceiverEntry CreateFromBuffer(ref nint buffer, bool option)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.KcvUso9BQn(ref buffer, out result, option);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetNextReceiverEntry(ref buffer, out result, option);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42748));
@@ -33,10 +33,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B ReadFromBuffer(ref nint buffer, bool option)
+public RxInfo.RxInfoNative.ReceiverEntry ReadFromBuffer(ref nint buffer, bool option)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.SFQUAgNa94(ref buffer, out result, option);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetNextTNLReceiverEntry(ref buffer, out result, option);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42810));
@@ -44,10 +44,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.FSY89Cdapl6XwH9hh9l GetRecordByCode(short code, ref nint buffer)
+public RxInfo.RxInfoNative.AliasEntry GetRecordByCode(short code, ref nint buffer)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.FSY89Cdapl6XwH9hh9l result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.AroUnweKqy(code, ref buffer, out result);
+RxInfo.RxInfoNative.AliasEntry result;
+int num = RxInfo.RxInfoNative.GetNextAliasEntry(code, ref buffer, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42878));
@@ -55,10 +55,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B CreateFromCode(short code)
+public RxInfo.RxInfoNative.ReceiverEntry CreateFromCode(short code)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.dRNULKaj7N(code, out result);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetReceiverEntryById(code, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42934));
@@ -66,10 +66,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B CreateFromText(string text)
+public RxInfo.RxInfoNative.ReceiverEntry CreateFromText(string text)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.oPBUhIfXol(text, out result);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetReceiverEntryByNameOrAlias(text, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42996));
@@ -77,10 +77,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B CreateFromCodeWithOption(short code, bool option)
+public RxInfo.RxInfoNative.ReceiverEntry CreateFromCodeWithOption(short code, bool option)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.Je3Uu9nTlY(code, option, out result);
+RxInfo.RxInfoNative.ReceiverEntry result;
+int num = RxInfo.RxInfoNative.GetReceiverEntryByOldTNLId(code, option, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(42996));
@@ -88,10 +88,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi ReadItemFromBuffer(ref nint buffer)
+public RxInfo.RxInfoNative.ManufacturerEntry ReadItemFromBuffer(ref nint buffer)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.ysxUJPN8k0(ref buffer, out result);
+RxInfo.RxInfoNative.ManufacturerEntry result;
+int num = RxInfo.RxInfoNative.GetNextManufacturerEntry(ref buffer, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(43076));
@@ -99,10 +99,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi GetItemByName(string name)
+public RxInfo.RxInfoNative.ManufacturerEntry GetItemByName(string name)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.ROJUVN6uJS(name, out result);
+RxInfo.RxInfoNative.ManufacturerEntry result;
+int num = RxInfo.RxInfoNative.GetManufacturerEntryByName(name, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(43146));
@@ -110,10 +110,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi GetItemByCode(short code)
+public RxInfo.RxInfoNative.ManufacturerEntry GetItemByCode(short code)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.sATcVvd010X86M1Ucoi result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.TWWUyre1ff(code, out result);
+RxInfo.RxInfoNative.ManufacturerEntry result;
+int num = RxInfo.RxInfoNative.GetManufacturerEntryById(code, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(43220));
@@ -121,10 +121,10 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.iH5fgCdNdIfuH8EWoQP GetEntryByCode(short code)
+public RxInfo.RxInfoNative.BlueBookEntry GetEntryByCode(short code)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.iH5fgCdNdIfuH8EWoQP result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.qaAUwdqJb6(code, out result);
+RxInfo.RxInfoNative.BlueBookEntry result;
+int num = RxInfo.RxInfoNative.GetBlueBookEntryById(code, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(43290));
@@ -134,8 +134,8 @@ return result;
 [MethodImpl(MethodImplOptions.NoInlining)]
 public ValueTable GetTableByCode(short code)
 {
-ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.UcTs8Udk1BbNrJANutR result;
-int num = ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.lJwUkpq7TT(code, out result);
+RxInfo.RxInfoNative.ExtendedObsParms result;
+int num = RxInfo.RxInfoNative.GetExtendedObsParms(code, out result);
 if (num != 0)
 {
 throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(43352));
@@ -149,9 +149,9 @@ xWbfRQdvYmjg8KV2MP0.EtV4J2deGAfcat7Bk0I.EHlcBsLzuPKBB();
 }
 public partial class ValueTable
 {
-private readonly ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.UcTs8Udk1BbNrJANutR _table;
+private readonly RxInfo.RxInfoNative.ExtendedObsParms _table;
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ValueTable(ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.UcTs8Udk1BbNrJANutR table)
+public ValueTable(RxInfo.RxInfoNative.ExtendedObsParms table)
 {
 InitializeRuntime();
 mrU79ktQJRAlMsocahgT(this);
@@ -160,20 +160,19 @@ _table = table;
 [MethodImpl(MethodImplOptions.NoInlining)]
 public double GetValue(int row, int column)
 {
-// Maps a zero-based row and column to a flat index as (row + 1) * (column + 1) - 1, so row 1,
-// column 2 gives 2 * 3 - 1 = 5. This is a product, not row * width + column: row 0, column 1 and
-// row 1, column 0 both give index 1, so different cells can share an index.
-int index = (row + 1) * (column + 1) - 1;
+// Maps a zero-based row and column to a flat index in rows of ten values, so row 1, column 2
+// gives index 12.
+int index = row * 10 + column;
 // The index is not checked here; an index past the end of the array surfaces as
 // IndexOutOfRangeException.
-return _table.a()[index];
+return _table.Values[index];
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
 public double[] Values()
 {
 // Returns whatever array the table hands out, so callers should not assume they hold a private
 // copy.
-return _table.a();
+return _table.Values;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void InitializeRuntime()

@@ -258,8 +258,8 @@ namespace Brimeto.Geodetic.Antenna
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Antenna CreateAntennaByCode(String code)
         {
-            // Only one or two hex digits are accepted, even though the message speaks of three.
-            if (code.Length > 2)
+            // Up to three hex digits are accepted.
+            if (code.Length > 3)
                 throw new System.ApplicationException("Antenna Code must be either a hex number from 0x001 - 0xFFF or 0 for unknown antenna");
 
             // An empty code means no antenna and gives null.

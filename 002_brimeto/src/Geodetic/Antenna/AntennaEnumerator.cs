@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Text;
 
 namespace Brimeto.Geodetic.Antenna
 {
@@ -57,6 +58,23 @@ namespace Brimeto.Geodetic.Antenna
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void Reset() { position = -1; }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void LoadCollection()
+        {
+            ArrayList antennas = new ArrayList();
+            StringBuilder name = new StringBuilder(256);
+            StringBuilder next = new StringBuilder(256);
+
+            // The library hands out its antenna names in turn: asked for the name that follows a
+            // name (the empty name for the first), it gives the next one, and false after the last.
+            while (DradeRen.AntennaReceiverInterop.GetAntennaAttribute(name, (int)brimeto.convertToRinex.AntennaAttributeType.ANT_NAME, next))
+            {
+                antennas.Add(Antenna.ReadFromLibrary(next.ToString()));
+                name = new StringBuilder(next.ToString(), 256);
+            }
+            obj = antennas;
+        }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public System.Collections.IEnumerator GetEnumerator()

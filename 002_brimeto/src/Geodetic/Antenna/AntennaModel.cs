@@ -1,8 +1,5 @@
 using System;
 using System.Collections;
-using Brimeto.GeometryUtils;
-using Brimeto.Units;
-using Brimeto.Globalization;
 using Brimeto.DiskIO;
 
 namespace Brimeto.Geodetic.Antenna
@@ -120,6 +117,16 @@ namespace Brimeto.Geodetic.Antenna
 		}
 
 		/// <summary>
+		/// Moves to the next antenna model.
+		/// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public bool MoveNext()
+		{
+			// Pending: the list of the antenna models comes from the antenna INI files (AntennaINI).
+			throw new NotImplementedException("AntennaModelEnumerator.MoveNext");
+		}
+
+		/// <summary>
 		/// Returns itself as IEnumerator.
 		/// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -127,6 +134,25 @@ namespace Brimeto.Geodetic.Antenna
 		{
 			// The shallow copy shares the data reference but keeps its own ended and reset flags.
 			return (System.Collections.IEnumerator)this.MemberwiseClone();
+		}
+	}
+
+	/// <summary>
+	/// One antenna model: its name, description and phase correction table entry.
+	/// </summary>
+	internal class AntennaModelData
+	{
+		internal readonly string Name;
+
+		internal readonly string Description;
+
+		internal readonly string PCTEntry;
+
+		internal AntennaModelData(string name, string description, string pctEntry)
+		{
+			Name = name;
+			Description = description;
+			PCTEntry = pctEntry;
 		}
 	}
 }

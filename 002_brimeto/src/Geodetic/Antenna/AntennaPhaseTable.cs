@@ -11,6 +11,20 @@ namespace Brimeto.Geodetic.Antenna
 
 		private readonly string fFileName;
 
+		/// <summary>
+		/// The table of the antenna's phase correction file, read by the antenna library; its
+		/// model is named after the file.
+		/// </summary>
+		internal AntennaPhaseTable(Antenna antenna)
+		{
+			fFileName = antenna.PhaseTableFile;
+			fModel = new AntennaModel(new AntennaModelData(System.IO.Path.GetFileNameWithoutExtension(fFileName), antenna.Description, System.IO.Path.GetFileName(fFileName)));
+			if (NativeMethods.ant_ReadPCTFile(fFileName, out fPctEntry) == 0)
+			{
+				throw new InvalidOperationException("Phase Correction Table cannot be read: " + fFileName);
+			}
+		}
+
 		public bool IsDataAvailable(Frequency freq)
 		{
 			// L1 always counts as available; L2 depends on the native hasL2Data flag, and any

@@ -4,7 +4,7 @@ using System.Collections;
 namespace Brimeto.Geodetic.Receiver
 {
     /// <summary>
-    /// Lists receivers in the order the native library returns them, wrapping each entry's name in
+    /// Lists receivers in the order the native library returns them, wrapping each entry in
     /// a Receiver.
     /// </summary>
     public class ReceiverEnumerator : IEnumerable
@@ -65,9 +65,8 @@ namespace Brimeto.Geodetic.Receiver
                     {
                         throw new InvalidOperationException();
                     }
-                    // A new Receiver is built on every read of Current, from the name only; the
-                    // other entry fields are dropped.
-                    return new Receiver(m_RxEntry.Name);
+                    // A new Receiver is built on every read of Current, from the entry itself.
+                    return new Receiver(m_RxEntry);
                 }
             }
 

@@ -25,7 +25,7 @@ namespace Brimeto.Geodetic.Receiver
         // The number of Receiver_ID_Information sub-records (not including the first one).
         private short										        mNumberOfAlias;
 
-        private Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq receiver;
+        private DradeRen.Lib.NativeLibraryWrapper receiver;
 
         // Name of the receiver.
         private string									        receiverName;
@@ -43,7 +43,7 @@ namespace Brimeto.Geodetic.Receiver
         private double[]                        dExtObsParams;
 
         // Extended observation parameters record of the receiver.
-        private Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq.aLm79od8ILwATZRWhV6 extObsParamsInfo;
+        private DradeRen.Lib.NativeLibraryWrapper.ValueTable extObsParamsInfo;
 
         //passed serial number
         private string passedSerialNumber;
@@ -56,46 +56,46 @@ namespace Brimeto.Geodetic.Receiver
         public Receiver()
         {			
             // The lookup object must exist before any Get or Store call, since both go through it.
-            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            receiver = new DradeRen.Lib.NativeLibraryWrapper();
             passedSerialNumber = string.Empty;
             GetReceiverInfo(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892));
         }
 
         public Receiver(string receiverName)
         {
-            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            receiver = new DradeRen.Lib.NativeLibraryWrapper();
             passedSerialNumber = string.Empty;
             GetReceiverInfo(receiverName);
         }
 
         public Receiver(short receiverID)
         {
-            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            receiver = new DradeRen.Lib.NativeLibraryWrapper();
             passedSerialNumber = string.Empty;
             getReceiverInfo(receiverID);			
         }
 
         public Receiver(short receiverID, bool L2Available)
         {
-            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            receiver = new DradeRen.Lib.NativeLibraryWrapper();
             // If the lookup throws, the constructor fails before the serial number is initialised.
             GetReceiverInfo(receiverID, L2Available);			
             passedSerialNumber = string.Empty;
         }
 
-        internal Receiver(ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo)
+        internal Receiver(RxInfo.RxInfoNative.ReceiverEntry recInfo)
         {
             passedSerialNumber = string.Empty;
             // The lookup object is still needed here even though the record is supplied, because
             // StoreReceiverInfo fetches extended parameters through it.
-            receiver = new Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq();
+            receiver = new DradeRen.Lib.NativeLibraryWrapper();
             //store data for the receiver
             StoreReceiverInfo(recInfo);
         }
 
         private void GetReceiverInfo(string name)
         {
-            ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.TPspSAPmwg(name);
+            RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromName(name);
             StoreReceiverInfo(recInfo);
         }
 
@@ -109,33 +109,33 @@ namespace Brimeto.Geodetic.Receiver
             }
             else
             {
-                ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.qtqpLxvnoP(receiverID);
+                RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromCode(receiverID);
                 StoreReceiverInfo(recInfo);
             }
         }
 
         private void GetReceiverInfo(short receiverID, bool L2Available)
         {
-            ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo = receiver.JU0phfqJmd(receiverID, L2Available);
+            RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromCodeWithOption(receiverID, L2Available);
             StoreReceiverInfo(recInfo);
         }
 
-        private void StoreReceiverInfo(ymKgowd3qhStpDZGepo.PWNoqxdbtBbvVRMNHxV.YHosGEdTMsyfHXmAp9B recInfo)
+        private void StoreReceiverInfo(RxInfo.RxInfoNative.ReceiverEntry recInfo)
         {
-            nID = recInfo.a();
-            nOldID = recInfo.b();
-            mRecordingFormat = recInfo.a();
-            mNumberOfAlias = recInfo.c();
-            receiverName = recInfo.a();
-            mManufacturerId = recInfo.d();
-            manufacturer = recInfo.b();
-            mObsParams = recInfo.a();
+            nID = recInfo.Id;
+            nOldID = recInfo.OldId;
+            mRecordingFormat = recInfo.Flags;
+            mNumberOfAlias = recInfo.NumberOfAlias;
+            receiverName = recInfo.Name;
+            mManufacturerId = recInfo.ManufacturerId;
+            manufacturer = recInfo.Manufacturer;
+            mObsParams = recInfo.Parameters;
             // The extended parameter lookup is keyed by nID, so nID must be assigned above before
             // this call.
-            extObsParamsInfo = (Ef9CiydFnt33x3qq4K9.DObEbhdKFFV3up0xEkq.aLm79od8ILwATZRWhV6)receiver.w0hpwFX3Ch(nID);		
+            extObsParamsInfo = (DradeRen.Lib.NativeLibraryWrapper.ValueTable)receiver.GetTableByCode(nID);		
             // The cast assumes the extended record returns a double array; any other type throws
             // InvalidCastException.
-            dExtObsParams = (double[])extObsParamsInfo.a();
+            dExtObsParams = (double[])extObsParamsInfo.Values();
         }
 
         
@@ -152,7 +152,7 @@ namespace Brimeto.Geodetic.Receiver
         {
             // Reads from the extended record stored at construction, so the values reflect the
             // receiver looked up then.
-            return extObsParamsInfo.L0QpkxTltW(raw, column);
+            return extObsParamsInfo.GetValue(raw, column);
         }
 
         

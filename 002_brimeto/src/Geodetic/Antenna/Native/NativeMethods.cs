@@ -180,6 +180,12 @@ namespace Brimeto.Geodetic.Antenna.Native
 		[DllImport("antenn32.dll")]
 		public static extern int ant_GetTypeByCode(string code);
 
+		/// <summary>
+		/// Reads a phase correction table file; nonzero on success.
+		/// </summary>
+		[DllImport("antenn32.dll")]
+		public static extern int ant_ReadPCTFile(string pctFile, out PCTENTRY entry);
+
 		[DllImport("antenn32.dll")]
 		public static extern int ant_ParseModelINIEntry(string iniModelFile, string entryKey, string entryValue, string In_anttableFile);
 	}
