@@ -72,6 +72,7 @@ namespace tests
             // gets its own.
             Assert.AreEqual(1.535, Antenna.CreateAntennaByType(2).GetTrueVerticalHeight(1, 1.5), 1e-9);
             Assert.Throws<InvalidOperationException>(() => rover.GetTrueVerticalHeight(3, 1.5));
+            Assert.Throws<InvalidTrueVerticalHeightException>(() => rover.GetTrueVerticalHeight(0, 0.1));
         }
 
         [Test]

@@ -66,8 +66,8 @@ namespace Brimeto.Geodetic.Antenna
         /// <summary>
         /// Reduces a height measured with the given method to the true vertical height: a slant
         /// height to a point at a horizontal radius from the antenna axis gives
-        /// Sqrt(height^2 - radius^2), a vertical one stays, and the method's vertical offset is
-        /// added. The last two results are kept, since callers ask for a method's offset (height 0)
+        /// Sqrt(height^2 - radius^2) (a shorter slant height is invalid), a vertical one stays, and
+        /// the method's vertical offset is added. The last two results are kept, since callers ask for a method's offset (height 0)
         /// and for a height in turn.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,6 +89,8 @@ namespace Brimeto.Geodetic.Antenna
 
             double radius = Convert.ToDouble(entry[2], CultureInfo.InvariantCulture);
             double offset = Convert.ToDouble(entry[3], CultureInfo.InvariantCulture);
+            if ((radius > 0.0) && (height < radius))
+                throw new InvalidTrueVerticalHeightException("Slant height " + height + " is shorter than the radius " + radius + " of the measurement method");
             double vertical = (radius == 0.0) ? height : Math.Sqrt(height * height - radius * radius);
 
             cacheEntry2 = cacheEntry1;
