@@ -67,8 +67,8 @@ namespace Brimeto.Geodetic.Antenna
         /// Reduces a height measured with the given method to the true vertical height: a slant
         /// height to a point at a horizontal radius from the antenna axis gives
         /// Sqrt(height^2 - radius^2) (a shorter slant height is invalid), a vertical one stays, and
-        /// the method's vertical offset is added. The last two results are kept, since callers ask for a method's offset (height 0)
-        /// and for a height in turn.
+        /// the method's vertical offset is added. The last two results are kept, since callers ask
+        /// for a method's offset (height 0) and for a height in turn.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetTrueVerticalHeight(int method, double height)
