@@ -6,6 +6,35 @@ namespace Brimeto.DiskIO
 {
     public class ProfileAPI
     {
+        /// <summary>
+        /// File that tells where the antenna INI files are: its DEFAULTGROUP section holds the
+        /// standard file under PATH and the user's custom file under CUSTOM_PATH. A name without
+        /// a folder is looked up where the profile calls look (Windows: the Windows folder).
+        /// </summary>
+        public const string ANTENNA_PATH = "Antenna.ini";
+
+        public const string DEFAULTGROUP = "Default";
+
+        public const string PATH = "Path";
+
+        public const string CUSTOM_PATH = "CustomPath";
+
+        /// <summary>
+        /// Key of the entries of a group, numbered from 1: Entry1, Entry2, ...
+        /// </summary>
+        public const string DEFAULTFIELD = "Entry{0}";
+
+        /// <summary>
+        /// Default handed to GetPrivateProfileString that no entry holds, so getting it back
+        /// means the key is missing.
+        /// </summary>
+        public const string DEFAULT_STRING = "<not found>";
+
+        /// <summary>
+        /// Characters a file path read from a profile may have, its terminator included.
+        /// </summary>
+        public const int MAXFILELENGTH = 256;
+
 
         /// <summary>
         /// The W entry points with CharSet.Unicode keep non-ASCII section, key and path names

@@ -53,13 +53,15 @@ namespace Brimeto.Geodetic.Antenna
         }
 
         /// <summary>
-        /// Full path of the antenna's phase correction table file.
+        /// Full path of the antenna's phase correction table file: that of the current antenna
+        /// model once one is set (AntennaModel.SetCurrentAntennaMethod), else the antenna's own.
         /// </summary>
         internal String PhaseTableFile
         {
             [MethodImpl(MethodImplOptions.NoInlining)] get
             {
-                return System.IO.Path.Combine(GetAttribute(AntennaAttributeType.ANT_PHASE_TABLE_PATH), GetAttribute(AntennaAttributeType.ANT_PHASE_TABLE));
+                String file = (AntennaModel.Current != null) ? AntennaModel.Current.PCTEntry : GetAttribute(AntennaAttributeType.ANT_PHASE_TABLE);
+                return System.IO.Path.Combine(GetAttribute(AntennaAttributeType.ANT_PHASE_TABLE_PATH), file);
             }
         }
 

@@ -8,6 +8,11 @@ namespace Brimeto.Geodetic.Antenna
 	{
         private readonly AntennaModelData m_model;
 
+        /// <summary>
+        /// The model whose phase correction table the antennas use; null until one is set.
+        /// </summary>
+        private static AntennaModel currentModel;
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static AntennaModel CreateObject(string modelName)
         {
@@ -21,6 +26,42 @@ namespace Brimeto.Geodetic.Antenna
             }
             // Runs only after every model has been checked without a match.
             throw new ArgumentException( "Cannot create data( Missing " + modelName + ")");
+        }
+
+        /// <summary>
+        /// Makes the named model the current one; false, and the current model kept, when no
+        /// model has that name.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static bool SetCurrentAntennaMethod(string modelName)
+        {
+            try
+            {
+                currentModel = CreateObject(modelName);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Name of the current model, empty while none is set.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public static string GetCurrentAntennaModel()
+        {
+            return (currentModel == null) ? String.Empty : currentModel.Name;
+        }
+
+        internal static AntennaModel Current
+        {
+            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+            get
+            {
+                return currentModel;
+            }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -78,6 +119,16 @@ namespace Brimeto.Geodetic.Antenna
 
         private bool reset;
 
+        /// <summary>
+        /// Number of the entry read last; keys are numbered from 1.
+        /// </summary>
+        private int entry;
+
+        /// <summary>
+        /// False while the standard antenna INI file is read, true for the custom one after it.
+        /// </summary>
+        private bool custom;
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public AntennaModelEnumerator()
 		{
@@ -122,8 +173,36 @@ namespace Brimeto.Geodetic.Antenna
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public bool MoveNext()
 		{
-			// Pending: the list of the antenna models comes from the antenna INI files (AntennaINI).
-			throw new NotImplementedException("AntennaModelEnumerator.MoveNext");
+			if (this.reset)
+			{
+				this.reset = false;
+				this.custom = false;
+				this.entry = 0;
+			}
+
+			// The models are the entries "name, description, phase table file" of the default
+			// group: those of the standard file, then those of the custom file. Each file's list
+			// ends at its first missing entry.
+			while (!this.ended)
+			{
+				try
+				{
+					string[] fields = new AntennaINI(this.custom).GetString(ProfileAPI.DEFAULTGROUP,
+						string.Format(ProfileAPI.DEFAULTFIELD, this.entry + 1)).Split(',');
+					this.entry++;
+					this.data = new AntennaModelData(fields[0].Trim(),
+						(fields.Length > 1) ? fields[1].Trim() : String.Empty,
+						(fields.Length > 2) ? fields[2].Trim() : String.Empty);
+					return true;
+				}
+				catch (InvalidOperationException)
+				{
+					this.ended = this.custom;
+					this.custom = true;
+					this.entry = 0;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>
