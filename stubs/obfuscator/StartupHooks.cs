@@ -102,9 +102,9 @@ namespace DradeRen
     }
 }
 
-namespace DradeRen.Lib
+namespace Brimeto.Geodetic.Receiver
 {
-    internal partial class NativeLibraryWrapper
+    internal partial class ReceiverList
     {
         private static void n7xnartQaa1LyEXjY9Gp(object instance)
         {
@@ -112,9 +112,9 @@ namespace DradeRen.Lib
     }
 }
 
-namespace DradeRen.Lib
+namespace Brimeto.Geodetic.Receiver
 {
-    internal partial class NativeLibraryWrapper
+    internal partial class ReceiverList
     {
         public partial class ValueTable
         {

@@ -3,10 +3,10 @@
  * Table lines, fields separated by '|':
  *   M | manufacturer id | name
  *   R | receiver id | old id (-1: none) | flags (bit 0: L2) | manufacturer id | name |
- *       ten observation parameters, ',' separated
+ *       ten observation parameters, ',' separated | channels | fixes
  *   A | alias id | receiver id | alias
  *   X | receiver id | up to forty extended observation parameters, ',' separated
- *   B | receiver id | code | name | description
+ *   B | receiver id | carrier RMS | linear information | fix information
  * Calls return 0 on success and nonzero when nothing (more) is found. A walk starts with a zero
  * handle, which each call moves on. */
 #define _GNU_SOURCE
@@ -25,6 +25,7 @@ typedef struct {
     short manufacturerId;
     char manufacturer[20];
     double parameters[10];
+    short numChannels, numFixes;
 } ReceiverEntry;
 
 typedef struct { short id, receiverId; char name[40]; } AliasEntry;
@@ -88,7 +89,7 @@ static int receiverIndex(short id)
 
 int rxi_Initialize(const char *path)
 {
-    char file[4096], line[4096], *f[8];
+    char file[4096], line[4096], *f[10];
     FILE *in;
     int i, j, n;
 
@@ -97,12 +98,12 @@ int rxi_Initialize(const char *path)
     if (!(in = fopen(file, "r")))
         return 1;
     while (fgets(line, sizeof(line), in)) {
-        n = split(line, f, 8);
+        n = split(line, f, 10);
         if (n == 3 && strcmp(f[0], "M") == 0) {
             ManufacturerEntry *m = GROW(manufacturers, manufacturerCount);
             m->id = (short)atoi(f[1]);
             strncpy(m->name, f[2], sizeof(m->name));
-        } else if (n == 7 && strcmp(f[0], "R") == 0) {
+        } else if (n == 9 && strcmp(f[0], "R") == 0) {
             ReceiverEntry *r = GROW(receivers, receiverCount);
             r->id = (short)atoi(f[1]);
             r->oldId = (short)atoi(f[2]);
@@ -110,6 +111,8 @@ int rxi_Initialize(const char *path)
             r->manufacturerId = (short)atoi(f[4]);
             strncpy(r->name, f[5], sizeof(r->name));
             numbers(f[6], r->parameters, 10);
+            r->numChannels = (short)atoi(f[7]);
+            r->numFixes = (short)atoi(f[8]);
         } else if (n == 4 && strcmp(f[0], "A") == 0) {
             AliasEntry *a = GROW(aliases, aliasCount);
             a->id = (short)atoi(f[1]);

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using Brimeto.Geodetic.Receiver;
 
 namespace RxInfo
 {
@@ -35,7 +36,7 @@ namespace RxInfo
             /// only meaningful inside the native library.
             /// </summary>
             private IntPtr link;
-            private BlueBookEntry blueBook;
+            private BlueBook blueBook;
             private IntPtr previous;
             private IntPtr next;
         };
@@ -62,216 +63,11 @@ namespace RxInfo
             private char[] secondChars;
         }
 
-        /// <summary>
-        /// No CharSet is given here, so the default for the marshaller applies to these char
-        /// arrays; the native widths of the code, name and description fields depend on it.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential)]
-        public struct BlueBookEntry
-        {
-            private Int16 id;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
-            private char[] codeChars;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-            private char[] nameChars;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24)]
-            private char[] descriptionChars;
-
-            /// <summary>
-            /// Padding that keeps the native record size; it is never read but must stay for the
-            /// layout to match.
-            /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
-            private byte[] reserved;
-
-            public Int16 Id
-            {
-                get
-                {
-                    return id;
-                }
-            }
-
-            /// <summary>
-            /// Code without its padding null characters.
-            /// </summary>
-            public string Code
-            {
-                // Trim removes nulls at both ends, so a field that is all nulls yields an empty
-                // string rather than null.
-                get
-                {
-                    string code = new string(codeChars);
-                    return code.Trim(new char[] { '\0' });
-                }
-            }
-
-            /// <summary>
-            /// Name without its padding null characters.
-            /// </summary>
-            public string Name
-            {
-                get
-                {
-                    string name = new string(nameChars);
-                    return name.Trim(new char[] { '\0' });
-                }
-            }
-
-            /// <summary>
-            /// Description without its padding null characters.
-            /// </summary>
-            public string Description
-            {
-                get
-                {
-                    string description = new string(descriptionChars);
-                    return description.Trim(new char[] { '\0' });
-                }
-            }
-        }
-
-        /// <summary>
-        /// Filled by the receiver lookup and enumeration calls; Name is what the enumerator hands
-        /// to each Receiver.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct ReceiverEntry
-        {
-            private Int16 id;
-
-            private Int16 oldId;
-
-            private UInt32 flags;
-
-            private Int16 aliasCount;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-            private char[] nameChars;
-
-            private Int16 manufacturerId;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-            private char[] manufacturerChars;
-
-            /// <summary>
-            /// Ten doubles copied by value; Parameters returns this array itself, so callers that
-            /// change it change the entry they hold.
-            /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
-            private double[] parameters;
-
-            /// <summary>
-            /// Name without its padding null characters.
-            /// </summary>
-            public string Name
-            {
-                get
-                {
-                    string name = new string(nameChars);
-                    return name.Trim(new char[] { '\0' });
-                }
-            }
-
-            /// <summary>
-            /// Manufacturer name without its padding null characters.
-            /// </summary>
-            public string Manufacturer
-            {
-                get
-                {
-                    string manufacturer = new string(manufacturerChars);
-                    return manufacturer.Trim(new char[] { '\0' });
-                }
-            }
-
-            public Int16 Id
-            {
-                get
-                {
-                    return id;
-                }
-            }
-
-            /// <summary>
-            /// -1 when the receiver has no old id.
-            /// </summary>
-            public Int16 OldId
-            {
-                get
-                {
-                    return oldId;
-                }
-            }
-
-            public UInt32 Flags
-            {
-                get
-                {
-                    return flags;
-                }
-            }
-
-            public Int16 NumberOfAlias
-            {
-                get
-                {
-                    return aliasCount;
-                }
-            }
-
-            public Int16 ManufacturerId
-            {
-                get
-                {
-                    return manufacturerId;
-                }
-            }
-
-            /// <summary>
-            /// Null on a default-constructed entry, before any native call has filled it.
-            /// </summary>
-            public double[] Parameters
-            {
-                get
-                {
-                    return parameters;
-                }
-            }
-        }
-
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
         public struct ManufacturerInfo
         {
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
             private char[] nameChars;
-        }
-
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct AliasEntry
-        {
-            private Int16 id;
-            private Int16 receiverId;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 40)]
-            private char[] nameChars;
-
-
-            /// <summary>
-            /// Name without its padding null characters.
-            /// </summary>
-            public string Name
-            {
-                get
-                {
-                    string name = new string(nameChars);
-                    return name.Trim(new char[] { '\0' });
-                }
-            }
         }
 
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
@@ -292,79 +88,9 @@ namespace RxInfo
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
         public struct ManufacturerNode
         {
-            private ManufacturerEntry manufacturer;
+            private Manufacturer manufacturer;
             private ManufacturerInfo info;
             private IntPtr next;
-        }
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct ManufacturerEntry
-        {
-            private Int16 id;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
-            private char[] nameChars;
-
-
-            /// <summary>
-            /// Name without its padding null characters.
-            /// </summary>
-            public string Name
-            {
-                get
-                {
-                    string name = new string(nameChars);
-                    return name.Trim(new char[] { '\0' });
-                }
-            }
-
-            /// <summary>
-            /// Widens the native 16-bit id to int; the range is still that of Int16.
-            /// </summary>
-            public int Id
-            {
-                get
-                {
-                    return id;
-                }
-            }
-        }
-
-        /// <summary>
-        /// Count comes from the native side; only that many of the forty values are expected to
-        /// hold data.
-        /// </summary>
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct ExtendedObsParms
-        {
-            Int16 count;
-
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 40)]
-            private double[] values;
-
-            public Int16 Count
-            {
-                get
-                {
-                    return count;
-                }
-            }
-
-            /// <summary>
-            /// The setter replaces the array reference; a replacement must keep forty elements if
-            /// the struct is passed back to native code.
-            /// </summary>
-            public double[] Values
-            {
-                get
-                {
-                    return values;
-                }
-                set
-                {
-                    values = value;
-                }
-            }
         }
 
         /// <summary>
@@ -399,16 +125,16 @@ namespace RxInfo
         public static extern int GetReceiverEntryByOldTNLId(Int16 oldId, bool flag, out ReceiverEntry entry);
 
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_GetNextManufacturerEntry", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        public static extern int GetNextManufacturerEntry(ref IntPtr handle, out ManufacturerEntry manufacturer);
+        public static extern int GetNextManufacturerEntry(ref IntPtr handle, out Manufacturer manufacturer);
 
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_GetManufacturerEntryByName", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        public static extern int GetManufacturerEntryByName(string name, out ManufacturerEntry manufacturer);
+        public static extern int GetManufacturerEntryByName(string name, out Manufacturer manufacturer);
 
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_GetManufacturerEntryById", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        public static extern int GetManufacturerEntryById(Int16 manufacturerId, out ManufacturerEntry manufacturer);
+        public static extern int GetManufacturerEntryById(Int16 manufacturerId, out Manufacturer manufacturer);
 
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_GetBlueBookEntryById", ExactSpelling = true, CharSet = CharSet.Ansi)]
-        public static extern int GetBlueBookEntryById(Int16 receiverId, out BlueBookEntry blueBook);
+        public static extern int GetBlueBookEntryById(Int16 receiverId, out BlueBook blueBook);
 
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_GetExtendedObsParms", ExactSpelling = true, CharSet = CharSet.Ansi)]
         public static extern int GetExtendedObsParms(Int16 receiverId, out ExtendedObsParms obsParms);
@@ -419,5 +145,305 @@ namespace RxInfo
         /// </summary>
         [DllImport("rxinfo32.dll", EntryPoint = "rxi_Initialize", ExactSpelling = true, CharSet = CharSet.Ansi)]
         public static extern int Initialize(string path);
+    }
+}
+
+namespace Brimeto.Geodetic.Receiver
+{
+    /// <summary>
+    /// No CharSet is given here, so the default for the marshaller applies to these char
+    /// arrays; the native widths of the code, name and description fields depend on it.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct BlueBook
+    {
+        private Int16 id;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+        private char[] codeChars;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        private char[] nameChars;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24)]
+        private char[] descriptionChars;
+
+        /// <summary>
+        /// Padding that keeps the native record size; it is never read but must stay for the
+        /// layout to match.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
+        private byte[] reserved;
+
+        public Int16 Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// Carrier RMS (the code field) without its padding null characters.
+        /// </summary>
+        public string CarrierRms
+        {
+            // Trim removes nulls at both ends, so a field that is all nulls yields an empty
+            // string rather than null.
+            get
+            {
+                string code = new string(codeChars);
+                return code.Trim(new char[] { '\0' });
+            }
+        }
+
+        /// <summary>
+        /// Linear information (the name field) without its padding null characters.
+        /// </summary>
+        public string LinearInformation
+        {
+            get
+            {
+                string name = new string(nameChars);
+                return name.Trim(new char[] { '\0' });
+            }
+        }
+
+        /// <summary>
+        /// Fix information (the description field) without its padding null characters.
+        /// </summary>
+        public string FixInformation
+        {
+            get
+            {
+                string description = new string(descriptionChars);
+                return description.Trim(new char[] { '\0' });
+            }
+        }
+    }
+
+    /// <summary>
+    /// Filled by the receiver lookup and enumeration calls; Name is what the enumerator hands
+    /// to each Receiver.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct ReceiverEntry
+    {
+        private Int16 id;
+
+        private Int16 oldId;
+
+        private UInt32 flags;
+
+        private Int16 aliasCount;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        private char[] nameChars;
+
+        private Int16 manufacturerId;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        private char[] manufacturerChars;
+
+        /// <summary>
+        /// Ten doubles copied by value; Limits returns this array itself, so callers that
+        /// change it change the entry they hold.
+        /// </summary>
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 10)]
+        private double[] parameters;
+
+        private Int16 numChannels;
+
+        private Int16 numFixes;
+
+        /// <summary>
+        /// Name without its padding null characters.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                string name = new string(nameChars);
+                return name.Trim(new char[] { '\0' });
+            }
+        }
+
+        /// <summary>
+        /// Manufacturer name without its padding null characters.
+        /// </summary>
+        public string Manufacturer
+        {
+            get
+            {
+                string manufacturer = new string(manufacturerChars);
+                return manufacturer.Trim(new char[] { '\0' });
+            }
+        }
+
+        public Int16 Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+
+        /// <summary>
+        /// The receiver's old id; -1 when it has none.
+        /// </summary>
+        public Int16 TnlId
+        {
+            get
+            {
+                return oldId;
+            }
+        }
+
+        public UInt32 Flags
+        {
+            get
+            {
+                return flags;
+            }
+        }
+
+        public Int16 NumberOfAlias
+        {
+            get
+            {
+                return aliasCount;
+            }
+        }
+
+        public Int16 ManufacturerId
+        {
+            get
+            {
+                return manufacturerId;
+            }
+        }
+
+        /// <summary>
+        /// Null on a default-constructed entry, before any native call has filled it.
+        /// </summary>
+        public double[] Limits
+        {
+            get
+            {
+                return parameters;
+            }
+        }
+
+        /// <summary>
+        /// Default number of channels of the receiver.
+        /// </summary>
+        public Int16 NumChannels
+        {
+            get
+            {
+                return numChannels;
+            }
+        }
+
+        public Int16 NumFixes
+        {
+            get
+            {
+                return numFixes;
+            }
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct AliasEntry
+    {
+        private Int16 id;
+        private Int16 receiverId;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 40)]
+        private char[] nameChars;
+
+
+        /// <summary>
+        /// Alias without its padding null characters.
+        /// </summary>
+        public string Alias
+        {
+            get
+            {
+                string name = new string(nameChars);
+                return name.Trim(new char[] { '\0' });
+            }
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct Manufacturer
+    {
+        private Int16 id;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 20)]
+        private char[] nameChars;
+
+
+        /// <summary>
+        /// Name without its padding null characters.
+        /// </summary>
+        public string Name
+        {
+            get
+            {
+                string name = new string(nameChars);
+                return name.Trim(new char[] { '\0' });
+            }
+        }
+
+        /// <summary>
+        /// Widens the native 16-bit id to int; the range is still that of Int16.
+        /// </summary>
+        public int Id
+        {
+            get
+            {
+                return id;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Count comes from the native side; only that many of the forty values are expected to
+    /// hold data.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
+    public struct ExtendedObsParms
+    {
+        Int16 count;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 40)]
+        private double[] values;
+
+        public Int16 Count
+        {
+            get
+            {
+                return count;
+            }
+        }
+
+        /// <summary>
+        /// The setter replaces the array reference; a replacement must keep forty elements if
+        /// the struct is passed back to native code.
+        /// </summary>
+        public double[] Values
+        {
+            get
+            {
+                return values;
+            }
+            set
+            {
+                values = value;
+            }
+        }
     }
 }

@@ -1,19 +1,19 @@
 using System;
 using System.Runtime.CompilerServices;
-namespace DradeRen.Lib
+namespace Brimeto.Geodetic.Receiver
 {
-internal partial class NativeLibraryWrapper
+internal partial class ReceiverList
 {
 [MethodImpl(MethodImplOptions.NoInlining)]
-public NativeLibraryWrapper()
+public ReceiverList()
 {
 InitializeRuntime();
 n7xnartQaa1LyEXjY9Gp(this);
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry CreateFromName(string name)
+public ReceiverEntry GetReceiverEntryByName(string name)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetReceiverEntryByName(name, out result);
 if (num != 0)
 {
@@ -22,9 +22,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry CreateFromBuffer(ref nint buffer, bool option)
+public ReceiverEntry GetNextReceiverEntry(ref nint buffer, bool option)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetNextReceiverEntry(ref buffer, out result, option);
 if (num != 0)
 {
@@ -33,9 +33,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry ReadFromBuffer(ref nint buffer, bool option)
+public ReceiverEntry GetNextTNLReceiverEntry(ref nint buffer, bool option)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetNextTNLReceiverEntry(ref buffer, out result, option);
 if (num != 0)
 {
@@ -44,9 +44,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.AliasEntry GetRecordByCode(short code, ref nint buffer)
+public AliasEntry GetNextAliasEntry(short code, ref nint buffer)
 {
-RxInfo.RxInfoNative.AliasEntry result;
+AliasEntry result;
 int num = RxInfo.RxInfoNative.GetNextAliasEntry(code, ref buffer, out result);
 if (num != 0)
 {
@@ -55,9 +55,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry CreateFromCode(short code)
+public ReceiverEntry GetReceiverEntryById(short code)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetReceiverEntryById(code, out result);
 if (num != 0)
 {
@@ -66,9 +66,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry CreateFromText(string text)
+public ReceiverEntry GetReceiverEntryByNameOrAlias(string text)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetReceiverEntryByNameOrAlias(text, out result);
 if (num != 0)
 {
@@ -77,9 +77,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ReceiverEntry CreateFromCodeWithOption(short code, bool option)
+public ReceiverEntry GetReceiverEntryByOldTNLId(short code, bool option)
 {
-RxInfo.RxInfoNative.ReceiverEntry result;
+ReceiverEntry result;
 int num = RxInfo.RxInfoNative.GetReceiverEntryByOldTNLId(code, option, out result);
 if (num != 0)
 {
@@ -88,9 +88,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ManufacturerEntry ReadItemFromBuffer(ref nint buffer)
+public Manufacturer GetNextManufacturerEntry(ref nint buffer)
 {
-RxInfo.RxInfoNative.ManufacturerEntry result;
+Manufacturer result;
 int num = RxInfo.RxInfoNative.GetNextManufacturerEntry(ref buffer, out result);
 if (num != 0)
 {
@@ -99,9 +99,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ManufacturerEntry GetItemByName(string name)
+public Manufacturer GetManufacturerEntryByName(string name)
 {
-RxInfo.RxInfoNative.ManufacturerEntry result;
+Manufacturer result;
 int num = RxInfo.RxInfoNative.GetManufacturerEntryByName(name, out result);
 if (num != 0)
 {
@@ -110,9 +110,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.ManufacturerEntry GetItemByCode(short code)
+public Manufacturer GetManufacturerEntryById(short code)
 {
-RxInfo.RxInfoNative.ManufacturerEntry result;
+Manufacturer result;
 int num = RxInfo.RxInfoNative.GetManufacturerEntryById(code, out result);
 if (num != 0)
 {
@@ -121,9 +121,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public RxInfo.RxInfoNative.BlueBookEntry GetEntryByCode(short code)
+public BlueBook GetBlueBookEntryById(short code)
 {
-RxInfo.RxInfoNative.BlueBookEntry result;
+BlueBook result;
 int num = RxInfo.RxInfoNative.GetBlueBookEntryById(code, out result);
 if (num != 0)
 {
@@ -132,9 +132,9 @@ throw new InvalidOperationException(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXp
 return result;
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ValueTable GetTableByCode(short code)
+public ValueTable GetExtendedObsParms(short code)
 {
-RxInfo.RxInfoNative.ExtendedObsParms result;
+ExtendedObsParms result;
 int num = RxInfo.RxInfoNative.GetExtendedObsParms(code, out result);
 if (num != 0)
 {
@@ -149,9 +149,9 @@ xWbfRQdvYmjg8KV2MP0.EtV4J2deGAfcat7Bk0I.EHlcBsLzuPKBB();
 }
 public partial class ValueTable
 {
-private readonly RxInfo.RxInfoNative.ExtendedObsParms _table;
+private readonly ExtendedObsParms _table;
 [MethodImpl(MethodImplOptions.NoInlining)]
-public ValueTable(RxInfo.RxInfoNative.ExtendedObsParms table)
+public ValueTable(ExtendedObsParms table)
 {
 InitializeRuntime();
 mrU79ktQJRAlMsocahgT(this);
@@ -167,12 +167,15 @@ int index = row * 10 + column;
 // IndexOutOfRangeException.
 return _table.Values[index];
 }
+public double[] Values
+{
 [MethodImpl(MethodImplOptions.NoInlining)]
-public double[] Values()
+get
 {
 // Returns whatever array the table hands out, so callers should not assume they hold a private
 // copy.
 return _table.Values;
+}
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
 internal static void InitializeRuntime()

@@ -47,6 +47,43 @@ namespace Brimeto.Geodetic.Antenna
             [MethodImpl(MethodImplOptions.NoInlining)] get { return Convert.ToInt32(GetAttribute(AntennaAttributeType.ANT_RINEX_METHOD), CultureInfo.InvariantCulture); }
         }
 
+        public String DCName
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return GetAttribute(AntennaAttributeType.ANT_DCNAME); }
+        }
+
+        public String GraphicsFilePath
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] get
+            {
+                return System.IO.Path.Combine(GetAttribute(AntennaAttributeType.ANT_GRAPHICS_FILE_PATH), GetAttribute(AntennaAttributeType.ANT_GRAPHICS_FILE));
+            }
+        }
+
+        /// <summary>
+        /// Every RINEX name of the antenna, in the library's order.
+        /// </summary>
+        public ArrayList RINEXNames
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] get { return GetAttributeList(AntennaAttributeType.ANT_RINEX_NAME_FIRST, AntennaAttributeType.ANT_RINEX_NAME_NEXT); }
+        }
+
+        /// <summary>
+        /// The antenna's phase correction tables, one PCTEntry per model, keyed by the model.
+        /// </summary>
+        public Hashtable PCTEntries
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)] get
+            {
+                ArrayList models = GetAttributeList(AntennaAttributeType.ANT_PHASE_MODEL_FIRST, AntennaAttributeType.ANT_PHASE_MODEL_NEXT);
+                ArrayList files = GetAttributeList(AntennaAttributeType.ANT_PHASE_TABLE_FIRST, AntennaAttributeType.ANT_PHASE_TABLE_NEXT);
+                Hashtable entries = new Hashtable();
+                for (int i = 0; (i < models.Count) && (i < files.Count); i++)
+                    entries[models[i]] = new PCTEntry((String)models[i], (String)files[i]);
+                return entries;
+            }
+        }
+
         public bool IsPhaseCorrAvailable
         {
             [MethodImpl(MethodImplOptions.NoInlining)] get { return (GetAttribute(AntennaAttributeType.ANT_PHASE_TABLE).Length > 0); }
@@ -200,6 +237,24 @@ namespace Brimeto.Geodetic.Antenna
             return value;
         }
 
+        /// <summary>
+        /// An attribute that the library lists value by value: asked for the first, then for the
+        /// next one until it has no more. The values are not kept.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private ArrayList GetAttributeList(AntennaAttributeType first, AntennaAttributeType next)
+        {
+            ArrayList values = new ArrayList();
+            StringBuilder buffer = new StringBuilder(256);
+            AntennaAttributeType attribute = first;
+            while (AntennaReceiverInterop.GetAntennaAttribute(new StringBuilder(key, 256), (int)attribute, buffer))
+            {
+                values.Add(buffer.ToString());
+                attribute = next;
+            }
+            return values;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static Hashtable LookupTable(AntennaAttributeType attribute)
         {
@@ -215,6 +270,9 @@ namespace Brimeto.Geodetic.Antenna
                 case AntennaAttributeType.ANT_PHASE_TABLE_PATH: return lookupTable8;
                 case AntennaAttributeType.ANT_CUSTOM_INFO: return lookupTable9;
                 case AntennaAttributeType.ANT_SERIAL_NUMBER: return lookupTable10;
+                case AntennaAttributeType.ANT_DCNAME: return lookupTable11;
+                case AntennaAttributeType.ANT_GRAPHICS_FILE: return lookupTable12;
+                case AntennaAttributeType.ANT_GRAPHICS_FILE_PATH: return lookupTable13;
                 default: throw new ArgumentException("No lookup table for " + attribute);
             }
         }

@@ -27,7 +27,7 @@ namespace Brimeto.Geodetic.Receiver
             /// MoveNext.
             /// </summary>
             IntPtr m_pReceiverHandle = IntPtr.Zero; // Handle on the receiver object.
-            RxInfo.RxInfoNative.ReceiverEntry m_RxEntry = new RxInfo.RxInfoNative.ReceiverEntry(); // Current entry
+            ReceiverEntry m_RxEntry = new ReceiverEntry(); // Current entry
 
             #endregion
 

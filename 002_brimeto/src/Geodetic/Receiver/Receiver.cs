@@ -25,7 +25,7 @@ namespace Brimeto.Geodetic.Receiver
         // The number of Receiver_ID_Information sub-records (not including the first one).
         private short										        mNumberOfAlias;
 
-        private DradeRen.Lib.NativeLibraryWrapper receiver;
+        private ReceiverList receiver;
 
         // Name of the receiver.
         private string									        receiverName;
@@ -43,7 +43,7 @@ namespace Brimeto.Geodetic.Receiver
         private double[]                        dExtObsParams;
 
         // Extended observation parameters record of the receiver.
-        private DradeRen.Lib.NativeLibraryWrapper.ValueTable extObsParamsInfo;
+        private ReceiverList.ValueTable extObsParamsInfo;
 
         //passed serial number
         private string passedSerialNumber;
@@ -56,46 +56,56 @@ namespace Brimeto.Geodetic.Receiver
         public Receiver()
         {			
             // The lookup object must exist before any Get or Store call, since both go through it.
-            receiver = new DradeRen.Lib.NativeLibraryWrapper();
+            receiver = new ReceiverList();
             passedSerialNumber = string.Empty;
             GetReceiverInfo(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(4892));
         }
 
         public Receiver(string receiverName)
         {
-            receiver = new DradeRen.Lib.NativeLibraryWrapper();
+            receiver = new ReceiverList();
             passedSerialNumber = string.Empty;
             GetReceiverInfo(receiverName);
         }
 
         public Receiver(short receiverID)
         {
-            receiver = new DradeRen.Lib.NativeLibraryWrapper();
+            receiver = new ReceiverList();
             passedSerialNumber = string.Empty;
             getReceiverInfo(receiverID);			
         }
 
         public Receiver(short receiverID, bool L2Available)
         {
-            receiver = new DradeRen.Lib.NativeLibraryWrapper();
+            receiver = new ReceiverList();
             // If the lookup throws, the constructor fails before the serial number is initialised.
             GetReceiverInfo(receiverID, L2Available);			
             passedSerialNumber = string.Empty;
         }
 
-        internal Receiver(RxInfo.RxInfoNative.ReceiverEntry recInfo)
+        /// <summary>
+        /// The named receiver with the serial number it was passed.
+        /// </summary>
+        public Receiver(string receiverName, string serialNumber)
+        {
+            receiver = new ReceiverList();
+            passedSerialNumber = serialNumber;
+            GetReceiverInfo(receiverName);
+        }
+
+        internal Receiver(ReceiverEntry recInfo)
         {
             passedSerialNumber = string.Empty;
             // The lookup object is still needed here even though the record is supplied, because
             // StoreReceiverInfo fetches extended parameters through it.
-            receiver = new DradeRen.Lib.NativeLibraryWrapper();
+            receiver = new ReceiverList();
             //store data for the receiver
             StoreReceiverInfo(recInfo);
         }
 
         private void GetReceiverInfo(string name)
         {
-            RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromName(name);
+            ReceiverEntry recInfo = receiver.GetReceiverEntryByName(name);
             StoreReceiverInfo(recInfo);
         }
 
@@ -109,33 +119,33 @@ namespace Brimeto.Geodetic.Receiver
             }
             else
             {
-                RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromCode(receiverID);
+                ReceiverEntry recInfo = receiver.GetReceiverEntryById(receiverID);
                 StoreReceiverInfo(recInfo);
             }
         }
 
         private void GetReceiverInfo(short receiverID, bool L2Available)
         {
-            RxInfo.RxInfoNative.ReceiverEntry recInfo = receiver.CreateFromCodeWithOption(receiverID, L2Available);
+            ReceiverEntry recInfo = receiver.GetReceiverEntryByOldTNLId(receiverID, L2Available);
             StoreReceiverInfo(recInfo);
         }
 
-        private void StoreReceiverInfo(RxInfo.RxInfoNative.ReceiverEntry recInfo)
+        private void StoreReceiverInfo(ReceiverEntry recInfo)
         {
             nID = recInfo.Id;
-            nOldID = recInfo.OldId;
+            nOldID = recInfo.TnlId;
             mRecordingFormat = recInfo.Flags;
             mNumberOfAlias = recInfo.NumberOfAlias;
             receiverName = recInfo.Name;
             mManufacturerId = recInfo.ManufacturerId;
             manufacturer = recInfo.Manufacturer;
-            mObsParams = recInfo.Parameters;
+            mObsParams = recInfo.Limits;
             // The extended parameter lookup is keyed by nID, so nID must be assigned above before
             // this call.
-            extObsParamsInfo = (DradeRen.Lib.NativeLibraryWrapper.ValueTable)receiver.GetTableByCode(nID);		
+            extObsParamsInfo = (ReceiverList.ValueTable)receiver.GetExtendedObsParms(nID);		
             // The cast assumes the extended record returns a double array; any other type throws
             // InvalidCastException.
-            dExtObsParams = (double[])extObsParamsInfo.Values();
+            dExtObsParams = (double[])extObsParamsInfo.Values;
         }
 
         
