@@ -462,6 +462,12 @@ namespace brimeto.datetime
     {
         public int gpsWeek;
         public double secondsOfWeek;
+
+        public GPSTime(int gpsWeek, double secondsOfWeek)
+        {
+            this.gpsWeek = gpsWeek;
+            this.secondsOfWeek = secondsOfWeek;
+        }
     }
 }
 
@@ -740,6 +746,7 @@ namespace brimeto.rinex
         L2 = 2,
         L5 = 5,
         LEX6 = 6,
+        none = 0,
         X = 0
     }
 
