@@ -98,7 +98,9 @@ namespace brimeto.rinex
 
 		private double m_urai;
 
-		private static double[] m_uraTable;
+		// user range accuracy in metres for each URA index 0 to 15
+		private static double[] m_uraTable = { 2.4, 3.4, 4.85, 6.85, 9.65, 13.65, 24.0, 48.0,
+		                                       96.0, 192.0, 384.0, 768.0, 1536.0, 3072.0, 6144.0, 6144.0 };
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static double lookupByRange(int a)

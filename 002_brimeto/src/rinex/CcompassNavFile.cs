@@ -52,6 +52,9 @@ namespace brimeto.rinex
         {
             headerRecs = new CrecStruct[constants.maxComNavHeaderRecTypes];
             initializeHdrRecInformation();
+            // no ionospheric/UTC data and no leap seconds until the file status gives them
+            utcRefTime = -9999;
+            leapSec = 9999;
             numberNavFiles++;
         }
 
@@ -90,12 +93,10 @@ namespace brimeto.rinex
 
             m_rinexFileType = "NAVIGATION DATA";
             m_satSystem = "C  ";
-            // Clearing these recIDs gives any ION ALPHA, ION BETA or DELTA-UTC record written from
-            // here an empty label. The DELTA-UTC record below is built after this point and so
-            // carries an empty label.
-            headerRecs[(int)recType.ionAlphaRec].recID = "";
-            headerRecs[(int)recType.ionBetaRec].recID = "";
-            headerRecs[(int)recType.deltaUTCRec].recID = "";
+            // These labels replace the ION ALPHA, ION BETA and DELTA-UTC labels of initializeHdrRecInformation.
+            headerRecs[(int)recType.ionAlphaRec].recID = "IONOSPHERIC CORR";
+            headerRecs[(int)recType.ionBetaRec].recID = "IONOSPHERIC CORR";
+            headerRecs[(int)recType.deltaUTCRec].recID = "TIME SYSTEM CORR";
 
             // Output the standard initial two header records.
             headerRec = new CheaderRecord();

@@ -36,6 +36,8 @@ namespace brimeto.rinex
     {
       m_recStructs = new CrecStruct[constants.maxGalNavHeaderRecTypes];
       generateRecStructs();
+      // no time conversion correction until one is given
+      m_refTimeYear = 9999;
       filesCount++;
     }
 
@@ -115,7 +117,7 @@ namespace brimeto.rinex
     {
       // The 2.x version record puts a single space in the satellite-system column, while the 3.x
       // record writes the Galileo system code there.
-      m_rinexFileType = "";
+      m_rinexFileType = "N";
 
       // Version and file type
       var versionRec = new CheaderRecord();
@@ -167,7 +169,7 @@ namespace brimeto.rinex
     {
       // Version, file type and satellite system
       var versionRec = new CheaderRecord();
-      m_rinexFileType = "";
+      m_rinexFileType = "N";
       m_satSystem = svCode.GALILEO.ToString();
       versionRec.label = m_recStructs[0].recID;
       versionRec.first60 = string.Format(CrinexFile.m_provider, "{0,6} {1,-20}{2,-20}", m_formatVersion, m_rinexFileType, m_satSystem);
@@ -187,8 +189,6 @@ namespace brimeto.rinex
 
       // Iono corrections
       var ionRec = new CheaderRecord();
-      // Slot 3 carries the "TIME SYSTEM CORR" label and slot 4 "ION ALPHA", so this iono record is
-      // written under the time-system label.
       ionRec.label = m_recStructs[3].recID;
       ionRec.first60 = string.Format(CrinexFile.m_provider, "{0}{1}{2}",
           fortranDFormat(m_ai0, 12, 4), fortranDFormat(m_ai1, 12, 4), fortranDFormat(m_ai2, 12, 4));
@@ -222,8 +222,8 @@ namespace brimeto.rinex
       m_recStructs[0].recID = "RINEX VERSION / TYPE";
       m_recStructs[1].recID = "PGM / RUN BY / DATE";
       m_recStructs[2].recID = "COMMENT";
-      m_recStructs[3].recID = "TIME SYSTEM CORR";
-      m_recStructs[4].recID = "ION ALPHA";
+      m_recStructs[3].recID = "ION ALPHA";
+      m_recStructs[4].recID = "TIME SYSTEM CORR";
       m_recStructs[5].recID = "LEAP SECONDS";
       m_recStructs[6].recID = "END OF HEADER";
       m_satSystem = svCode.GALILEO.ToString();

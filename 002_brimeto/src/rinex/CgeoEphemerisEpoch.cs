@@ -31,6 +31,7 @@ namespace brimeto.rinex
             // Fields are assigned directly here, so the range checks in the property setters do
             // not apply.
             m_satelliteNumber = locDatRecord.satelliteID;
+            m_satelliteSystem = "S";
 
             // The reference time is given as a GPS week plus seconds of week (toe), and it becomes
             // the calendar epoch on the first line.
@@ -62,6 +63,7 @@ namespace brimeto.rinex
             m_accY = (double)locDatRecord.yAcc / (double)1000.0;
 
             m_accuracyCode = (double)locDatRecord.ura;
+            m_IODN = (double)locDatRecord.IODE;
 
             m_posZ = (double)locDatRecord.zPos / (double)1000.0;
             m_velZ = (double)locDatRecord.zVel / (double)1000.0;

@@ -41,6 +41,8 @@ namespace brimeto.rinex
 		public CglonassNavFile (string path, System.IO.FileMode mode) : base (path, mode)
 		{
 			initRecData ();
+			// no time correction until the file status gives a GLONASS reference time
+			m_refTimeYear = 9999;
 			m_filesCount++;
 		}
 
@@ -79,8 +81,8 @@ namespace brimeto.rinex
 		/// </summary>
 		private void generateEarlyHeaderRecs ()
 		{
-			m_rinexFileType = "";
-			m_recData[(int) recType.timeCorrRec].recID = "";
+			m_rinexFileType = "G";
+			m_recData[(int) recType.timeCorrRec].recID = "TIME SYSTEM CORR";
 
 			//	add version_record
 			CheaderRecord verRec = new CheaderRecord();
@@ -113,7 +115,7 @@ namespace brimeto.rinex
 			{
 				CheaderRecord timeCorrRec = new CheaderRecord();
 				timeCorrRec.label = (string) m_recData[(int) recType.timeCorrRec].recID;
-				timeCorrRec.first60 = String.Format (CrinexFile.m_provider, "{0}{1}{2}{3}",
+				timeCorrRec.first60 = String.Format (CrinexFile.m_provider, "{0,6}{1,6}{2,6}   {3}",
 					m_refTimeYear, m_refTimeMonth, m_refTimeDay,
 					CrinexFile.fortranDFormat (-m_timeScaleCorr, 19, 12));
 				rinexHeaderImage.appendRecord (timeCorrRec);
@@ -141,9 +143,9 @@ namespace brimeto.rinex
 		/// </summary>
 		private void generateLateHeaderRecs ()
 		{
-			m_rinexFileType = "";
-			m_satSystem = "";
-			m_recData[(int) recType.timeCorrRec].recID = "";
+			m_rinexFileType = "N";
+			m_satSystem = "R";
+			m_recData[(int) recType.timeCorrRec].recID = "TIME SYSTEM CORR";
 
 			//	add version_record
 			CheaderRecord verRec = new CheaderRecord();
@@ -172,7 +174,7 @@ namespace brimeto.rinex
 			{
 				CheaderRecord timeCorrRec = new CheaderRecord();
 				timeCorrRec.label = (string) m_recData[(int) recType.timeCorrRec].recID;
-				timeCorrRec.first60 = String.Format (CrinexFile.m_provider, "{0}{1}{2}{3}",
+				timeCorrRec.first60 = String.Format (CrinexFile.m_provider, "{0}{1}{2,7}{3,5}",
 					CrinexFile.fortranDFormat (-m_timeScaleCorr, 19, 12),
 					CrinexFile.fortranDFormat (0d, 19, 12),
 					m_t0Sys, m_t0UTC);
@@ -204,17 +206,17 @@ namespace brimeto.rinex
 			for (int i = 0; i < 9; i++)
 				m_recData[i] = new CrecStruct ();
 
-			m_recData[(int) recType.versionRec].recID		= "";
+			m_recData[(int) recType.versionRec].recID		= "RINEX VERSION / TYPE";
 			m_recData[(int) recType.versionRec].required	= true;
-			m_recData[(int) recType.pgmRunByRec].recID		= "";
+			m_recData[(int) recType.pgmRunByRec].recID		= "PGM / RUN BY / DATE";
 			m_recData[(int) recType.pgmRunByRec].required	= true;
-			m_recData[(int) recType.commentRec].recID		= "";
+			m_recData[(int) recType.commentRec].recID		= "COMMENT";
 			m_recData[(int) recType.commentRec].required	= false;
-			m_recData[(int) recType.timeCorrRec].recID		= "";
+			m_recData[(int) recType.timeCorrRec].recID		= "TIME SYSTEM CORR";
 			m_recData[(int) recType.timeCorrRec].required	= false;
-			m_recData[(int) recType.leapSecRec].recID		= "";
+			m_recData[(int) recType.leapSecRec].recID		= "LEAP SECONDS";
 			m_recData[(int) recType.leapSecRec].required	= false;
-			m_recData[(int) recType.endHeaderRec].recID		= "";
+			m_recData[(int) recType.endHeaderRec].recID		= "END OF HEADER";
 			m_recData[(int) recType.endHeaderRec].required	= true;
 		} // end of initRecData method
 
@@ -256,8 +258,8 @@ namespace brimeto.rinex
 			m_leapSec = Convert.ToUInt16 (leapTime.leapSeconds);
 
 			// The reference date and time scale correction are copied only when both reference
-			// week and time are positive. Otherwise they keep their earlier values, which may be
-			// zero rather than the 9999 that suppresses the time correction record.
+			// week and time are positive. Otherwise the year keeps the 9999 of the constructor,
+			// which suppresses the time correction record.
 			if (fileStatus.glnRefWeek > 0 && fileStatus.glnRefTime > 0)
 			{
 				GPSTime fileTime = new GPSTime();

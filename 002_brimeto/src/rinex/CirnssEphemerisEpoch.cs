@@ -13,10 +13,12 @@ namespace brimeto.rinex
     public class CirnssEphemerisEpoch : CrinexEphemeris
     {
         private string m_lineIndent;
-        private string m_prnString = "C";
+        private string m_prnString = "I";
         private double m_formatVersion = 0.0;
 
-        private static double[] svAccuracyTable;
+        // user range accuracy in metres for each accuracy index 0 to 15
+        private static double[] svAccuracyTable = { 2.4, 3.4, 4.85, 6.85, 9.65, 13.65, 24.0, 48.0,
+                                                    96.0, 192.0, 384.0, 768.0, 1536.0, 3072.0, 6144.0, 6144.0 };
 
         //
         // coefficients needed to calculate satellite position
@@ -585,7 +587,7 @@ public override bool loadRecord(CdatRecord datRecord)
                 CdatType28_13 cirnssRecord;
                 cirnssRecord = (CdatType28_13)datRecord;
 
-                this.m_prnString = "C";
+                this.m_prnString = "I";
                 // This writes the field directly, so the 32 limit in the prnID setter is not
                 // applied to loaded records.
                 this.m_prnID = cirnssRecord.satelliteID;
@@ -596,7 +598,7 @@ public override bool loadRecord(CdatRecord datRecord)
                 // 302400 s is half of a 604800 s week. If the transmit time is that far past toc,
                 // toc is taken to have wrapped into the next week. Example: tow 600000 and toc 200
                 // differ by 599800, so the week is raised by one.
-                if ((cirnssRecord.tow - cirnssRecord.toc) >= 302400)
+                if (((long)cirnssRecord.tow - cirnssRecord.toc) >= 302400)
                 {
                     gpsTime.gpsWeek = cirnssRecord.week + 1;
                 }
@@ -633,14 +635,14 @@ public override bool loadRecord(CdatRecord datRecord)
                 this.m0 = cirnssRecord.msub0 * Math.PI;
                 this.cuc = cirnssRecord.cuc * Math.PI;
                 this.ecc = cirnssRecord.eccent;
-                this.cus = cirnssRecord.cuc * Math.PI;
+                this.cus = cirnssRecord.cus * Math.PI;
                 this.sqrtA = cirnssRecord.sqrta;
 
                 this.toe = cirnssRecord.toe;
 
                 // This uses the same half-week test as the toc week above, so toc and toeWeek
                 // always agree on which week they belong to.
-                this.toeWeek = (cirnssRecord.tow - cirnssRecord.toc) < 302400 ? (double)cirnssRecord.week : (double)(cirnssRecord.week + 1);
+                this.toeWeek = ((long)cirnssRecord.tow - cirnssRecord.toc) < 302400 ? (double)cirnssRecord.week : (double)(cirnssRecord.week + 1);
 
                 this.cic = cirnssRecord.cic * Math.PI;
                 this.bigOmega = cirnssRecord.omegasub0 * Math.PI;

@@ -41,6 +41,8 @@ namespace brimeto.rinex
         public CirnssNavFile(string path, System.IO.FileMode mode) : base(path, mode)
         {
             initHeaderRecs();
+            // no leap seconds until the file status gives them
+            m_leapSec = 9999;
             m_numberNavFiles++;
         }
         //Destructor
@@ -377,8 +379,8 @@ namespace brimeto.rinex
         public override void loadStatusInfo(CfileStatus fileStatus, CfileConversionInfo conversionInfo)
         {
             // Without iono/UTC data, every field keeps its previous value: zeros on a fresh
-            // instance. The header is then still written with zero parameters and a leap-second
-            // line of 0.
+            // instance. The header is then still written with zero parameters and without the
+            // leap-second line.
             if (fileStatus.haveIonoUTC)
             {
                 m_alpha0 = fileStatus.irnssAlpha0;

@@ -29,7 +29,7 @@ namespace brimeto.rinex
             // time of clock, in the week the record was collected unless it lies half a week or more ahead
             GPSTime clockTime = new GPSTime();
             clockTime.secondsOfWeek = record.toc;
-            clockTime.gpsWeek = record.tow - record.toc < 302400 ? record.week : record.week + 1;
+            clockTime.gpsWeek = (long)record.tow - record.toc < 302400 ? record.week : record.week + 1;
             YMDHMS clockDate = new CdateTime(clockTime).getYMDHMS();
             tocYear = Convert.ToUInt16(clockDate.year);
             tocMonth = Convert.ToUInt16(clockDate.month);
@@ -51,7 +51,7 @@ namespace brimeto.rinex
             cus = record.cus * Math.PI;
             sqrtA = record.sqrta;
             toe = record.toe;
-            toeWeek = record.tow - record.toe < 302400 ? record.week : record.week + 1;
+            toeWeek = (long)record.tow - record.toe < 302400 ? record.week : record.week + 1;
             cic = record.cic * Math.PI;
             bigOmega = record.omegasub0 * Math.PI;
             cis = record.cis * Math.PI;

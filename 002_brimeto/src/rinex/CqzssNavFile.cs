@@ -30,6 +30,8 @@ namespace brimeto.rinex
         {
             m_headerRecs = new CrecStruct[constants.maxQzssNavHeaderRecTypes];
             initHeaderRecs();
+            // no leap seconds until the file status gives them
+            m_leapSec = 9999;
             m_numberNavFiles++;
         }
 
@@ -227,8 +229,8 @@ namespace brimeto.rinex
         public override void loadStatusInfo(brimeto.file.CfileStatus fileStatus, CfileConversionInfo conversionInfo)
         {
             // Without iono/UTC data in the status, every header value keeps whatever it held
-            // before, which for a new object is 0 for the doubles and 0 for the leap seconds, so
-            // the leap-second record is still written.
+            // before, which for a new object is 0 for the doubles and 9999 for the leap seconds,
+            // so the leap-second record is left out.
             if (fileStatus.haveIonoUTC)
             {
                 m_alpha0 = fileStatus.qzssAlpha0;
