@@ -62,9 +62,9 @@ namespace brimeto.rinex
             endRec = new CheaderRecord();
 
             verRec.label = m_recs[(int)recTypeT.versionRec].recID;
-            // Only three arguments are passed, so the fourth slot {3} has no value and
-            // String.Format throws a FormatException when this line runs.
-            verRec.first60 = String.Format("{0,9:D}{1,11}{2,-20}{3,-20}", m_formatVersion, m_rinexFileType, m_satSystem);
+            // The version takes 9 columns with two decimals, 11 blank columns follow, then the
+            // file type and the satellite system in 20 columns each.
+            verRec.first60 = String.Format(CrinexFile.m_provider, "{0,9:F2}{1,11}{2,-20}{3,-20}", m_formatVersion, "", m_rinexFileType, m_satSystem);
             rinexHeaderImage.appendRecord(verRec);
 
             pgmRunByRec.label = m_recs[(int)recTypeT.pgmRunByRec].recID;

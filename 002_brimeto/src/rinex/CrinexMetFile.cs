@@ -67,7 +67,7 @@ namespace brimeto.rinex
 
             rec1 = new CheaderRecord();
             rec1.label = m_recordArray[1].recID;
-            rec1.first60 = string.Format(m_provider, "{0}", m_rinexProgram, m_programRunBy, m_dateFileCreated);
+            rec1.first60 = string.Format(m_provider, "{0,-20}{1,-20}{2,-20}", m_rinexProgram, m_programRunBy, m_dateFileCreated);
             rinexHeaderImage.appendRecord(rec1);
 
             dlmtrRec = new CheaderRecord();
@@ -188,15 +188,15 @@ namespace brimeto.rinex
             m_recordArray[4].required = false;
 
             m_recordArray[5] = new CrecStruct();
-            m_recordArray[5].recID = "SENSOR MOD/TYPE/ACC";
+            m_recordArray[5].recID = "# / TYPES OF DATA";
             m_recordArray[5].required = true;
 
             m_recordArray[6] = new CrecStruct();
-            m_recordArray[6].recID = "SENSOR POS XYZ/H";
+            m_recordArray[6].recID = "SENSOR MOD/TYPE/ACC";
             m_recordArray[6].required = false;
 
             m_recordArray[7] = new CrecStruct();
-            m_recordArray[7].recID = "# / TYPES OF DATA";
+            m_recordArray[7].recID = "SENSOR POS XYZ/H";
             m_recordArray[7].required = false;
 
             m_recordArray[8] = new CrecStruct();
