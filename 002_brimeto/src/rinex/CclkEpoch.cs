@@ -58,18 +58,18 @@ namespace brimeto.rinex
 
          // Default header if the type is noClk or unrecognised, so an unset type still writes as
          // AS.
-         text = "\nAS";
+         text = "AS";
 
          if (clockDataType == clkTypeT.AR)
-            text = "\nAR";
+            text = "AR";
          else if (clockDataType == clkTypeT.AS)
-            text = "\nAS";
+            text = "AS";
          else if (clockDataType == clkTypeT.CR)
-            text = "\nCR";
+            text = "CR";
          else if (clockDataType == clkTypeT.DR)
-            text = "\nDR";
+            text = "DR";
          else if (clockDataType == clkTypeT.MS)
-            text = "\nMS";
+            text = "MS";
 
          stwr.Write("{0}", text);
          stwr.Write(" {0}", rcvrSatName);
@@ -82,7 +82,8 @@ namespace brimeto.rinex
          // 05.500000.
          stwr.Write(" {0:00.000000}", yr.sec);
          // Count is written as given, even above six, though at most six values are ever output.
-         stwr.Write(" {0}", numDataValues);
+         // The count takes 3 columns and the values start 3 columns after it, in column 41.
+         stwr.Write("{0,3}   ", numDataValues);
 
          if (numDataValues >= 1)
          {

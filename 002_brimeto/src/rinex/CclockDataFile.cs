@@ -32,6 +32,20 @@ namespace brimeto.rinex
 
 
 		/// <summary>
+		/// Purpose: Opens a clk type file for reading (FileMode.Open) or creates one for writing.
+		/// </summary>
+		/// <param name="path">path of the file</param>
+		/// <param name="mode">FileMode.Open to read, any other mode to write</param>
+		public CclockDataFile(string path, FileMode mode) : base(path, mode)
+		{
+			_recordTypes = new CrecStruct[15];
+			_clkTypeList = new clkTypeT[5];
+			setupRecordTypes();
+			_clkFilesCount++;
+		}
+
+
+		/// <summary>
     /// Purpose: Framework level destructor.
     /// </summary>
     //*************************************************************
@@ -296,6 +310,19 @@ namespace brimeto.rinex
       // The record has 59 dashes, not 60, so the data part stays within 60 columns.
       copyRec.first60 = new string( '-', 59 );
       rinexHeaderImage.appendRecord( copyRec );
+
+
+      // next the number and list of clock data types, each right-aligned in 6 columns
+      tempRec = new CheaderRecord();
+      tempRec.label = _recordTypes[4].recID;
+      tempRec.first60 = "";
+      foreach( clkTypeT type in _clkTypeList )
+      {
+        if( type != clkTypeT.noClk )
+          tempRec.first60 += string.Format( m_provider, "{0,6}", type );
+      }
+      tempRec.first60 = string.Format( m_provider, "{0,6}", tempRec.first60.Length / 6 ) + tempRec.first60;
+      rinexHeaderImage.appendRecord( tempRec );
 
 
       // next create the leap seconds record, if the leap seconds are known

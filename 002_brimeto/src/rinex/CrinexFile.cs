@@ -636,8 +636,9 @@ namespace brimeto.rinex {
             try
             {
                 // TryParse does not throw on bad text, so a failure returns false here and no
-                // warning is recorded. It parses with the current culture.
-                return double.TryParse(input, out output); // get double value for input...early returning on success...
+                // warning is recorded. It parses with the current culture. A Fortran D exponent,
+                // as fortranDFormat writes it, reads as an E exponent.
+                return double.TryParse(input.Replace('D', 'E'), out output); // get double value for input...early returning on success...
             }
             catch (Exception e)
             {
