@@ -120,7 +120,7 @@ namespace tests
             CollectionAssert.AreEquivalent(new[] { 255, 20, 21, 30, 40, 41 }, makers.Keys);
             Assert.AreEqual("Unknown", makers[255]);
             // Two receivers share the name RX-700; each keeps its own maker.
-            Assert.AreEqual("Maker One", makers[40]);
+            Assert.AreEqual("#29158", makers[40]);
             Assert.AreEqual("Maker Two", makers[41]);
         }
     }

@@ -3,7 +3,9 @@ using System.ComponentModel;
 using System.Text;
 using System.IO;
 using System.Reflection;
-using brimeto.TypeConverters;
+using DradeRen;
+using DradeRen.Converters;
+using DradeRen.Localization;
 
 namespace brimeto.rinex
 {
@@ -250,8 +252,6 @@ namespace brimeto.rinex
             // Category 3:  Exterior attributes, antenna info
             this.antDisplayName = System.String.Empty;
             this.antSerialNumber = System.String.Empty;
-            // The antennaType setter discards its value, so this assignment has no effect on
-            // state.
             this.antennaType = System.String.Empty;
             // 0 marks the antenna as unknown, matching the unknownAntenna constant.
             mAntennaNumber = unknownAntenna;
@@ -291,9 +291,8 @@ namespace brimeto.rinex
         {
             // Copies the clone by reading each public property through its getter and writing it
             // through this instance's setter, so only state reachable through properties is
-            // copied. Private fields with no property are left at their defaults, such as
-            // mAntennaNumber (0), mReceiverNumber (0) and mAntCorrection (0, which is not a named
-            // antCorrTypeT value).
+            // copied. Private fields with no property of their own are set through the property
+            // that shows them, such as mAntennaNumber through antennaType.
             System.Reflection.PropertyInfo[] properties = clone.GetType().GetProperties();
 
             for (int i = 0; i < properties.Length; ++i)
@@ -326,19 +325,19 @@ namespace brimeto.rinex
             // get existing site file info into a builder object
             field = new StringBuilder(512);
             sb = new StringBuilder(512);
-            // TIconvert works on a StringBuilder, so the input is copied into one. A null
+            // The interop works on a StringBuilder, so the input is copied into one. A null
             // AntennaName appends nothing, leaving sb empty.
             sb.Append(AntennaName);
 
             // Get ant name for actual antenna
-            TIconvert.GetField(sb, 27, field);
+            AntennaReceiverInterop.GetAntennaAttribute(sb, 27, field);
             // The same field builder is reused for the dome below, so the name must be copied into
             // a string before the second GetField call.
             antName = field.ToString();
 
 
             // Get Dome 
-            TIconvert.GetField(sb, 28, field);
+            AntennaReceiverInterop.GetAntennaAttribute(sb, 28, field);
             Dome = field.ToString();
 
 
@@ -364,9 +363,9 @@ namespace brimeto.rinex
         /// <returns>The receiver name to use with IGS</returns>
         public string GetIGSRxName(string ReceiverName)
         {
-            // Looks up the IGS receiver name for ReceiverName through TIconvert.GetRxEntry.
+            // Looks up the IGS receiver name for ReceiverName through GetReceiverEntryByName.
             StringBuilder sb;
-            TIconvert.TIentry IGSEntry;
+            AntennaReceiverInterop.ReceiverEntry IGSEntry;
 
 
             // get existing site file info into a builder object
@@ -375,23 +374,23 @@ namespace brimeto.rinex
 
 
             // set up the IGS entry for the receiver info
-            IGSEntry = new TIconvert.TIentry();
+            IGSEntry = new AntennaReceiverInterop.ReceiverEntry();
             // The string fields are preset to 20 blanks and the numeric fields to zero before the
             // lookup, so the entry passed by ref starts fully initialised.
-            IGSEntry.igsName = new string(' ', 20);
-            IGSEntry.localName = new string(' ', 20);
-            IGSEntry.offsets = new double[10];
-            IGSEntry.dome = new string(' ', 20);
-            IGSEntry.flags = 0;
-            IGSEntry.number = 0;
-            IGSEntry.version = 0;
-            IGSEntry.subType = 0;
+            IGSEntry.Name = new string(' ', 20);
+            IGSEntry.ShortName = new string(' ', 20);
+            IGSEntry.Values = new double[10];
+            IGSEntry.Description = new string(' ', 20);
+            IGSEntry.Attributes = 0;
+            IGSEntry.Id = 0;
+            IGSEntry.Code = 0;
+            IGSEntry.Category = 0;
             
-            TIconvert.GetRxEntry(sb, ref IGSEntry);
+            AntennaReceiverInterop.GetReceiverEntryByName(sb, ref IGSEntry);
 
             // Only the IGS name is used from the entry. The other fields filled by the lookup are
             // dropped.
-            return IGSEntry.igsName;
+            return IGSEntry.Name;
 
 
         }
@@ -469,6 +468,7 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strOutFileVersion")]
+        [TypeConverter(typeof(verTypeConv))]
         [ReadOnly(false)]
         public verTypeT outFileVersion
         {
@@ -482,14 +482,14 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strOutFileExt")]
-        [TypeConverter(typeof(brimeto.TypeConverters.OutputFileExtConverter))]
+        [TypeConverter(typeof(ExtensionTypeConverter))]
         [ReadOnly(false)]
         public string outFileExt
         {
             // The extension is stored as extTypeT but shown in the grid as a string, through
             // OutputFileExtConverter in both directions.
-            get { return brimeto.TypeConverters.OutputFileExtConverter.getFileExtStr(mOutFileExt); }
-            set { mOutFileExt = brimeto.TypeConverters.OutputFileExtConverter.getExtType(value); }
+            get { return ExtensionTypeConverter.GetName(mOutFileExt); }
+            set { mOutFileExt = ExtensionTypeConverter.GetExtensionType(value); }
         }
 
         /// <summary>
@@ -498,6 +498,7 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strMetFileGeneration")]
+        [TypeConverter(typeof(metGenTypeConv))]
         [ReadOnly(false)]
         public metGenTypeT metFileGeneration
         {
@@ -649,13 +650,13 @@ namespace brimeto.rinex
         [Description("")]
         [LocalizedCategory("strCat3AntennaSettings")]
         [LocalizedDisplayName("strAntennaType")]
-        [TypeConverter(typeof(AntennaTypeConverter))]
+        [TypeConverter(typeof(AntennaNameConverter))]
         public string antennaType
         {
-            // This always reads as empty and discards any assigned value, so it holds no antenna
-            // state in this class. The choice is handled through AntennaTypeConverter.
-            get { return (System.String.Empty); }
-            set { }
+            // The antenna is kept by its number in the antenna list; a name that is not in the
+            // list gives the unknown antenna.
+            get { return CrinexFile.getAntenna(mAntennaNumber).Name; }
+            set { mAntennaNumber = CrinexFile.getAntennaID(value); }
         }
 
         [Browsable(true)]
@@ -691,18 +692,18 @@ namespace brimeto.rinex
         [LocalizedCategory("strCat3AntennaSettings")]
         [LocalizedDisplayName("strAntennaMeaPoint")]
         [ReadOnly(false)]
-        [TypeConverter(typeof(AntCorrTypeConverter))]
+        [TypeConverter(typeof(AntennaCorrectionTypeConverter))]
         public string antCorrection
         {
             get {
-                AntCorrTypeConverter Conv = new AntCorrTypeConverter();
+                AntennaCorrectionTypeConverter Conv = new AntennaCorrectionTypeConverter();
 
                 // The antenna correction is stored as antCorrTypeT and mapped to and from its
-                // display string by a new AntCorrTypeConverter on each get and set.
-                return (string)Conv.getAntCorrStr(mAntCorrection);
+                // display string by a new AntennaCorrectionTypeConverter on each get and set.
+                return (string)Conv.GetName(mAntCorrection);
 
                 }
-            set { mAntCorrection = (new AntCorrTypeConverter()).getAntCorrType(value); }
+            set { mAntCorrection = (new AntennaCorrectionTypeConverter()).GetCorrectionType(value); }
         }
         #endregion
 
@@ -729,13 +730,21 @@ namespace brimeto.rinex
         [Description("")]
         [LocalizedCategory("strCat4ReceiverSettings")]
         [LocalizedDisplayName("strReceiverType")]
-        [TypeConverter(typeof(RcvrTypeConverter))]
+        [TypeConverter(typeof(ReceiverNameConverter))]
         public string rcvrType
         {
-            // This always reads as empty and discards any assigned value, so it holds no receiver
-            // state in this class. The choice is handled through RcvrTypeConverter.
-            get { return (System.String.Empty); }
-            set { }
+            // The receiver is kept by its number in the receiver list; a name that is not in the
+            // list gives the unknown receiver.
+            get { return CrinexFile.getReceiver(mReceiverNumber).Name; }
+            set
+            {
+                mReceiverNumber = unknownReceiver;
+                foreach (int receiverID in CrinexFile.receiverList)
+                {
+                    if (CrinexFile.getReceiver(receiverID).Name == value)
+                        mReceiverNumber = receiverID;
+                }
+            }
         }
 
         [Browsable(true)]
@@ -761,7 +770,7 @@ namespace brimeto.rinex
         // Category 5: Conversion Control
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strSuppressMarketNumRec")]
         [ReadOnly(false)]
@@ -778,7 +787,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strSuppressKinematicRec")]
         [ReadOnly(false)]
@@ -795,7 +804,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogContinClock")]
         [ReadOnly(false)]
@@ -817,7 +826,7 @@ namespace brimeto.rinex
         }
 
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogDoppler")]
         [ReadOnly(false)]
@@ -827,7 +836,7 @@ namespace brimeto.rinex
             set { mLogDoppler = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogSNR")]
         [ReadOnly(false)]
@@ -837,7 +846,7 @@ namespace brimeto.rinex
             set { mLogSNR = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strTruncMarkerName")]
         [ReadOnly(false)]
@@ -847,7 +856,7 @@ namespace brimeto.rinex
             set { mTruncateMarkerNames = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogGPSOnly")]
         [ReadOnly(false)]
@@ -857,7 +866,7 @@ namespace brimeto.rinex
             set { mLogOnlyGPS = value; }
         }
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strLogClockOffset")]
         [ReadOnly(false)]
@@ -881,7 +890,7 @@ namespace brimeto.rinex
         /// name.
         /// </summary>
         [Browsable(true)]
-        [TypeConverter(typeof(VanillaBooleanConverter))]
+        [TypeConverter(typeof(LocalizedBooleanConverter))]
         [LocalizedCategory("strCat5ConversionControlSettings")]
         [LocalizedDisplayName("strAntInitialMoving")]
         [ReadOnly(false)]

@@ -41,6 +41,15 @@ namespace brimeto.rinex
         public delegate void statusMessageReportDelegate(string msg);  // callback delegate for status messages
 
         /// <summary>
+        /// Shows a warning of the conversion engine and its caption; a message box unless the
+        /// client application (the command line) hands in another.
+        /// </summary>
+        public static Action<string, string> warningReport = delegate(string text, string caption)
+        {
+            MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        };
+
+        /// <summary>
         /// The default conversion settings for all instances of this class and therefore all conversions.
         /// </summary>
         public static CfileConversionInfo fileConversionDefaults
@@ -160,8 +169,8 @@ namespace brimeto.rinex
             // warning box and returns the height unchanged, apart from rounding.
             if ("RSV0123456789".IndexOf(antHeightCode) == -1)
             {
-                MessageBox.Show(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg045"), antHeightCode.ToString()),
-                                m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg045"), antHeightCode.ToString()),
+                              m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"));
                 arp = antHeight;
             }
             else if (antHeightCode == 'R')
@@ -170,8 +179,8 @@ namespace brimeto.rinex
             }
             else if (!CrinexFile.getAntenna(antType).HasRINEXMethod)
             {
-                MessageBox.Show(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg046"), antType),
-                                m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(string.Format(m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg046"), antType),
+                              m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029"));
                 arp = antHeight;
             }
             else
@@ -207,6 +216,176 @@ namespace brimeto.rinex
             // gives 12346 or 12345 depending on the binary value, then 1.2346 or 1.2345. Heights
             // beyond about ±214748 m overflow Int32 and throw.
             return Convert.ToDouble(Convert.ToInt32(arp * 10000d)) / 10000d;
+        }
+
+        /// <summary>
+        /// The conversion settings of one input file: a copy of the defaults with the type of
+        /// reader by the file's extension, the output folder, name and extension.
+        /// </summary>
+        public static CfileConversionInfo fileConversionInfo(string fileName)
+        {
+            CfileConversionInfo cinfo = new CfileConversionInfo(conversionDefaults);
+            cinfo.inFileinfo = new FileInfo(fileName);
+
+            // Determine file type from extension.
+            string ext = cinfo.inFileinfo.Extension;
+            if (ext.Equals(StringTable.Get(12532), StringComparison.OrdinalIgnoreCase) ||
+                ext.Equals(StringTable.Get(12544), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
+            }
+            else if (ext.Equals(StringTable.Get(12556), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.t00File;
+            }
+            else if (ext.Equals(StringTable.Get(12568), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12580), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12592), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.t01File;
+            }
+            else if (ext.Equals(StringTable.Get(12604), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12618), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.rt17File;
+            }
+            else if (ext.Equals(StringTable.Get(12630), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12644), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12656), StringComparison.OrdinalIgnoreCase) ||
+                     ext.Equals(StringTable.Get(12668), StringComparison.OrdinalIgnoreCase))
+            {
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.rt27File;
+            }
+            else
+            {
+                // Any extension not matched above is read as a dat file, so every selected
+                // file gets a reader type.
+                cinfo.inFileType = CfileConversionInfo.fileTypeT.datFile;
+            }
+
+            // When the output folder is not global, each file writes next to its input.
+            // Otherwise the path copied from the defaults is kept.
+            if (!conversionDefaults.outFilePathIsGlobal)
+                cinfo.outFilePath = Path.GetDirectoryName(fileName);
+            cinfo.outFilePrefix = Path.GetFileNameWithoutExtension(fileName);
+            cinfo.outFileExt = DradeRen.ExtensionTypeConverter.GetName(CfileConversionInfo.extTypeT.yyo_yyn_yym);
+            return cinfo;
+        }
+
+        /// <summary>
+        /// Scans the input file of cinfo with the reader of its type and sets the marker, receiver
+        /// and antenna of cinfo from what the scan found. Returns the status of the file, or null
+        /// when its type has no reader.
+        /// </summary>
+        public CfileStatus scanFile(CfileConversionInfo cinfo)
+        {
+            string msg;
+            CbrimetoFile inFileObj;
+
+            switch (cinfo.inFileType)
+            {
+                case CfileConversionInfo.fileTypeT.datFile:
+                    inFileObj = new CdatFile(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.t01File:
+                    inFileObj = new Ct01File(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.t00File:
+                    inFileObj = new Ct00File(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                case CfileConversionInfo.fileTypeT.rt17File:
+                case CfileConversionInfo.fileTypeT.rt27File:
+                    inFileObj = new CtcomFile(cinfo.inFileinfo, FileMode.Open);
+                    break;
+
+                // This is reached only for a file type that has no reader case. It logs the
+                // type, shows a warning and gives no status.
+                default:
+                    msg = m_LocRM.GetString(StringTable.Get(12680)) + cinfo.inFileType.ToString();
+                    statusMessageReport(msg);
+                    statusMessageReport(StringTable.Get(11218));
+                    warningReport(msg, m_LocRM.GetString(StringTable.Get(12728)));
+                    return null;
+            }
+
+            // Use the start of the file name as station.
+            CfileStatus status = (CfileStatus)inFileObj.fileStatus;
+            // The first four characters of the file name, upper-cased, seed the station ID and
+            // name before the scan, so the scan can replace them with values read from the
+            // file. A file name shorter than four characters makes Substring throw here.
+            string stationName = inFileObj.fileInfo.Name.Substring(0, 4).ToUpper();
+            status.stnID = stationName;
+            status.stnName = stationName;
+
+            msg = m_LocRM.GetString(StringTable.Get(12786)) + cinfo.inFileinfo.Name + StringTable.Get(12812);
+            statusMessageReport(msg);
+
+            inFileObj.performScan();
+
+            // The status is read again after performScan so it holds what the scan found.
+            status = (CfileStatus)inFileObj.fileStatus;
+
+            msg = StringTable.Get(12822);
+            msg = msg + m_LocRM.GetString(StringTable.Get(12828)) + StringTable.Get(11218);
+            statusMessageReport(msg);
+
+            // Set default marker name based on the file info.
+            cinfo.markerApproxX  = status.stnX;
+            cinfo.markerApproxY  = status.stnY;
+            cinfo.markerApproxZ  = status.stnZ;
+            cinfo.markerName     = status.stnName;
+            cinfo.markerNumber   = status.stnID;
+            cinfo.rcvrSerialNumber = status.rcvrSerialnumber;
+
+            // A receiver type of zero or less means the scan did not identify the receiver,
+            // and entry 255 of the receiver table is used instead.
+            if (0 < status.rcvrType)
+                cinfo.rcvrType     = CrinexFile.getReceiver(status.rcvrType).Name;
+            else
+                cinfo.rcvrType     = CrinexFile.getReceiver(255).Name;
+
+            cinfo.rcvrDisplayName = cinfo.rcvrType;
+            cinfo.rcvrVersion     = status.rcvrVersion;
+
+            if (status.antType.Length > 0)
+            {
+                cinfo.antennaType    = CrinexFile.getAntenna(status.antType).Name;
+                cinfo.antDisplayName = CrinexFile.getAntenna(status.antType).RINEXName;
+            }
+            else
+            {
+                cinfo.antennaType    = CrinexFile.getAntenna(0).Name;
+            }
+            cinfo.antSerialNumber = status.antSerialnumber;
+
+            // When the antenna resolved to table entry 0, the height from the file is used as
+            // it is. Any other antenna has its height converted to the ARP using its ID and
+            // height code.
+            if (cinfo.antennaType == CrinexFile.getAntenna(0).Name)
+                cinfo.antOffset = status.antHeight;
+            else
+                cinfo.antOffset = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), status.antHeight, status.heightCode);
+
+            cinfo.antCorrection = new DradeRen.AntennaCorrectionTypeConverter().GetName(CfileConversionInfo.antCorrTypeT.measuredToARP);
+
+            // Only static occupations get their heights converted to the ARP. The code is then
+            // set to 'R', so each height in the list is converted once per scan.
+            foreach (brimeto.@file.Coccupation occ in status.occupationList)
+            {
+                if (brimeto.@file.motionStateT.motionStatic == occ.motionState)
+                {
+                    occ.antennaHt = CrinexConverter.arpHeight(CrinexFile.getAntennaID(cinfo.antennaType), occ.antennaHt, occ.antennaHtCode);
+                    occ.antennaHtCode = 'R';
+                }
+            }
+            
+            // Need to de-allocate memory in ctrinexfile.performscan.
+            inFileObj.Dispose();
+
+            return status;
         }
 
         /// <summary>
@@ -259,7 +438,7 @@ namespace brimeto.rinex
             logTilt = file.metFileGeneration == CfileConversionInfo.metGenTypeT.alwaysCreate
                       || (file.metFileGeneration == CfileConversionInfo.metGenTypeT.createIfPresentInInput && fileStatus.haveTiltData);
 
-            if (file.outFileExt == CfileConversionInfo.extTypeT.standard)
+            if (DradeRen.ExtensionTypeConverter.GetExtensionType(file.outFileExt) == CfileConversionInfo.extTypeT.yyo_yyn_yym)
             {
                 // int.MaxValue in the start week or start time of week means no start time is
                 // known, so a default CdateTime is used.
@@ -275,7 +454,7 @@ namespace brimeto.rinex
                 }
                 startTime.getYMDHMS();
 
-                // The suffix is fixed at "a", so the standard and obs_nav_met naming schemes
+                // The suffix is fixed at "a", so the short and obs_nav_met naming schemes
                 // differ only by this trailing letter. Any other extension type leaves the names
                 // without an extension.
                 fileSuffix = "a";
@@ -291,7 +470,7 @@ namespace brimeto.rinex
                 irnssFileName += string.Format(".i{0}", fileSuffix);
                 geoFileName += string.Format(".oa{0}", fileSuffix);
             }
-            else if (file.outFileExt == CfileConversionInfo.extTypeT.obs_nav_met)
+            else if (DradeRen.ExtensionTypeConverter.GetExtensionType(file.outFileExt) == CfileConversionInfo.extTypeT.obs_nav_met)
             {
                 navFileName += ".rx";
                 obsFileName += ".ia";
@@ -321,8 +500,8 @@ namespace brimeto.rinex
             geoOutFile = new CgeoBroadcastFile(geoFileName, FileMode.Create);
             irnssOutFile = new CirnssNavFile(irnssFileName, FileMode.Create);
 
-            outObsFile.observerAgency = conversionDefaults.agency;
-            outObsFile.observerName = conversionDefaults.observer;
+            outObsFile.observerAgency = file.agency;
+            outObsFile.observerName = file.observer;
 
             programName = "rinexConverter";
             if (AssemblyVersion.Length > 0)
@@ -403,11 +582,11 @@ namespace brimeto.rinex
             nextProgress = progressStep;
             prnList = new Hashtable();
 
-            // Format versions below 3.02 use the list-based epoch writer (CobsEpoch2). From 3.02
+            // Format versions below 3.02 use the list-based epoch writer (obsOEM6_v3). From 3.02
             // on the dictionary-based one (CobsEpoch3) is used.
             if (outObsFile.formatVersion < 3.02f)
             {
-                outObsEpoch = new CobsEpoch2(outObsFile.formatVersion, outObsFile.obsTypeList,
+                outObsEpoch = new DradeRen.obsOEM6_v3(outObsFile.formatVersion, outObsFile.obsTypeList,
                                              file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
             }
             else
@@ -446,10 +625,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        // DoEvents keeps the Windows Forms UI responsive during the long read
-                        // loop. Callers must therefore allow UI events, including reentry, at
-                        // these points.
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -474,7 +649,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -502,7 +676,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -530,7 +703,6 @@ namespace brimeto.rinex
                     {
                         m_progressCallback();
                         nextProgress += progressStep;
-                        Application.DoEvents();
                     }
                     processRecord(ref rec);
                 }
@@ -542,7 +714,7 @@ namespace brimeto.rinex
                 errorMsg = m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg043") + file.inFileType.ToString();
                 statusMessageReport(errorMsg);
                 statusMessageReport("\r\n");
-                MessageBox.Show(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                warningReport(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"));
                 // An unsupported input type returns here without closing the output files created
                 // above.
                 return;
@@ -925,7 +1097,9 @@ namespace brimeto.rinex
 		/// </summary>
 		private void m_progressCallback()
 		{
-			if (progressCallback != null) { progressCallback(); }
+			// DoEvents keeps the Windows Forms UI responsive during the long read loop. Callers
+			// must therefore allow UI events, including reentry, at these points.
+			if (progressCallback != null) { progressCallback(); Application.DoEvents(); }
 		}
 	}
 }

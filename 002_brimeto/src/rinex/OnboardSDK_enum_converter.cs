@@ -6,6 +6,11 @@ namespace brimeto.rinex
 {
     internal partial class metGenTypeConv : EnumConverter
     {
+        private static readonly string[] displayNames = { THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strMetGenDoNotCreate,
+            THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strMetGenAlwaysCreate, THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strMetGenCreateIfPresentInInput };
+
+        public metGenTypeConv() : base(typeof(CfileConversionInfo.metGenTypeT)) { }
+
         /// <summary>
         /// Converts between metGenTypeT values and the display texts in displayNames, which is
         /// indexed 0 = doNotCreate, 1 = alwaysCreate, 2 = createIfPresentInInput; that order must
@@ -88,6 +93,11 @@ namespace brimeto.rinex
 
     internal partial class verTypeConv : EnumConverter
     {
+        private static readonly string[] displayNames = { THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strRinexVer210,
+            THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strRinexVer211, THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl.strRinexver302 };
+
+        public verTypeConv() : base(typeof(CfileConversionInfo.verTypeT)) { }
+
         /// <summary>
         /// Converts between verTypeT values and the display texts in displayNames, which is indexed
         /// 0 = ver210, 1 = ver211, 2 = ver302, in the same order used by the conversion methods and

@@ -8,9 +8,10 @@ namespace DradeRen.Localization {
     /// Shows booleans as localized yes/no texts and reads those texts back as booleans.
     /// </summary>
     internal class LocalizedBooleanConverter : System.ComponentModel.BooleanConverter {
-        private readonly string falseText = Resources.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(15856));
+        // A text named by a hidden string has no resource here; its placeholder stands in.
+        private readonly string falseText = Resources.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(15856)) ?? DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(15856);
         public static ResourceManager Resources;
-        private readonly string trueText = Resources.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(17316));
+        private readonly string trueText = Resources.GetString(DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(17316)) ?? DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(17316);
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override object ConvertFrom(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value) {
             string text = value as string;
@@ -30,7 +31,7 @@ namespace DradeRen.Localization {
         public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, System.Type destinationType) {
             // Only bool values going to this destination type get localized text. Everything else
             // goes to the base conversion.
-            if (destinationType == Type.GetTypeFromHandle(GoIdRgdUmgIg95lhhvm.Lm0bmWdrBK3JLnkpFME.ACgcBsPVmMpq5(16777221)) && value != null && value is bool) {
+            if (destinationType == typeof(string) && value != null && value is bool) {
                 if ((bool)value) {
                     return trueText;
                 }
