@@ -1,9 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using NUnit.Framework;
 using Brimeto.Geodetic.Antenna;
 using Brimeto.Geodetic.Receiver;
+using brimeto.rinex;
 
 namespace tests
 {
@@ -122,6 +126,49 @@ namespace tests
             // Two receivers share the name RX-700; each keeps its own maker.
             Assert.AreEqual("#29158", makers[40]);
             Assert.AreEqual("Maker Two", makers[41]);
+        }
+
+        [Test]
+        public void ConversionLooksUpReceiversAndAntennas()
+        {
+            Assert.AreEqual("RX-500", CrinexFile.getReceiver(30).Name);
+            Assert.AreEqual("Maker Two", CrinexFile.getReceiver(30).Manufacturer);
+            Assert.AreEqual(255, CrinexFile.getReceiver(99).Id);
+
+            Assert.AreEqual("Generic Choke C3", CrinexFile.getAntenna(300).Name);
+            Assert.AreEqual(300, CrinexFile.getAntenna("GC3").Type);
+            Assert.AreEqual(300, CrinexFile.getAntennaID("Generic Choke C3"));
+            // no RINEX name, an unknown code, an unknown name: the unknown antenna
+            Assert.AreEqual(0, CrinexFile.getAntenna(4).Type);
+            Assert.AreEqual(0, CrinexFile.getAntenna("ZZ").Type);
+            Assert.AreEqual(0, CrinexFile.getAntennaID("No Such Antenna"));
+        }
+
+        [Test, Apartment(ApartmentState.STA)]
+        public void ArpHeightByHeightCode()
+        {
+            new CrinexConverter(null, null);
+            Assert.AreEqual(1.44, CrinexConverter.arpHeight(1, 1.5, 'V'));
+            Assert.AreEqual(1.5002, CrinexConverter.arpHeight(1, 1.5, 'S'));
+            Assert.AreEqual(1.518, CrinexConverter.arpHeight(1, 1.5, '2'));
+            Assert.AreEqual(1.5, CrinexConverter.arpHeight(1, 1.5, 'R'));
+
+            // an invalid code: a message box says so, the height stays
+            string caption = null;
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                if (box == null)
+                    return;
+                timer.Stop();
+                caption = box.Text;
+                box.Close();
+            };
+            timer.Start();
+            Assert.AreEqual(1.5, CrinexConverter.arpHeight(1, 1.5, 'X'));
+            Assert.AreEqual("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029", caption);
         }
     }
 }

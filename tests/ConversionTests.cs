@@ -134,12 +134,13 @@ namespace tests
         private static int run(out string output, params string[] args)
         {
             TextWriter stdout = Console.Out, stderr = Console.Error;
+            Action<string, string> warningReport = CrinexConverter.warningReport;
             StringWriter console = new StringWriter();
             Console.SetOut(console);
             Console.SetError(console);
             int rc;
             try { rc = Cprogram.Main(args); }
-            finally { Console.SetOut(stdout); Console.SetError(stderr); }
+            finally { Console.SetOut(stdout); Console.SetError(stderr); CrinexConverter.warningReport = warningReport; }
             output = console.ToString();
             return rc;
         }
