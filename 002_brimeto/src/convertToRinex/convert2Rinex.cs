@@ -91,7 +91,7 @@ namespace brimeto.convertToRinex
         /// </summary>
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutBox dlg = new AboutBox();
+            eKMnIkIOcoZYCF0H8E.fLnFcDYnoyiBwg9lcw dlg = new eKMnIkIOcoZYCF0H8E.fLnFcDYnoyiBwg9lcw();
             dlg.ShowDialog();
         }
 
@@ -174,7 +174,7 @@ namespace brimeto.convertToRinex
             Settings.Default.OutputFileVersion        = (int)fileConversionDefaults.outFileVersion;
             // The extension is stored as its enum value, parsed back from the display text kept in
             // the defaults.
-            Settings.Default.OutputFileExt            = (int)CextTypeConverter.fromText(fileConversionDefaults.outFileExt);
+            Settings.Default.OutputFileExt            = (int)DradeRen.ExtensionTypeConverter.GetExtensionType(fileConversionDefaults.outFileExt);
             Settings.Default.OutputFileVersion        = (int)fileConversionDefaults.outFileVersion;
             Settings.Default.Save();
         }

@@ -23,6 +23,7 @@ namespace brimeto.convertToRinex {
                 applySettings();
                 return convertFiles(commandLine.fileNames);
             }
+            System.Windows.Forms.Application.Run(new convert2Rinex());
             return 0;
         }
 

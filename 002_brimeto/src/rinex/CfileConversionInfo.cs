@@ -468,6 +468,7 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strOutFileVersion")]
+        [TypeConverter(typeof(verTypeConv))]
         [ReadOnly(false)]
         public verTypeT outFileVersion
         {
@@ -497,6 +498,7 @@ namespace brimeto.rinex
         [Browsable(true)]
         [LocalizedCategory("strCat0FileSettings")]
         [LocalizedDisplayName("strMetFileGeneration")]
+        [TypeConverter(typeof(metGenTypeConv))]
         [ReadOnly(false)]
         public metGenTypeT metFileGeneration
         {
