@@ -93,7 +93,8 @@ namespace brimeto.rinex
 
             m_rinexFileType = "NAVIGATION DATA";
             m_satSystem = "C  ";
-            // These labels replace the ION ALPHA, ION BETA and DELTA-UTC labels of initializeHdrRecInformation.
+            // These labels replace the ION ALPHA, ION BETA and DELTA-UTC labels set by
+            // initializeHdrRecInformation.
             headerRecs[(int)recType.ionAlphaRec].recID = "IONOSPHERIC CORR";
             headerRecs[(int)recType.ionBetaRec].recID = "IONOSPHERIC CORR";
             headerRecs[(int)recType.deltaUTCRec].recID = "TIME SYSTEM CORR";
