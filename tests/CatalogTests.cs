@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
-using System.Windows.Forms;
 using NUnit.Framework;
 using Brimeto.Geodetic.Antenna;
 using Brimeto.Geodetic.Receiver;
@@ -155,18 +153,11 @@ namespace tests
 
             // an invalid code: a message box says so, the height stays
             string caption = null;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
+            WindowTests.whenDialogOpens(box =>
             {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (box == null)
-                    return;
-                timer.Stop();
                 caption = box.Text;
                 box.Close();
-            };
-            timer.Start();
+            });
             Assert.AreEqual(1.5, CrinexConverter.arpHeight(1, 1.5, 'X'));
             Assert.AreEqual("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl029", caption);
         }

@@ -5,6 +5,7 @@ using NUnit.Framework;
 using brimeto.convertToRinex;
 using brimeto.file;
 using brimeto.rinex;
+using static tests.DatWriter;
 
 namespace tests
 {
@@ -31,26 +32,6 @@ namespace tests
         public void TearDown()
         {
             Directory.Delete(m_dir, true);
-        }
-
-        /// <summary>Writes one record: header with the length of the record, then the body.</summary>
-        private static void write(BinaryWriter w, CdatRecord record, datType type, byte subType)
-        {
-            MemoryStream body = new MemoryStream();
-            record.writeToStream(new BinaryWriter(body));
-            write(w, body.ToArray(), type, subType);
-        }
-
-        private static void write(BinaryWriter w, byte[] body, datType type, byte subType)
-        {
-            // the length counts the four header bytes too
-            int length = body.Length + 4;
-            CdatHeader header = new CdatHeader(type, subType);
-            header.len1 = (byte)(length & 0xff);
-            if (type == datType.t17 || type == datType.t27)
-                header.len2 = (byte)(length >> 8);
-            header.writeToStream(w);
-            w.Write(body);
         }
 
         private static CdatType17.measT meas17(byte prn, double range)

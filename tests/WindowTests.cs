@@ -44,7 +44,7 @@ namespace tests
         }
 
         /// <summary>Answers the next modal dialog that opens, from the window's own message loop</summary>
-        private static void whenDialogOpens(Action<Form> answer)
+        internal static void whenDialogOpens(Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
