@@ -54,6 +54,7 @@ namespace tests
         {
             CdatType17 rec = new CdatType17();
             rec.tmeasRCVR = towMs;
+            rec.clockOffset = -0.125;            // ms
             rec.nMeasurementSets = (byte)sats.Length;
             rec.svMeas = sats;
             write(w, rec, datType.t17, 0);
@@ -82,8 +83,9 @@ namespace tests
             write(w, body.ToArray(), datType.t27, 0);
         }
 
-        /// <summary>time, two type 17 epochs, an event, then a type 27 epoch</summary>
-        private string writeObservations(string name)
+        /// <summary>time, two type 17 epochs, an event, then a type 27 epoch; the given records
+        /// after the first epoch</summary>
+        private string writeObservations(string name, Action<BinaryWriter> records = null)
         {
             string path = Path.Combine(m_dir, name);
             using (BinaryWriter w = new BinaryWriter(File.Create(path)))
@@ -93,6 +95,7 @@ namespace tests
                 time.gpsTimeOfWeek = Tow;
                 write(w, time, datType.t19, 5);
                 epoch17(w, Tow * 1000, meas17(5, 21000000.125), meas17(12, 22000000.5));
+                records?.Invoke(w);
                 epoch17(w, Tow * 1000 + 1000, meas17(5, 21000100.25), meas17(12, 22000100.75));
                 CdatType19_0 evt = new CdatType19_0();
                 evt.gpsTime = Tow + 1.5;
@@ -126,6 +129,20 @@ namespace tests
             return rc;
         }
 
+        /// <summary>Scans and converts a file as the program does, with the reader of the given
+        /// type, into RINEX 3.02 with SNR and Doppler; returns the observation file's lines</summary>
+        internal static string[] convertAs(string path, CfileConversionInfo.fileTypeT type, out CfileStatus status)
+        {
+            CrinexConverter converter = new CrinexConverter(null, delegate { });
+            CfileConversionInfo info = CrinexConverter.fileConversionInfo(path);
+            info.inFileType = type;
+            info.outFileVersion = CfileConversionInfo.verTypeT.ver302;
+            info.logSNR = info.logDoppler = true;
+            status = converter.scanFile(info);
+            converter.convert(info, status);
+            return File.ReadAllLines(Path.ChangeExtension(path, ".iaa"));
+        }
+
         private string[] lines(string name)
         {
             string path = Path.Combine(m_dir, name);
@@ -150,7 +167,7 @@ namespace tests
         {
             string input = writeObservations("site.dat");
             string output;
-            int rc = run(out output, writeParams("OutFileVersion = 2\nLogSNR = T\nLogL1Doppler = T\n"), input);
+            int rc = run(out output, writeParams("OutFileVersion = 2\nLogSNR = T\nLogL1Doppler = T\nLogClockOffset = T\n"), input);
             Assert.AreEqual(0, rc, output);
 
             string[] obs = lines("site.iaa");
@@ -165,16 +182,17 @@ namespace tests
             // seven types (C1 C2 D1 L1 L2 S1 S2): two lines a satellite, values in 16 columns
             string[] body = obs.Skip(head.Length).Select(l => l.TrimEnd()).ToArray();
             string text = string.Join("\n", body);
-            Assert.AreEqual(new[] { "> 24 02 08 00 00   0.0000000 0  2G5G12", "  21000000.125 6  21000002.6254"
+            // satellites in 12 slots of three columns, then the clock offset in seconds
+            Assert.AreEqual(new[] { "> 24 02 08 00 00   0.0000000 0  2G05G12" + new string(' ', 30) + "-0.000125000", "  21000000.125 6  21000002.6254"
                                     + "7     -1234.500 6 110356789.250 6  85992345.50047", "        47.000          30.000" },
                             body.Take(3).ToArray(), text);
-            StringAssert.StartsWith("> 24 02 08 00 00   1.0000000 0  2G5G12", body[5], text);
+            StringAssert.StartsWith("> 24 02 08 00 00   1.0000000 0  2G05G12", body[5], text);
             StringAssert.StartsWith("  22000100.750 6", body[8], text);
             // the event: its mark as a special record, then its time
             StringAssert.Contains(" 4  1\nCOBS.MARK N=007, M=02", text);
             StringAssert.Contains("> 24 02 08 00 00   1.5000000 5", text);
             // the type 27 epoch
-            StringAssert.EndsWith("> 24 02 08 00 00   2.0000000 0  1G7\n  23000000.375 6                       321.500 6-115000000.750 6\n        45.000", text);
+            StringAssert.EndsWith("> 24 02 08 00 00   2.0000000 0  1G07\n  23000000.375 6                       321.500 6-115000000.750 6\n        45.000", text);
         }
 
         [Test]
@@ -182,7 +200,7 @@ namespace tests
         {
             string input = writeObservations("site.dat");
             string output;
-            int rc = run(out output, writeParams("OutFileVersion = 3\nLogSNR = T\nLogL1Doppler = T\n"), input);
+            int rc = run(out output, writeParams("OutFileVersion = 3\nLogSNR = T\nLogL1Doppler = T\nLogClockOffset = F\n"), input);
             Assert.AreEqual(0, rc, output);
 
             string[] obs = lines("site.iaa");
@@ -206,6 +224,29 @@ namespace tests
             StringAssert.Contains("> 2024 02 08 00 00  1.5000000  5  0", text);
             StringAssert.Contains(">                              4  1\nCOBS.MARK N=007, M=02", text);
             StringAssert.EndsWith("> 2024 02 08 00 00  2.0000000  0  1\nG07  23000000.375 6                       321.500 6-115000000.750 6                        45.000", text);
+        }
+
+        [Test]
+        public void DiagnosticsAndReceiverSetupRecordsDoNotStopAConversion()
+        {
+            // a .dat file with a diagnostics record of two readings, from the command line
+            string dat = writeObservations("site.dat", w =>
+            {
+                MemoryStream body = new MemoryStream();
+                BinaryWriter b = new BinaryWriter(body);
+                b.Write((short)Week); b.Write((int)Tow); b.Write((byte)2);
+                b.Write((byte)1); b.Write(12.5); b.Write((byte)2); b.Write(-3.25);
+                write(w, body.ToArray(), datType.t40, 0);
+            });
+            string output;
+            Assert.AreEqual(0, run(out output, writeParams("OutFileVersion = 3\n"), dat), output);
+            Assert.AreEqual(4, lines("site.iaa").Count(l => l.StartsWith("> 2024")));
+
+            // a .t01 file with a receiver setup record
+            string t01 = Path.ChangeExtension(writeObservations("base.dat", w => write(w, new byte[64], datType.t12, 0)), ".t01");
+            File.Move(Path.ChangeExtension(t01, ".dat"), t01);
+            CfileStatus status;
+            Assert.AreEqual(4, convertAs(t01, CfileConversionInfo.fileTypeT.t01File, out status).Count(l => l.StartsWith("> 2024")));
         }
 
         [Test]

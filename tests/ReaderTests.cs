@@ -95,6 +95,24 @@ namespace tests
         }
 
         [Test]
+        public void Rt27FileScansAndConvertsThroughTheConverter()
+        {
+            FileInfo info = WriteFile("site.r27", Join(Packet(0x57, Obs57_6(345601000)), Packet(0x57, Obs57_6(345602000)),
+                Packet(0x57, Obs57_6(345603000))));
+            CfileStatus status;
+            string[] obs = ConversionTests.convertAs(info.FullName, CfileConversionInfo.fileTypeT.rt27File, out status);
+            // three epochs of two satellites, counted under one key: the key's format is a hidden string
+            Assert.AreEqual(6UL, status.svSummary.Values.Single().obsCount[new CobsType(obsTypeV3.L, obsBandV3.B1, obsAttributeV3.C)]);
+            Assert.AreEqual(345601, status.measStartTimeOfWeek);
+            Assert.AreEqual(345603, status.measStopTimeOfWeek);
+            string[] body = obs.SkipWhile(l => !l.EndsWith("#Flag")).Skip(1).ToArray();
+            Assert.AreEqual(9, body.Length, string.Join("\n", obs));
+            Assert.AreEqual(new[] { "> 2022 03 10 00 00  3.0000000  0  2",
+                                    "G05  21000000.500 6     -1234.500 6-110356789.250 6        45.200",
+                                    "G12  22000000.500 6     -1234.500 6-110356789.250 6        45.200" }, body.Skip(6).ToArray());
+        }
+
+        [Test]
         public void DamagedRecordIsSkippedAndReadingGoesOn()
         {
             // A type 17 header whose length (8192 bytes) is past what a record may hold, and a type
@@ -392,6 +410,26 @@ namespace tests
         {
             return Join(Raw(0), BE(345601000.0), BE(0.0), new byte[] { 1 },
                 new byte[] { 5, 64, 0, 0 }, BE((short)30), BE((ushort)120), BE(45.0), BE(2.2e7), new byte[3 * 8]);
+        }
+
+        /// <summary>
+        /// A raw observation epoch (0x57/6) with GPS 5 and 12, one L1 block each: epoch header
+        /// (length, week, time in ms, clock offset, satellites, flags), then per satellite its
+        /// header (length, prn, type, channel, blocks, elevation, azimuth / 2, flags) and block
+        /// (length, type, track, SNR * 10, range * 2^7, phase * 2^15, slips, flags, Doppler * 2^8).
+        /// </summary>
+        static byte[] Obs57_6(uint towMs)
+        {
+            byte[] epoch = Join(Raw(6), new byte[] { 12 }, BE(Week), BE(towMs), new byte[] { 0, 0, 0, 2, 0 });
+            return Join(epoch, Sv57_6(5, 21000000.5), Sv57_6(12, 22000000.5));
+        }
+
+        static byte[] Sv57_6(byte prn, double range)
+        {
+            byte[] phase = BitConverter.GetBytes((long)(110356789.25 * 32768)).Take(6).Reverse().ToArray();
+            byte[] doppler = BitConverter.GetBytes((int)(-1234.5 * 256)).Take(3).Reverse().ToArray();
+            return Join(new byte[] { 8, prn, 0, 1, 1, 30, 60, 0, 20, 0, 0 }, BE((ushort)452), BE((uint)(range * 128)),
+                phase, new byte[] { 0, 1 | 2 | 4 | 32 }, doppler);
         }
 
         static byte[] Met57_3()

@@ -70,7 +70,7 @@ namespace tests
         }
 
         /// <summary>A .dat file: time, station, receiver RX-500, antenna B2 with its height,
-        /// and two epochs of one satellite</summary>
+        /// a diagnostics record and two epochs of one satellite</summary>
         private string writeDat(string name)
         {
             string path = Path.Combine(m_dir, name);
@@ -98,6 +98,7 @@ namespace tests
                 antenna.readFromStream(new BinaryReader(new MemoryStream(new byte[antenna.bufferedSize()])));
                 antenna.antennaType = "B2";
                 write(w, antenna);
+                DatWriter.write(w, new byte[] { 0xfc, 8, 0, 0x46, 5, 0, 1, 7, 0, 0, 0, 0, 0, 0, 0xf0, 0x3f }, datType.t40, 0);
                 for (int i = 0; i < 2; i++)
                 {
                     CdatType17 obs = new CdatType17();
@@ -206,9 +207,16 @@ namespace tests
             openTwoFiles();
             ToolStripProgressBar progress = field<ToolStripProgressBar>(m_window, "progressBar");
             TextBox log = field<TextBox>(m_window, "messageView");
-            int highest = 0;
-            log.TextChanged += delegate { highest = Math.Max(highest, progress.Value); };
+            TreeView tree = field<TreeView>(m_window, "fileTreeView");
             string before = log.Text;
+            int highest = 0;
+            string[] treeAtSecond = null;
+            log.TextChanged += delegate
+            {
+                highest = Math.Max(highest, progress.Value);
+                if (treeAtSecond == null && log.Text.IndexOf("site2", before.Length) >= 0)
+                    treeAtSecond = tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+            };
 
             field<ToolStripButton>(m_window, "convertToolStripButton").PerformClick();
 
@@ -220,7 +228,9 @@ namespace tests
                 Assert.IsTrue(File.Exists(Path.Combine(m_dir, site + ".rxa")), site + ": no navigation file");
                 StringAssert.Contains(site, log.Text.Substring(before.Length));
             }
-            Assert.AreEqual(0, field<TreeView>(m_window, "fileTreeView").Nodes.Count);
+            // the first file left the tree once converted
+            CollectionAssert.AreEqual(new[] { "site2.dat" }, treeAtSecond);
+            Assert.AreEqual(0, tree.Nodes.Count);
         }
 
         [Test]

@@ -1013,14 +1013,14 @@ namespace DradeRen
                 outputEpoch.Write("{0}", m_satList[i].satCode);
                 // Only the last two digits are printed, so numbers of 100 or more lose their
                 // leading digit.
-                outputEpoch.Write("{0}", m_satList[i].satNum % 100);
+                outputEpoch.Write("{0:00}", m_satList[i].satNum % 100);
             }
 
-            // The offset is stored in milliseconds and written in seconds; values below about 1 ns
-            // are omitted.
+            // The offset is stored in milliseconds and written in seconds, in its 12 column field
+            // after the 12 satellite slots; values below about 1 ns are omitted.
             if (m_logClockOffest && m_rcvrClockOffset != 9999
                 && Math.Abs(m_rcvrClockOffset / 1000.0) > 9e-10)
-                outputEpoch.Write("{0}", m_rcvrClockOffset / 1000.0);
+                outputEpoch.Write("{0}{1,12:F9}", new string(' ', 3 * (12 - Math.Min(12, m_satList.Count))), m_rcvrClockOffset / 1000.0);
 
             //continuation lines for the remaining satellites
             for (j = 12; j < m_numSat && m_numSat < 49; j++)
@@ -1039,7 +1039,7 @@ namespace DradeRen
                         ? (ushort)(m_satList[j].satNum - 192) : m_satList[j].satNum;
 
                 outputEpoch.Write("{0}", m_satList[j].satCode);
-                outputEpoch.Write("{0}", m_satList[j].satNum % 100);
+                outputEpoch.Write("{0:00}", m_satList[j].satNum % 100);
             }
 
             outputEpoch.WriteLine();

@@ -256,7 +256,7 @@ namespace brimeto.convertToRinex
                 fileName = cinfo.inFileinfo.Name;
 
                 // Add the file to the treeview.
-                fileTreeView.Nodes[0].Nodes.Add(new TreeNode(fileName));
+                fileTreeView.Nodes[0].Nodes.Add(fileName, fileName);
 
                 // Read the file with the reader of its type and take marker, receiver and antenna
                 // from what the scan found. A type without a reader stops loading, leaving the

@@ -22,7 +22,7 @@ namespace brimeto.file
 		private byte nChannelsField;
 		private byte rcvrTypeField;
 		private byte[] reservedField;
-		private double[] reserved2Field;
+		private double[] reserved2Field = new double[4];
 		private short sigVersionField;
 
 		/// <summary>

@@ -20,6 +20,8 @@ namespace brimeto.file {
             _gpsWeek = inStream.ReadInt16();
 			_gpsTimeOfWeek = inStream.ReadInt32();
 			_nDiagnostics = inStream.ReadByte();
+			System.Array.Resize(ref _id, nDiagnostics);
+			System.Array.Resize(ref _diagnostic, nDiagnostics);
 			// The counter is a byte, which is enough because the count is a byte and can be at
 			// most 255.
 			for (i=0; i<nDiagnostics; i++) {

@@ -5,7 +5,7 @@ namespace brimeto.file
 
 	public class CtcomTypex57_10 : CtcomTypex57
 	{
-		private byte[] m_bdsData;
+		private byte[] m_bdsData = new byte[38];
 
 		private byte m_bdsSVflags;
 

@@ -9,7 +9,7 @@ namespace brimeto.file
 
 		private ushort m_gpsWeek;
 
-		private byte[] m_qzssData;
+		private byte[] m_qzssData = new byte[38];
 
 		private byte m_qzssSVflags;
 

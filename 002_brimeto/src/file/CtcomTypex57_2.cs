@@ -9,7 +9,7 @@ namespace brimeto.file
 	/// </summary>
 	public class CtcomTypex57_2 : CtcomTypex57
 	{
-		private byte[] cogoCodeBytes;
+		private byte[] cogoCodeBytes = new byte[16];
 
 
 		private ushort eventNumberValue;
@@ -47,8 +47,7 @@ namespace brimeto.file
 			{
 				for (int i = 0; i < 16; i++)
 				{
-					// Writes into the existing buffer, so cogoCodeBytes must already hold at least
-					// 16 bytes before a source-3 message is parsed.
+					// Writes into the existing 16-byte buffer.
 					cogoCodeBytes[i] = data[index++];
 				}
 				remarksLength = data[index++];

@@ -11,7 +11,7 @@ namespace brimeto.file
     {
         private uint m_gpsTimeOfWeek;
         private ushort m_gpsWeek;
-        private byte[] m_rawWAASMessage;
+        private byte[] m_rawWAASMessage = new byte[28];
         private byte m_waasSVprn;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -27,8 +27,7 @@ namespace brimeto.file
             m_gpsWeek = u2tounsignedint(data, offset);
             offset += 2;
             m_waasSVprn = data[offset++];
-            // m_rawWAASMessage must already hold at least 28 bytes, since this loop writes into it
-            // and never allocates it.
+            // The loop fills the 28-byte m_rawWAASMessage in place.
             for (var tmpIndex = 0; tmpIndex < 28; tmpIndex++)
             {
                 m_rawWAASMessage[tmpIndex] = data[offset++];

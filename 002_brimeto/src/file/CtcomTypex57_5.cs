@@ -13,7 +13,7 @@ namespace brimeto.file
         private uint m_gpsTimeOfWeek;
         private ushort m_gpsWeek;
         private byte m_prn;
-        private byte[] m_rawGPSMessage;
+        private byte[] m_rawGPSMessage = new byte[38];
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override uint unpackData()
@@ -29,7 +29,7 @@ namespace brimeto.file
             endIndex += 2;
             m_prn = data[endIndex++];
             m_flags2 = data[endIndex++];
-            // m_rawGPSMessage must already hold at least 38 bytes; the loop fills it in place.
+            // The loop fills the 38-byte m_rawGPSMessage in place.
             for (var index = 0; index < 38; index++)
             {
                 m_rawGPSMessage[index] = data[endIndex++];

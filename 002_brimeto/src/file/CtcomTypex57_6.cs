@@ -424,7 +424,7 @@ namespace brimeto.file
         public class Cx57_6measurement : CbyteBasher
         {
             private Cx57_6measurementBlock[] m_block;
-            private Cx57_6measurementHeader m_header;
+            private Cx57_6measurementHeader m_header = new Cx57_6measurementHeader();
 
             public Cx57_6measurementBlock[] block
             {

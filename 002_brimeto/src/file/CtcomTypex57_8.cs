@@ -5,7 +5,7 @@ namespace brimeto.file
 
 	public class CtcomTypex57_8 : CtcomTypex57
 	{
-		private byte[] m_glnDataLine;
+		private byte[] m_glnDataLine = new byte[11];
 
 		private byte m_glnSVid;
 

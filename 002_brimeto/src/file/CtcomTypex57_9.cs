@@ -5,7 +5,7 @@ namespace brimeto.file
 
 	public class CtcomTypex57_9 : CtcomTypex57
 	{
-		private byte[] m_galData;
+		private byte[] m_galData = new byte[31];
 
 		private byte m_galSVflags;
 
