@@ -138,5 +138,16 @@ namespace tests
             changed[2] = new PointLatLng(34.53, 108.52);
             Assert.IsFalse(generator.IsEqualToLastBounder(changed));
         }
+
+        [Test]
+        public void ValidAreaMarksTheCellsInsideThePolygon()
+        {
+            // height x width, row-major as Generate lays out its height image; a triangle of (row, column) points
+            byte[,] mask = new byte[7, 9];
+            int inside = Generator.getValidArea(mask, 9, 7, new[] { 1, 1, 6, 1, 1, 6 }, 3);
+            string[] rows = Enumerable.Range(0, 7).Select(r => new string(Enumerable.Range(0, 9).Select(c => mask[r, c] == 1 ? '#' : '.').ToArray())).ToArray();
+            Assert.AreEqual(new[] { ".........", ".........", "..####...", "..###....", "..##.....", "..#......", "........." }, rows);
+            Assert.AreEqual(10, inside);
+        }
     }
 }

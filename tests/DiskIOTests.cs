@@ -160,6 +160,18 @@ namespace tests
         }
 
         [Test]
+        public void GetObjectReadsBackAValueOfAnyType()
+        {
+            string key = "obj" + Guid.NewGuid().ToString("N");
+            DateTime when = new DateTime(2024, 2, 8, 12, 30, 0);
+            OptionsManager.SetValue(key, (object)when);
+            OptionsManager.SetValue(key + "s", "text");
+            Assert.AreEqual(when, OptionsManager.GetObject(key));
+            Assert.AreEqual("text", OptionsManager.GetObject(key + "s"));
+            Assert.AreEqual("text", OptionsManager.GetObject(key + "s", null));
+        }
+
+        [Test]
         public void SignedElementIsSignedWithAKeyPairAndTheEmbeddedKeyStillDecides()
         {
             string config = MakeFile("signed.config",

@@ -2,7 +2,8 @@
  * Bands the height image (row-major, width x height, 0xffff = no data) into layers a third of the
  * flying height deep, from the lowest height up. For each band that holds cells it reports the layer
  * (index, lowest and highest height in it, flying height), then, for each 8-connected region of the
- * band's cells, the region's outer outline cell by cell as (row, column). Returns the layer count. */
+ * band's cells, the region's outer outline cell by cell as (row, column). Returns the layer count.
+ * `getValidArea` marks the cells of a mask (row-major, width x height) that lie inside a polygon. */
 #include <stdlib.h>
 
 #define NODATA 0xffff
@@ -127,4 +128,28 @@ int elevation(const int *altimage, int width, int height, int flyalt,
     free(label);
     free(stack);
     return layer;
+}
+
+/* Sets each cell of the mask to 1 inside the polygon of `count` points given as (row, column) pairs,
+ * as the callbacks report cells, and to 0 outside: the even-odd rule, as Generate tests its grid.
+ * Returns the number of cells inside. */
+int getValidArea(unsigned char *validarea, int width, int height, const int *points, int count)
+{
+    int r, c, i, j, inside = 0;
+    for (r = 0; r < height; r++)
+    {
+        for (c = 0; c < width; c++)
+        {
+            int odd = 0;
+            for (i = 0, j = count - 1; i < count; j = i++)
+            {
+                double ri = points[2 * i], ci = points[2 * i + 1], rj = points[2 * j], cj = points[2 * j + 1];
+                if (((ci < c && cj >= c) || (cj < c && ci >= c)) && (ri <= r || rj <= r))
+                    odd ^= ri + (c - ci) / (cj - ci) * (rj - ri) < r;
+            }
+            validarea[r * width + c] = (unsigned char)odd;
+            inside += odd;
+        }
+    }
+    return inside;
 }

@@ -280,7 +280,7 @@ namespace Brimeto.DiskIO
 		#region ****** Get Value as Object ******
 		public static object GetObject (string Key)
 		{
-			OptionItem Item = (OptionItem) GetOptionItem (typeof (System.Object), Key);
+			OptionItem Item = (OptionItem) GetOptionItem (null, Key);
 			return (object) (Item.Value);
 		}
 
@@ -294,7 +294,7 @@ namespace Brimeto.DiskIO
 			}
 			else
 			{
-				Item = (OptionItem) GetOptionItem (typeof (System.Object), Key, null);
+				Item = (OptionItem) GetOptionItem (null, Key, null);
 			}
 
 			return (object) (Item.Value);
@@ -363,7 +363,7 @@ namespace Brimeto.DiskIO
 
 			if (null != Item.Value)
 			{
-				if (Item.Value.GetType () != type)
+				if (Item.Value.GetType () != type && type != null)
 				{
 					throw new ArgumentException ("Retrieving the option valud has different type with the saved type.");
 				}
