@@ -500,245 +500,240 @@ namespace brimeto.rinex
             geoOutFile = new CgeoBroadcastFile(geoFileName, FileMode.Create);
             irnssOutFile = new CirnssNavFile(irnssFileName, FileMode.Create);
 
-            // the output files are closed whether the conversion ends or fails
-            try
+            outObsFile.observerAgency = file.agency;
+            outObsFile.observerName = file.observer;
+
+            programName = "rinexConverter";
+            if (AssemblyVersion.Length > 0)
             {
-                outObsFile.observerAgency = file.agency;
-                outObsFile.observerName = file.observer;
+                // This format string copies programName unchanged, so the version check has no
+                // effect on the name.
+                programName = string.Format("{0}", new object[] { programName });
+            }
 
-                programName = "rinexConverter";
-                if (AssemblyVersion.Length > 0)
-                {
-                    // This format string copies programName unchanged, so the version check has no
-                    // effect on the name.
-                    programName = string.Format("{0}", new object[] { programName });
-                }
+            outObsFile.rinexProgram = programName;
+            irnssOutFile.rinexProgram = programName;
+            compOutFile.rinexProgram = programName;
+            qzssOutFile.rinexProgram = programName;
+            galOutFile.rinexProgram = programName;
+            outFile.rinexProgram = programName;
+            gloOutFile.rinexProgram = programName;
+            geoOutFile.rinexProgram = programName;
+            geoEphOutFile.rinexProgram = programName;
+            auxOutFile.rinexProgram = programName;
+            metOutFile.rinexProgram = programName;
 
-                outObsFile.rinexProgram = programName;
-                irnssOutFile.rinexProgram = programName;
-                compOutFile.rinexProgram = programName;
-                qzssOutFile.rinexProgram = programName;
-                galOutFile.rinexProgram = programName;
-                outFile.rinexProgram = programName;
-                gloOutFile.rinexProgram = programName;
-                geoOutFile.rinexProgram = programName;
-                geoEphOutFile.rinexProgram = programName;
-                auxOutFile.rinexProgram = programName;
-                metOutFile.rinexProgram = programName;
+            //
+            // load the input file status into the output files in use
+            //
+            if (fileStatus.haveGPS)
+                outFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveGLONASS)
+                gloOutFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveGalileo)
+                galOutFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveQZSS)
+                qzssOutFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveIRNSS)
+                irnssOutFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveCOMPASS)
+                compOutFile.loadStatusInfo(fileStatus, file);
+            if (logMet)
+                metOutFile.loadStatusInfo(fileStatus, file);
+            if (logTilt)
+                auxOutFile.loadStatusInfo(fileStatus, file);
+            // The observation file is always loaded and given a header, whatever systems are
+            // present.
+            outObsFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveGeo)
+                geoEphOutFile.loadStatusInfo(fileStatus, file);
+            if (fileStatus.haveGeoRawData)
+                geoOutFile.loadStatusInfo(fileStatus, file);
 
-                //
-                // load the input file status into the output files in use
-                //
-                if (fileStatus.haveGPS)
-                    outFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveGLONASS)
-                    gloOutFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveGalileo)
-                    galOutFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveQZSS)
-                    qzssOutFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveIRNSS)
-                    irnssOutFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveCOMPASS)
-                    compOutFile.loadStatusInfo(fileStatus, file);
-                if (logMet)
-                    metOutFile.loadStatusInfo(fileStatus, file);
-                if (logTilt)
-                    auxOutFile.loadStatusInfo(fileStatus, file);
-                // The observation file is always loaded and given a header, whatever systems are
-                // present.
-                outObsFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveGeo)
-                    geoEphOutFile.loadStatusInfo(fileStatus, file);
-                if (fileStatus.haveGeoRawData)
-                    geoOutFile.loadStatusInfo(fileStatus, file);
+            //
+            // write the headers of the output files in use
+            //
+            if (fileStatus.haveGPS)
+                outFile.writeHeaderImage();
+            if (fileStatus.haveGLONASS)
+                gloOutFile.writeHeaderImage();
+            if (fileStatus.haveGalileo)
+                galOutFile.writeHeaderImage();
+            if (fileStatus.haveQZSS)
+                qzssOutFile.writeHeaderImage();
+            if (fileStatus.haveIRNSS)
+                irnssOutFile.writeHeaderImage();
+            if (fileStatus.haveCOMPASS)
+                compOutFile.writeHeaderImage();
+            if (logMet)
+                metOutFile.writeHeaderImage();
+            if (logTilt)
+                auxOutFile.writeHeaderImage();
+            outObsFile.writeHeaderImage();
+            if (fileStatus.haveGeo)
+                geoEphOutFile.writeHeaderImage();
+            if (fileStatus.haveGeoRawData)
+                geoOutFile.writeHeaderImage();
 
-                //
-                // write the headers of the output files in use
-                //
-                if (fileStatus.haveGPS)
-                    outFile.writeHeaderImage();
-                if (fileStatus.haveGLONASS)
-                    gloOutFile.writeHeaderImage();
-                if (fileStatus.haveGalileo)
-                    galOutFile.writeHeaderImage();
-                if (fileStatus.haveQZSS)
-                    qzssOutFile.writeHeaderImage();
-                if (fileStatus.haveIRNSS)
-                    irnssOutFile.writeHeaderImage();
-                if (fileStatus.haveCOMPASS)
-                    compOutFile.writeHeaderImage();
-                if (logMet)
-                    metOutFile.writeHeaderImage();
-                if (logTilt)
-                    auxOutFile.writeHeaderImage();
-                outObsFile.writeHeaderImage();
-                if (fileStatus.haveGeo)
-                    geoEphOutFile.writeHeaderImage();
-                if (fileStatus.haveGeoRawData)
-                    geoOutFile.writeHeaderImage();
+            //
+            // progress is reported in 10% steps of the input file
+            //
+            progressStep = file.inFileinfo.Length / 10L;
+            nextProgress = progressStep;
+            prnList = new Hashtable();
 
-                //
-                // progress is reported in 10% steps of the input file
-                //
-                progressStep = file.inFileinfo.Length / 10L;
-                nextProgress = progressStep;
-                prnList = new Hashtable();
+            // Format versions below 3.02 use the list-based epoch writer (obsOEM6_v3). From 3.02
+            // on the dictionary-based one (CobsEpoch3) is used.
+            if (outObsFile.formatVersion < 3.02f)
+            {
+                outObsEpoch = new DradeRen.obsOEM6_v3(outObsFile.formatVersion, outObsFile.obsTypeList,
+                                             file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
+            }
+            else
+            {
+                outObsEpoch = new CobsEpoch3(outObsFile.formatVersion, outObsFile.obsTypeDict,
+                                             file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
+            }
 
-                // Format versions below 3.02 use the list-based epoch writer (obsOEM6_v3). From 3.02
-                // on the dictionary-based one (CobsEpoch3) is used.
-                if (outObsFile.formatVersion < 3.02f)
-                {
-                    outObsEpoch = new DradeRen.obsOEM6_v3(outObsFile.formatVersion, outObsFile.obsTypeList,
-                                                 file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
-                }
+            //
+            // process all records in the file
+            //
+            if (file.inFileType == CfileConversionInfo.fileTypeT.datFile)
+            {
+                CdatRecord rec = new CdatUnknown();
+                CdatFile inFile = new CdatFile(file.inFileinfo, FileMode.Open);
+                haveRt27Data = false;
+                // The reader's own status is seeded with the precomputed start and stop times. The
+                // current time starts at the start time.
+                inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.startWeek = fileStatus.startWeek;
+                inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.currentWeek = fileStatus.startWeek;
+                inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
+                inFile.fileStatus.stopWeek = fileStatus.stopWeek;
+                // Suppressing kinematic records empties the occupation list, so no occupation
+                // boundaries are walked. Otherwise the list is checked for a single occupation.
+                // The rt17/rt27 branch does neither.
+                if (file.suppressKinematicRecs)
+                    fileStatus.occupationList.Clear();
                 else
-                {
-                    outObsEpoch = new CobsEpoch3(outObsFile.formatVersion, outObsFile.obsTypeDict,
-                                                 file.logOnlyGPS, file.logContinuousClock, file.logClockOffset, fileStatus.occupationList);
-                }
+                    fileStatus.checkSingleOccupationOnly();
 
-                //
-                // process all records in the file
-                //
-                if (file.inFileType == CfileConversionInfo.fileTypeT.datFile)
+                while (inFile.readRecord(ref rec))
                 {
-                    CdatRecord rec = new CdatUnknown();
-                    CdatFile inFile = new CdatFile(file.inFileinfo, FileMode.Open);
-                    haveRt27Data = false;
-                    // The reader's own status is seeded with the precomputed start and stop times. The
-                    // current time starts at the start time.
-                    inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.startWeek = fileStatus.startWeek;
-                    inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.currentWeek = fileStatus.startWeek;
-                    inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
-                    inFile.fileStatus.stopWeek = fileStatus.stopWeek;
-                    // Suppressing kinematic records empties the occupation list, so no occupation
-                    // boundaries are walked. Otherwise the list is checked for a single occupation.
-                    // The rt17/rt27 branch does neither.
-                    if (file.suppressKinematicRecs)
-                        fileStatus.occupationList.Clear();
-                    else
-                        fileStatus.checkSingleOccupationOnly();
-
-                    while (inFile.readRecord(ref rec))
+                    if (inFile.inputStream.BaseStream.Position > nextProgress)
                     {
-                        if (inFile.inputStream.BaseStream.Position > nextProgress)
-                        {
-                            m_progressCallback();
-                            nextProgress += progressStep;
-                        }
-                        processRecord(ref rec);
+                        m_progressCallback();
+                        nextProgress += progressStep;
                     }
-                }
-                else if (file.inFileType == CfileConversionInfo.fileTypeT.rt17File
-                         || file.inFileType == CfileConversionInfo.fileTypeT.rt27File)
-                {
-                    CdatRecord rec = new CdatUnknown();
-                    CtcomFile inFile = new CtcomFile(file.inFileinfo, FileMode.Open);
-                    haveRt27Data = false;
-                    inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.startWeek = fileStatus.startWeek;
-                    inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.currentWeek = fileStatus.startWeek;
-                    inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
-                    inFile.fileStatus.stopWeek = fileStatus.stopWeek;
-
-                    // The cast to CbrimetoFile selects that type's readRecord for this reader.
-                    while (((CbrimetoFile)inFile).readRecord(ref rec))
-                    {
-                        if (inFile.inputStream.BaseStream.Position > nextProgress)
-                        {
-                            m_progressCallback();
-                            nextProgress += progressStep;
-                        }
-                        processRecord(ref rec);
-                    }
-                    inFile.Dispose();
-                }
-                else if (file.inFileType == CfileConversionInfo.fileTypeT.t00File)
-                {
-                    CdatRecord rec = new CdatUnknown();
-                    Ct00File inFile = new Ct00File(file.inFileinfo, FileMode.Open);
-                    haveRt27Data = false;
-                    inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.startWeek = fileStatus.startWeek;
-                    inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.currentWeek = fileStatus.startWeek;
-                    inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
-                    inFile.fileStatus.stopWeek = fileStatus.stopWeek;
-                    if (file.suppressKinematicRecs)
-                        fileStatus.occupationList.Clear();
-                    else
-                        fileStatus.checkSingleOccupationOnly();
-
-                    while (inFile.readRecord(ref rec))
-                    {
-                        if (inFile.inputStream.BaseStream.Position > nextProgress)
-                        {
-                            m_progressCallback();
-                            nextProgress += progressStep;
-                        }
-                        processRecord(ref rec);
-                    }
-                    inFile.Dispose();
-                }
-                else if (file.inFileType == CfileConversionInfo.fileTypeT.t01File)
-                {
-                    CdatRecord rec = new CdatUnknown();
-                    Ct01File inFile = new Ct01File(file.inFileinfo, FileMode.Open);
-                    haveRt27Data = false;
-                    inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.startWeek = fileStatus.startWeek;
-                    inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
-                    inFile.fileStatus.currentWeek = fileStatus.startWeek;
-                    inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
-                    inFile.fileStatus.stopWeek = fileStatus.stopWeek;
-                    if (file.suppressKinematicRecs)
-                        fileStatus.occupationList.Clear();
-                    else
-                        fileStatus.checkSingleOccupationOnly();
-
-                    while (inFile.readRecord(ref rec))
-                    {
-                        if (inFile.inputStream.BaseStream.Position > nextProgress)
-                        {
-                            m_progressCallback();
-                            nextProgress += progressStep;
-                        }
-                        processRecord(ref rec);
-                    }
-                    inFile.Dispose();
-                }
-                else
-                {
-                    // unsupported input file type
-                    errorMsg = m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg043") + file.inFileType.ToString();
-                    statusMessageReport(errorMsg);
-                    statusMessageReport("\r\n");
-                    warningReport(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"));
-                    // An unsupported input type returns here; the output files are still closed.
-                    return;
+                    processRecord(ref rec);
                 }
             }
-            finally
+            else if (file.inFileType == CfileConversionInfo.fileTypeT.rt17File
+                     || file.inFileType == CfileConversionInfo.fileTypeT.rt27File)
             {
-                //
-                // close all output files
-                //
-                outFile.Close();
-                outObsFile.Close();
-                gloOutFile.Close();
-                galOutFile.Close();
-                qzssOutFile.Close();
-                irnssOutFile.Close();
-                compOutFile.Close();
-                metOutFile.Close();
-                auxOutFile.Close();
-                geoEphOutFile.Close();
-                geoOutFile.Close();
+                CdatRecord rec = new CdatUnknown();
+                CtcomFile inFile = new CtcomFile(file.inFileinfo, FileMode.Open);
+                haveRt27Data = false;
+                inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.startWeek = fileStatus.startWeek;
+                inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.currentWeek = fileStatus.startWeek;
+                inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
+                inFile.fileStatus.stopWeek = fileStatus.stopWeek;
+
+                // The cast to CbrimetoFile selects that type's readRecord for this reader.
+                while (((CbrimetoFile)inFile).readRecord(ref rec))
+                {
+                    if (inFile.inputStream.BaseStream.Position > nextProgress)
+                    {
+                        m_progressCallback();
+                        nextProgress += progressStep;
+                    }
+                    processRecord(ref rec);
+                }
+                inFile.Dispose();
             }
+            else if (file.inFileType == CfileConversionInfo.fileTypeT.t00File)
+            {
+                CdatRecord rec = new CdatUnknown();
+                Ct00File inFile = new Ct00File(file.inFileinfo, FileMode.Open);
+                haveRt27Data = false;
+                inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.startWeek = fileStatus.startWeek;
+                inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.currentWeek = fileStatus.startWeek;
+                inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
+                inFile.fileStatus.stopWeek = fileStatus.stopWeek;
+                if (file.suppressKinematicRecs)
+                    fileStatus.occupationList.Clear();
+                else
+                    fileStatus.checkSingleOccupationOnly();
+
+                while (inFile.readRecord(ref rec))
+                {
+                    if (inFile.inputStream.BaseStream.Position > nextProgress)
+                    {
+                        m_progressCallback();
+                        nextProgress += progressStep;
+                    }
+                    processRecord(ref rec);
+                }
+                inFile.Dispose();
+            }
+            else if (file.inFileType == CfileConversionInfo.fileTypeT.t01File)
+            {
+                CdatRecord rec = new CdatUnknown();
+                Ct01File inFile = new Ct01File(file.inFileinfo, FileMode.Open);
+                haveRt27Data = false;
+                inFile.fileStatus.startTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.startWeek = fileStatus.startWeek;
+                inFile.fileStatus.currentTimeOfWeek = fileStatus.startTimeOfWeek;
+                inFile.fileStatus.currentWeek = fileStatus.startWeek;
+                inFile.fileStatus.stopTimeOfWeek = fileStatus.stopTimeOfWeek;
+                inFile.fileStatus.stopWeek = fileStatus.stopWeek;
+                if (file.suppressKinematicRecs)
+                    fileStatus.occupationList.Clear();
+                else
+                    fileStatus.checkSingleOccupationOnly();
+
+                while (inFile.readRecord(ref rec))
+                {
+                    if (inFile.inputStream.BaseStream.Position > nextProgress)
+                    {
+                        m_progressCallback();
+                        nextProgress += progressStep;
+                    }
+                    processRecord(ref rec);
+                }
+                inFile.Dispose();
+            }
+            else
+            {
+                // unsupported input file type
+                errorMsg = m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.msg043") + file.inFileType.ToString();
+                statusMessageReport(errorMsg);
+                statusMessageReport("\r\n");
+                warningReport(errorMsg, m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl028"));
+                // An unsupported input type returns here without closing the output files created
+                // above.
+                return;
+            }
+
+            //
+            // close all output files
+            //
+            outFile.Close();
+            outObsFile.Close();
+            gloOutFile.Close();
+            galOutFile.Close();
+            qzssOutFile.Close();
+            irnssOutFile.Close();
+            compOutFile.Close();
+            metOutFile.Close();
+            auxOutFile.Close();
+            geoEphOutFile.Close();
+            geoOutFile.Close();
 
             endMsg = m_LocRM.GetString("brimeto.rinex.sGRQsr7wLJ1JOepsBl.cnsl027") + "\r\n";
             statusMessageReport(endMsg);
