@@ -243,8 +243,7 @@ namespace tests
             Assert.AreEqual(4, lines("site.iaa").Count(l => l.StartsWith("> 2024")));
 
             // a .t01 file with a receiver setup record
-            string t01 = Path.ChangeExtension(writeObservations("base.dat", w => write(w, new byte[64], datType.t12, 0)), ".t01");
-            File.Move(Path.ChangeExtension(t01, ".dat"), t01);
+            string t01 = writeObservations("base.t01", w => write(w, new byte[64], datType.t12, 0));
             CfileStatus status;
             Assert.AreEqual(4, convertAs(t01, CfileConversionInfo.fileTypeT.t01File, out status).Count(l => l.StartsWith("> 2024")));
         }
