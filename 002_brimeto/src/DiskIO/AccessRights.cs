@@ -62,9 +62,9 @@ namespace Brimeto.DiskIO
             // A path that is not an existing file is treated as a directory, so a path that exists
             // as neither makes Directory.GetAccessControl throw.
             if (File.Exists(path))
-                rules = File.GetAccessControl(path).GetAccessRules(true, true, typeof(NTAccount));
+                rules = File.GetAccessControl(path).GetAccessRules(true, true, typeof(SecurityIdentifier));
             else
-                rules = Directory.GetAccessControl(path).GetAccessRules(true, true, typeof(NTAccount));
+                rules = Directory.GetAccessControl(path).GetAccessRules(true, true, typeof(SecurityIdentifier));
 
             // build key for all groups/users we need to check
             irc = currentUser.Groups;
