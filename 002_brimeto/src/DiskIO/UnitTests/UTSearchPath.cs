@@ -82,6 +82,7 @@ namespace Brimeto.DiskIO.UnitTests
             File.Copy( temp_path, temp_path + ".b", true );
             File.Copy( temp_path, temp_path + ".c", true );
             File.Copy( temp_path, temp_path + ".d", true );
+            File.Copy( temp_path, temp_path + ".o", true );
             File.Copy( temp_path, temp_base + ".e", true );
             File.Copy( temp_path, temp_base + ".f", true );
             File.Copy( temp_path, temp_base + ".g", true );
