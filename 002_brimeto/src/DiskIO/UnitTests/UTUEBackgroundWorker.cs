@@ -69,7 +69,7 @@ namespace Brimeto.DiskIO.UnitTests
             int totalSteps = 1000;
             int stepSize = 100;
             int optionReturnValue = Int32.MaxValue;
-            string param = "startvalue";
+            string param = "12345";
             StepWorker dw = new StepWorker(totalSteps, stepSize, 
                 optionReturnValue, param);
             m_uebw.DoWork += new DoWorkEventHandler(dw.OnDoWork);
@@ -182,7 +182,10 @@ namespace Brimeto.DiskIO.UnitTests
                 // arrive unchanged.
                 Assert.AreSame(m_param, e.Argument, "Arugments");
                 ProcessSteps(bw, e);
-                e.Result = Int32.Parse((string)e.Argument);
+                if (!e.Cancel)
+                {
+                    e.Result = Int32.Parse((string)e.Argument);
+                }
             }
 
             private void ProcessSteps(BackgroundWorker bw, 
