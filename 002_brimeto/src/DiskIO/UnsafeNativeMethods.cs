@@ -22,7 +22,7 @@ namespace Brimeto.DiskIO
         /// <summary>
         /// Used as the StringBuilder capacity for the path that GetTempFileName writes.
         /// </summary>
-        public const int MAX_PATH = 256;
+        public const int MAX_PATH = 260;
         public static readonly IntPtr INVALID_HANDLE_VALUE = new IntPtr(-1);
 
         /// <summary>
