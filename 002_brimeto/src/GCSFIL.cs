@@ -43,6 +43,7 @@ namespace brimeto
                     throw new GException("Error: not a valid header");
                 header.len1 = inStream.ReadByte();
                 header.zero1 = inStream.ReadByte();
+                inStream.ReadByte();
                 // Keeps the two length fields equal, as writeToStream requires.
                 header.len2 = header.len1;
                 header.zero2 = (Byte[])inStream.ReadBytes(3);
