@@ -16,6 +16,7 @@ namespace Brimeto.Geodetic.Receiver.UnitTests
         public override void SetUp()
         {
             base.SetUp();
+            _ReceiverList = new ReceiverList();
         }
         /// <summary>Test that GetReceiverEntryByName method works correctly</summary>
         [NUnit.Framework.Test]
