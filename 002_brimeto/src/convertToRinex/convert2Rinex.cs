@@ -290,6 +290,9 @@ namespace brimeto.convertToRinex
             // Options stay disabled while converting, so the defaults cannot change partway
             // through the batch.
             optionsToolStripMenuItem.Enabled = false;
+            openToolStripMenuItem.Enabled = false;
+            convertToolStripButton.Enabled = false;
+            convertToolStripMenuItem.Enabled = false;
 
             for (int i = 0; i < fileConversionInfos.Length; i++)
             {
@@ -322,6 +325,7 @@ namespace brimeto.convertToRinex
             progressBar.Enabled = false;
             convertToolStripMenuItem.Enabled = false;
             optionsToolStripMenuItem.Enabled = true;
+            openToolStripMenuItem.Enabled = true;
         }
 
         /// <summary>
