@@ -195,11 +195,9 @@ namespace brimeto.convertToRinex
                                         break;
                                     case Cparameter.paramT.typeIntVector:
                                         int[] pvArrI = new int[3];
-                                        // Consecutive delimiters yield empty elements, so "1, 2,
-                                        // 3" splits into five pieces with empties between;
-                                        // Convert.ToInt32 of an empty string then throws and the
-                                        // line fails.
-                                        string[] paramElementsI = paramValue.Split(vecDelimeters);
+                                        // Empty elements from consecutive delimiters are dropped,
+                                        // so "1, 2, 3" splits into three pieces.
+                                        string[] paramElementsI = paramValue.Split(vecDelimeters, StringSplitOptions.RemoveEmptyEntries);
                                         // Fewer than three pieces is rejected, but extra pieces
                                         // beyond the third are ignored, so "1,2,3,4" loads as
                                         // {1,2,3}.
@@ -215,7 +213,7 @@ namespace brimeto.convertToRinex
 
                                     case Cparameter.paramT.typeDblVector:
                                         double[] pvArrD = new double[3];
-                                        string[] paramElementsD = paramValue.Split(vecDelimeters);
+                                        string[] paramElementsD = paramValue.Split(vecDelimeters, StringSplitOptions.RemoveEmptyEntries);
                                         if (paramElementsD.Length < 3)
                                         {
                                             throw new Exception(m_LocRM.GetString("badVectorInput"));
