@@ -182,6 +182,7 @@ namespace tests
             string[] header;
             string[] lines = body("2", "site.4ya", out header);
             StringAssert.StartsWith("2.11     G", header[0]);
+            Assert.AreEqual("18", header.Single(l => l.EndsWith("LEAP SECONDS")).Substring(0, 6).Trim());
             // reference date of the message (its 01:00 Moscow time is on the day before in UTC)
             // and the time scale correction, negated
             Assert.AreEqual("  2024     2     7   -0.250000000000D-07", header.Single(l => l.EndsWith("TIME SYSTEM CORR")).Substring(0, 40));

@@ -95,7 +95,9 @@ namespace brimeto.datetime
                 // Thresholds are MJDs at which the returned count steps up, checked from newest to
                 // oldest so the first match wins. Times before JAN_06_1980 have no count and
                 // throw.
-                if (m_ModifiedJulianDay >= 56109) { return 16; }
+                if (m_ModifiedJulianDay >= 57754) { return 18; }
+                else if (m_ModifiedJulianDay >= 57204) { return 17; }
+                else if (m_ModifiedJulianDay >= 56109) { return 16; }
                 else if (m_ModifiedJulianDay >= 54832) { return 15; }
                 else if (m_ModifiedJulianDay >= 53736) { return 14; }
                 else if (m_ModifiedJulianDay >= 51179) { return 13; }
@@ -278,7 +280,7 @@ namespace brimeto.datetime
         public override int GetHashCode()
         {
             return this.GetType().GetHashCode() ^ m_ModifiedJulianDay.GetHashCode()
-                ^ m_fracDayAfterNoon.GetHashCode() ^ glonassRefDayOffset.GetHashCode();
+                ^ m_fracDayAfterNoon.GetHashCode();
         }
 
         public JD getJD()
@@ -676,7 +678,7 @@ namespace brimeto.datetime
         public override string ToString()
         {
             YMDHMS ymdhms = getYMDHMS();
-            return string.Format("MsgGPSTime_CurrentDateTimeYMDHMS", ymdhms.year, ymdhms.month, ymdhms.day, ymdhms.hour, ymdhms.min, ymdhms.sec);
+            return string.Format(m_LocRM.GetString("MsgGPSTime_CurrentDateTimeYMDHMS"), ymdhms.year, ymdhms.month, ymdhms.day, ymdhms.hour, ymdhms.min, ymdhms.sec);
         }
         #endregion
 
