@@ -16,9 +16,9 @@ namespace brimeto.file
 		private double _refHt;
 		private double _refLat;
 		private double _refLon;
-		private byte[] _stnID;
+		private byte[] _stnID = new byte[5];
 		private byte _stnInfoValid;
-		private byte[] _stnLongName;
+		private byte[] _stnLongName = new byte[51];
 		private byte _stnLongNameLen;
 		private short _version;
 		
