@@ -92,6 +92,12 @@ namespace brimeto.file
 		public override void writeToStream(BinaryWriter outStream)
 		{
 
+			if (this.strData != null)
+			{
+				outStream.Write(this.strData);
+				return;
+			}
+
 			// double -> 8byte
 			outStream.Write((double)this._measureInterval);
 		}
