@@ -21,9 +21,9 @@ namespace brimeto.file
 
         public override int bufferedSize()
         {
-            // 82 + 1 is the 83 fixed bytes. Remarks are counted as the printable characters the
-            // remarks getter returns.
-            return (82 + this.remarks.Length) + 1;
+            // 82 + 1 is the 83 fixed bytes. Remarks are counted as the raw bytes that
+            // writeToStream writes.
+            return (82 + this.remarksBytes.Length) + 1;
         }
 
         public override void readFromStream(BinaryReader inStream)
