@@ -26,10 +26,8 @@ namespace brimeto.file
 
         public override int bufferedSize()
         {
-            // Counts 32 fixed bytes, the 1-byte height code and the remarks; remarks.Length is the
-            // filtered text, so it matches the raw length only when every remark byte is printable
-            // ASCII.
-            return 32 + remarks.Length + 1;
+            // Counts 32 fixed bytes, the 1-byte height code and the raw remarks bytes as written.
+            return 32 + mRemarksRaw.Length + 1;
         }
 
         public override void readFromStream(System.IO.BinaryReader inStream)
