@@ -157,8 +157,8 @@ namespace brimeto.file
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]        public override int bufferedSize()
 		{
 		        // Station ID and cogo code are fixed at 8 and 16 bytes. The remarks part counts
-		        // only printable characters, as returned by the remarks getter.
-		        return( 16+8+remarks.Length );
+		        // every stored byte, as written by writeToStream.
+		        return( 16+8+remarksData.Length );
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]        public override void readFromStream( BinaryReader inStream)
