@@ -84,7 +84,7 @@ public CdatType28_11() : base((datType)28, 0x0B) {
     /// </summary>
 [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 public override int bufferedSize() {
-        return 173;
+        return 177;
       }
 
     /// <summary>
