@@ -14,7 +14,7 @@ namespace brimeto.file {
       private byte          _cmrInput,
                             _cmrOutput,
                             _cmrPlus,
-                            _nBlocks,
+                            _nBlocks = 5,
                             _opt10HzMeasurements,
                             _opt1ppsEnabled,
                             _opt20HzMeasurements,
