@@ -34,6 +34,7 @@ namespace brimeto.file {
             // Each block is read only if the count says it is present, so a record holding only
             // the memory block leaves the mask and error fields at their defaults.
             var blockCount = inStream.ReadByte();
+            _nBlocks = (byte)System.Math.Min((int)blockCount, 3);
 
             if (blockCount > 0) {
                 // The length byte decides how many fields follow. Fields are read in a fixed
@@ -98,7 +99,8 @@ namespace brimeto.file {
             // the reader which fields follow.
             outStream.Write(_nBlocks);
 
-            // A length byte is written for every block, even one the count does not cover.
+            // A length byte is written only for the blocks the count covers.
+            if (_nBlocks < 1) return;
             outStream.Write(_memStatusLen);
             if (_memStatusLen > 0) {
                 outStream.Write(_memMaxAvail);
@@ -112,6 +114,7 @@ namespace brimeto.file {
                 outStream.Write(_memStatusExtra);
             }
 
+            if (_nBlocks < 2) return;
             outStream.Write(_maskInfoLen);
             if (_maskInfoLen > 0) {
                 outStream.Write(_maskElevation);
@@ -126,6 +129,7 @@ namespace brimeto.file {
                 outStream.Write(_maskInfoExtra);
             }
 
+            if (_nBlocks < 3) return;
             outStream.Write(_errInfoLen);
             if (_errInfoLen > 0) {
                 outStream.Write(_errLastState);
