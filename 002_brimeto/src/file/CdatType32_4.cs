@@ -51,7 +51,7 @@ namespace brimeto.file
       {
          // Fixed record size this type reports to the base class. It is a constant and does not
          // depend on the field values.
-         return 41;
+         return 61;
       }
       //--------------------------------------------------
       // read from stream
@@ -102,15 +102,21 @@ namespace brimeto.file
          // property's type therefore changes the bytes written for it.
          outStream.Write (subType);
          outStream.Write (satelliteID);
+         outStream.Write (source);
+         outStream.Write (flags);
          outStream.Write (week);
          outStream.Write (tow);
          outStream.Write (ai0);
          outStream.Write (ai1);
          outStream.Write (ai2);
-         // sf is a double, so this writes 8 bytes.
-         outStream.Write (sf);
+         // sf goes out as the single byte that readFromStream reads.
+         outStream.Write (Convert.ToByte (sf));
          outStream.Write (a0);
          outStream.Write (a1);
+         outStream.Write (deltaTls);
+         outStream.Write (tot);
+         outStream.Write (wnot);
+         outStream.Write (wnlsf);
       }
 
       public
