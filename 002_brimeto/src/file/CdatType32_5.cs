@@ -49,9 +49,9 @@ namespace brimeto.file
       override
       int bufferedSize ()
       {
-         // 89 equals the bytes writeToStream emits: one subtype byte plus eleven 8-byte doubles, 1
-         // + 11 × 8 = 89.
-         return 89;
+         // 95 equals the bytes writeToStream emits: one subtype byte plus eleven 8-byte doubles
+         // plus three 2-byte values, 1 + 11 × 8 + 3 × 2 = 95.
+         return 95;
       }
       //--------------------------------------------------
       // read from stream
@@ -93,7 +93,7 @@ namespace brimeto.file
       override
       void writeToStream (BinaryWriter outStream)
       {
-         // The write order mirrors readFromStream up to tot, so a record round-trips through those
+         // The write order mirrors readFromStream, so a record round-trips through all its
          // fields.
          outStream.Write (subType);
          outStream.Write (alpha0);
@@ -108,6 +108,9 @@ namespace brimeto.file
          outStream.Write (a1);
          outStream.Write (a0);
          outStream.Write (tot);
+         outStream.Write (delta_t_LS);
+         outStream.Write (delta_t_LSF);
+         outStream.Write (WN_t);
       }
 
       public
