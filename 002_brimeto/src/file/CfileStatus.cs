@@ -96,6 +96,10 @@ namespace brimeto.file
                     {
                         startWeek = gpsWeek - 1;
                     }
+                    else
+                    {
+                        startWeek = gpsWeek;
+                    }
                 }
                 if (stopTimeOfWeek == -1)
                 {
