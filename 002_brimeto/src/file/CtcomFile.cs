@@ -167,12 +167,12 @@ namespace brimeto.file
 				return;
 			}
 
-			// Only the sync byte is present, so three more are read to complete the 4-byte header
-			// before it is parsed.
-			if (nBytesInBuffer == 1)
+			// Fewer than 4 bytes are present, so the missing bytes are read to complete the 4-byte
+			// header before it is parsed.
+			if (nBytesInBuffer < 4)
 			{
 				// now check that we have read the full header
-				haveInput = readBytes(3, ref m_buffer, nBytesInBuffer);
+				haveInput = readBytes(4 - nBytesInBuffer, ref m_buffer, nBytesInBuffer);
 
 				if (!haveInput)
 				{
