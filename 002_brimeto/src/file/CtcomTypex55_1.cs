@@ -162,9 +162,9 @@ namespace brimeto.file
         /// <summary>
         /// Copies the decoded values into the standard ephemeris record. The narrowing conversions
         /// are checked: Convert.ToInt16 throws OverflowException when week or iodc exceeds 32767
-        /// (for example, week 40000). Likewise, Convert.ToInt32 throws when ephemerisFlags exceeds
-        /// 2147483647, which means any value with the top bit set. The conversion therefore fails
-        /// instead of wrapping.
+        /// (for example, week 40000). ephemerisFlags is copied bit for bit into the signed field, so
+        /// a value with the top bit set becomes negative. The week and iodc conversions therefore
+        /// fail instead of wrapping.
         /// </summary>
         public CdatType21 ToDatType21()
         {
@@ -196,7 +196,7 @@ namespace brimeto.file
                 lilomega = this.lilomega,
                 bigomegaDot = this.bigomegaDot,
                 idot = this.idot,
-                ephemerisFlags = Convert.ToInt32(this.ephemerisFlags)
+                ephemerisFlags = unchecked((int)this.ephemerisFlags)
             };
             return res;
         }
@@ -228,7 +228,7 @@ namespace brimeto.file
         public Double eccent { get; set; }
 
         /// <summary>
-        /// Holds the raw unsigned flags. Only values up to Int32.MaxValue survive ToDatType21.
+        /// Holds the raw unsigned flags. ToDatType21 copies all 32 bits into the signed field.
         /// </summary>
         public UInt32 ephemerisFlags { get; set; }
 
