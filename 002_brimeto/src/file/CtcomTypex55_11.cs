@@ -147,6 +147,8 @@ namespace brimeto.file
             datType.source = m_source;
             datType.week = m_week;
             datType.tow = m_tow;
+            datType.iodnav = m_iodnav;
+            datType.toe = m_toe;
             datType.crs = m_crs;
             datType.deltan = m_deltan;
             datType.msub0 = m_msub0;
@@ -160,6 +162,7 @@ namespace brimeto.file
             datType.isub0 = m_isub0;
             datType.crc = m_crc;
             datType.omega = m_omega;
+            datType.omegadot = m_omegadot;
             datType.idot = m_idot;
             datType.sisa = m_sisa;
             datType.hsdvs = m_hsdvs;
