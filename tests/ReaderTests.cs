@@ -97,8 +97,10 @@ namespace tests
         [Test]
         public void Rt27FileScansAndConvertsThroughTheConverter()
         {
-            FileInfo info = WriteFile("site.r27", Join(Packet(0x57, Obs57_6(345601000)), Packet(0x57, Obs57_6(345602000)),
-                Packet(0x57, Obs57_6(345603000))));
+            // The blocks of the first epoch carry a second flag byte that adds 33554431 m to the
+            // range; those of the later epochs have none.
+            FileInfo info = WriteFile("site.r27", Join(Packet(0x57, Obs57_6(345601000, 128 | 1 | 2 | 4 | 32, 2)),
+                Packet(0x57, Obs57_6(345602000)), Packet(0x57, Obs57_6(345603000))));
             CfileStatus status;
             string[] obs = ConversionTests.convertAs(info.FullName, CfileConversionInfo.fileTypeT.rt27File, out status);
             // three epochs of two satellites, counted under one key: the key's format is a hidden string
@@ -416,20 +418,24 @@ namespace tests
         /// A raw observation epoch (0x57/6) with GPS 5 and 12, one L1 block each: epoch header
         /// (length, week, time in ms, clock offset, satellites, flags), then per satellite its
         /// header (length, prn, type, channel, blocks, elevation, azimuth / 2, flags) and block
-        /// (length, type, track, SNR * 10, range * 2^7, phase * 2^15, slips, flags, Doppler * 2^8).
+        /// (length, type, track, SNR * 10, range * 2^7, phase * 2^15, slips, flag bytes, Doppler * 2^8).
         /// </summary>
-        static byte[] Obs57_6(uint towMs)
+        static byte[] Obs57_6(uint towMs, params byte[] flags)
         {
             byte[] epoch = Join(Raw(6), new byte[] { 12 }, BE(Week), BE(towMs), new byte[] { 0, 0, 0, 2, 0 });
-            return Join(epoch, Sv57_6(5, 21000000.5), Sv57_6(12, 22000000.5));
+            if (flags.Length == 0)
+            {
+                flags = new byte[] { 1 | 2 | 4 | 32 };
+            }
+            return Join(epoch, Sv57_6(5, 21000000.5, flags), Sv57_6(12, 22000000.5, flags));
         }
 
-        static byte[] Sv57_6(byte prn, double range)
+        static byte[] Sv57_6(byte prn, double range, byte[] flags)
         {
             byte[] phase = BitConverter.GetBytes((long)(110356789.25 * 32768)).Take(6).Reverse().ToArray();
             byte[] doppler = BitConverter.GetBytes((int)(-1234.5 * 256)).Take(3).Reverse().ToArray();
             return Join(new byte[] { 8, prn, 0, 1, 1, 30, 60, 0, 20, 0, 0 }, BE((ushort)452), BE((uint)(range * 128)),
-                phase, new byte[] { 0, 1 | 2 | 4 | 32 }, doppler);
+                phase, new byte[] { 0 }, flags, doppler);
         }
 
         static byte[] Met57_3()

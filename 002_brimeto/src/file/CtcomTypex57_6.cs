@@ -588,7 +588,7 @@ namespace brimeto.file
                 m_measurementFlags = data[offset++];
 
                 // Bit 128 in each flag byte means another flag byte follows. When a byte is
-                // absent, its field is not reassigned here.
+                // absent, its field is reset to zero.
                 if ((m_measurementFlags & 128) != 0)
                 {
                     m_measurementFlags2 = data[offset++];
@@ -596,6 +596,15 @@ namespace brimeto.file
                     {
                         m_measurementFlags3 = data[offset++];
                     }
+                    else
+                    {
+                        m_measurementFlags3 = 0;
+                    }
+                }
+                else
+                {
+                    m_measurementFlags2 = 0;
+                    m_measurementFlags3 = 0;
                 }
 
                 if ((m_measurementFlags & 4) != 0)
