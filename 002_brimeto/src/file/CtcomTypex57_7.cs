@@ -331,8 +331,8 @@ namespace brimeto.file
             // This PDOP includes tdop, so HDOP 3, VDOP 4, TDOP 0 gives 5. The Dat29 form leaves
             // tdop out.
             SetDat11Pdop(result, SquareRoot(m_hdop * m_hdop + m_vdop * m_vdop + m_tdop * m_tdop));
-            SetDat11LatDot(result, m_velEast / (earthRadius * Cosine(latitude * 3.141592653589793)));
-            SetDat11LonDot(result, m_velNorth / earthRadius);
+            SetDat11LatDot(result, m_velNorth / earthRadius);
+            SetDat11LonDot(result, m_velEast / (earthRadius * Cosine(latitude / 180d * 3.141592653589793)));
             SetDat11AltDot(result, m_velUp);
             // Convert.ToInt32 throws OverflowException for a time tag above int.MaxValue.
             SetDat11PosTimeTag(result, ToInt32(m_tmeasRCVR));
@@ -481,20 +481,20 @@ namespace brimeto.file
                 SetDat29RtkFlags(result, m_rtkFlags);
                 if ((GetDat29RtkFlags(result) & 1) != 0)
                 {
-                    stationID = m_stationID;
-                    rtkBlockLength += 2;
+                    result.stationID = m_stationID;
+                    result.rtkBlockLength += 2;
                 }
                 if ((GetDat29RtkFlags(result) & 2) != 0)
                 {
-                    vectorNorth = ToSingle(m_vectorNorth);
-                    vectorEast = ToSingle(m_vectorEast);
-                    vectorUp = ToSingle(m_vectorUp);
-                    rtkBlockLength += 12;
+                    result.vectorNorth = ToSingle(m_vectorNorth);
+                    result.vectorEast = ToSingle(m_vectorEast);
+                    result.vectorUp = ToSingle(m_vectorUp);
+                    result.rtkBlockLength += 12;
                 }
                 if ((GetDat29RtkFlags(result) & 4) != 0)
                 {
-                    nStaticEpochs = m_nStaticEpochs;
-                    rtkBlockLength += 4;
+                    result.nStaticEpochs = m_nStaticEpochs;
+                    result.rtkBlockLength += 4;
                 }
             }
 
