@@ -33,9 +33,8 @@ namespace brimeto.file
         /// </returns>
         public static CtcomRecord createRecord(CtcomRecord _tcomRecord)
         {
-            // The same instance is returned, not a new record of the same type, so any change to
-            // the result also changes the argument.
-            return _tcomRecord;
+            // A new instance of the argument's own subclass is returned; no data is carried over.
+            return (CtcomRecord)Activator.CreateInstance(_tcomRecord.GetType(), true);
         }
 
 
