@@ -275,14 +275,20 @@ namespace tests
         [Test]
         public void SbasNavigationFile()
         {
-            string[] lines = body("2", "site.gx.Out.27ha");
+            string[] header;
+            string[] lines = body("2", "site.gx.Out.27ha", out header);
+            // the version right-aligned in nine columns, then the type; program, run by and date
+            // in 20 columns each
+            StringAssert.StartsWith("     2.11           GEO", header[0]);
+            StringAssert.IsMatch(@"^rinexConverter {6}.{20}\d\d-\w{3}-\d{4}", header[1]);
             // S31: clock, position, velocity and acceleration in km, health, accuracy, IODN
             Assert.AreEqual(new[] {
                 "31  24   2   8   0   1  0.0 0.150000000000D-07-0.250000000000D-11 0.345660000000D+06",
                 "    0.245000005000D+05 0.125000000000D-02 0.500000000000D-06 0.000000000000D+00",
                 "   -0.330000002500D+05 0.000000000000D+00 0.000000000000D+00 0.200000000000D+01",
                 "    0.150075000000D+01 0.000000000000D+00 0.000000000000D+00 0.700000000000D+01" }, lines);
-            StringAssert.StartsWith("S31 2024   2   8   0   1   0 0.150000000000D-07", body("3", "site.gx.Out.27ha")[0]);
+            StringAssert.StartsWith("S31 2024   2   8   0   1   0 0.150000000000D-07", body("3", "site.gx.Out.27ha", out header)[0]);
+            StringAssert.StartsWith("     3.02           N                   S", header[0]);
         }
 
         [Test]

@@ -135,10 +135,10 @@ namespace brimeto.rinex
 			*/
 			headerRec = new CheaderRecord();
 			headerRec.label = geoRecArray[(int)recType.versionRec].recID;
-			// The version is printed with two decimals, so 2.1f prints as "2.10". The type letter
-			// follows it straight away, with no padding.
+			// The version is printed with two decimals, so 2.1f prints as "2.10". It is right-aligned
+			// in nine columns and the type starts at column 20.
 			headerRec.first60 = string.Format(CrinexFile.m_provider,
-				"{0:0.00}{1}        {2}",
+				"{0,9:0.00}           {1,-20}{2}",
 				m_formatVersion, m_rinexFileType, ' ');
 			rinexHeaderImage.appendRecord(headerRec);
 
@@ -146,7 +146,7 @@ namespace brimeto.rinex
 			headerRec = new CheaderRecord();
 			headerRec.label = geoRecArray[(int)recType.pgmRunByRec].recID;
 			headerRec.first60 = string.Format(CrinexFile.m_provider,
-				"{0,-20} {1,0:20} {2,-19}",
+				"{0,-20}{1,-20}{2,-20}",
 				m_rinexProgram, m_programRunBy, m_dateFileCreated);
 			rinexHeaderImage.appendRecord(headerRec);
 
@@ -216,7 +216,7 @@ namespace brimeto.rinex
 			headerRec = new CheaderRecord();
 			headerRec.label = geoRecArray[(int)recType.versionRec].recID;
 			headerRec.first60 = string.Format(CrinexFile.m_provider,
-				"{0:0.00}{1}        {2}",
+				"{0,9:0.00}           {1,-20}{2}",
 				m_formatVersion, m_rinexFileType, m_satSystem);
 			rinexHeaderImage.appendRecord(headerRec);
 
@@ -224,7 +224,7 @@ namespace brimeto.rinex
 			headerRec = new CheaderRecord();
 			headerRec.label = geoRecArray[(int)recType.pgmRunByRec].recID;
 			headerRec.first60 = string.Format(CrinexFile.m_provider,
-				"{0,-20} {1,0:20} {2,-19}",
+				"{0,-20}{1,-20}{2,-20}",
 				m_rinexProgram, m_programRunBy, m_dateFileCreated);
 			rinexHeaderImage.appendRecord(headerRec);
 
