@@ -1046,7 +1046,7 @@ namespace brimeto.rinex
       // analysis clock reference record
       if( line.IndexOf( _recordTypes[9].recID ) == 60 )
       {
-        ++refIndex;
+        refIndex = Convert.ToInt32( _recordTypes[9].numberPresent );
         ++_recordTypes[9].numberPresent;
         // Reference lines beyond the declared count are counted as present but not stored.
         if( refIndex < 0 || refIndex >= _clkRefList.Length )
@@ -1076,7 +1076,7 @@ namespace brimeto.rinex
       // get the SOLN STA NAME / NUM line
       if( line.IndexOf( _recordTypes[11].recID ) == 60 )
       {
-        ++stnIndex;
+        stnIndex = Convert.ToInt32( _recordTypes[11].numberPresent );
         ++_recordTypes[11].numberPresent;
         // Station lines beyond the declared count are counted as present but not stored.
         if( stnIndex < 0 || stnIndex >= _solnStnList.Length )
