@@ -186,8 +186,8 @@ namespace brimeto.rinex
 				// The week is rebased so that it counts from this constellation's week zero. For
 				// example, receiver week 2000 is written as 644.
 				this.m_gpsWeek -= 1356.0;
-				// toe gets the same 14-second shift as toc, but without the borrow step.
-				this.m_toe = cdatType28_.toe - 14u;
+				// toe gets the same 14-second shift as toc, including the borrow step.
+				this.m_toe = (cdatType28_.toe >= 14u) ? (cdatType28_.toe - 14u) : (cdatType28_.toe + 604786u);
 				this.m_clockBias = cdatType28_.af0;
 				this.m_clockDrift = cdatType28_.af1;
 				this.m_clockDriftRate = cdatType28_.af2;
