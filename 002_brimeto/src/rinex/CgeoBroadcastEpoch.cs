@@ -147,7 +147,7 @@ namespace brimeto.rinex
             msgLength = 28;
 
             // The raw bytes go in from index 1, so index 0 stays free for the header byte.
-            message.Initialize();
+            Array.Clear(message, 0, message.Length);
             for (int i = 0; i < msgLength; i++)
             {
                 message[i + 1] = (dat.rawWAASMessage[i]);
@@ -254,7 +254,7 @@ namespace brimeto.rinex
             txSystemId = "GPS_WAAS";
             msgLength = 28;
 
-            message.Initialize();
+            Array.Clear(message, 0, message.Length);
             for (int i = 0; i < msgLength; i++)
             {
                 message[i + 1] = (dat.rawWAASMessage[i]);
