@@ -710,7 +710,7 @@ namespace brimeto.rinex
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set
 			{
-				this.m_urai = value;
+				this.m_urai = accuracyIndex(CcompassEphemerisEpoch.m_uraTable, value);
 			}
 		}
 

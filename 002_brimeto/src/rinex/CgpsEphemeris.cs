@@ -83,7 +83,7 @@ namespace brimeto.rinex
             if (iodc >= 240 && iodc <= 247)
                 return 8.0;
             if ((iodc >= 248 && iodc <= 255) || iodc == 496)
-                return 12.0;
+                return 14.0;
             if (iodc >= 497 && iodc <= 503)
                 return 26.0;
             if (iodc >= 504 && iodc <= 510)
@@ -474,7 +474,7 @@ namespace brimeto.rinex
             // Convert.ToUInt32 rounds the stored index to the nearest integer before the lookup.
             // An index past the table end throws IndexOutOfRangeException.
             get { return m_svAccuracyTable[Convert.ToUInt32(m_svAccuracy)]; }
-            set { m_svAccuracy = value; }
+            set { m_svAccuracy = accuracyIndex(m_svAccuracyTable, value); }
         }
 
         public double svHealth

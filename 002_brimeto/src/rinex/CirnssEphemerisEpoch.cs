@@ -351,10 +351,10 @@ set { m_svAccuracy = value; }
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
 get { return svAccuracyTable[Convert.ToUInt32(m_svAccuracy)]; }
             
-            // The setter stores its argument as the raw index, not as metres, so reading the
-            // property back goes through the table again.
+            // The setter stores the index of the metres given, so reading the property back goes
+            // through the table again.
             [MethodImplAttribute(MethodImplOptions.NoInlining)]
-set { m_svAccuracy = value; }
+set { m_svAccuracy = accuracyIndex(svAccuracyTable, value); }
         }
         public double svHealth
         {

@@ -49,5 +49,17 @@ namespace brimeto.rinex
 
       return string.Format(m_provider, format, absolute_value, postfix, exponent);
     }
+
+    /// <summary>
+    /// The index of the first accuracy in metres of the table that covers the given metres; more
+    /// than the table's last gives its last index.
+    /// </summary>
+    protected static double accuracyIndex(double[] table, double meters)
+    {
+      for (int i = 0; i < table.Length; i++)
+        if (meters <= table[i])
+          return i;
+      return table.Length - 1;
+    }
   }
 }
