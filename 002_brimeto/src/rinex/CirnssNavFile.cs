@@ -37,6 +37,7 @@ namespace brimeto.rinex
 
         public CirnssNavFile() // parameterless constructor
 		{
+			initHeaderRecs();
 		}
         public CirnssNavFile(string path, System.IO.FileMode mode) : base(path, mode)
         {
