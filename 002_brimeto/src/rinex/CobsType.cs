@@ -428,8 +428,8 @@ namespace brimeto.rinex
     }
 
 	/// <summary>
-	/// A version 2 input is returned as the same object, not a copy. Otherwise a new object is
-	/// built that keeps only the band.
+	/// A version 2 input is returned as the same object, not a copy. Otherwise a new version 2
+	/// object is built that keeps only the type and band.
 	/// </summary>
 	public static CobsType ToV2(CobsType obsTypeIn)
 	{
@@ -437,8 +437,10 @@ namespace brimeto.rinex
 			return(obsTypeIn);
 		
 		CobsType v2 = new CobsType();
+		v2.type = obsTypeIn.type;
 		v2.band = obsTypeIn.band;
         v2.attribute = obsAttributeV3.none;
+        v2.version2 = true;
 		return(v2);
 	}
 
