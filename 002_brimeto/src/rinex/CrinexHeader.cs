@@ -69,9 +69,9 @@ namespace brimeto.rinex
 			for(recInex=0; recInex<count; recInex++)
 			{
 				// A stored label matches when it equals the start of the given label, so "COMMENT"
-				// matches a given "COMMENT    x"; a given label shorter than a stored one makes
-				// Substring throw ArgumentOutOfRangeException.
-				if(JumpToHeaderImage[recInex].label==label.Substring(0,JumpToHeaderImage[recInex].label.Length))
+				// matches a given "COMMENT    x"; a given label shorter than a stored one does
+				// not match.
+				if(label.StartsWith(JumpToHeaderImage[recInex].label, System.StringComparison.Ordinal))
 				{
 					JumpToHeaderImage.RemoveAt(recInex);
 					return;
@@ -90,7 +90,7 @@ namespace brimeto.rinex
 				// Same prefix rule as deleteRecord: the first record whose whole label starts the
 				// given one is returned, so when several records share a label, only the earliest
 				// is ever found.
-				if((JumpToHeaderImage[recInex].label==label.Substring(0,JumpToHeaderImage[recInex].label.Length)))
+				if(label.StartsWith(JumpToHeaderImage[recInex].label, System.StringComparison.Ordinal))
 					return JumpToHeaderImage[recInex];
 				recInex++;
 			}
@@ -107,7 +107,7 @@ namespace brimeto.rinex
 			{
 				// Stops at the first match; recInex equals count when nothing matched, which the
 				// check below relies on.
-				if((JumpToHeaderImage[recInex].label==label.Substring(0,JumpToHeaderImage[recInex].label.Length)))
+				if(label.StartsWith(JumpToHeaderImage[recInex].label, System.StringComparison.Ordinal))
 					break;
 			}
 			// With no matching label nothing is inserted and no error is raised, so the caller
@@ -127,7 +127,7 @@ namespace brimeto.rinex
 			int recInex = 0;
 			for(; recInex<count; recInex++)
 			{
-				if((JumpToHeaderImage[recInex].label==label.Substring(0,JumpToHeaderImage[recInex].label.Length)))
+				if(label.StartsWith(JumpToHeaderImage[recInex].label, System.StringComparison.Ordinal))
 					break;
 			}
 			if(recInex<count)
@@ -145,7 +145,7 @@ namespace brimeto.rinex
 			int recInex = 0;
 			for(; recInex<count; recInex++)
 			{
-				if((JumpToHeaderImage[recInex].label==label.Substring(0,JumpToHeaderImage[recInex].label.Length)))
+				if(label.StartsWith(JumpToHeaderImage[recInex].label, System.StringComparison.Ordinal))
 				{
 					// Changes the stored record in place; the label is kept and only the first
 					// sixty positions are replaced.
