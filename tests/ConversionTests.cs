@@ -273,6 +273,9 @@ namespace tests
                 eph.iode = 42;
                 eph.iodc = 42;
                 write(w, eph, datType.t21, 0);
+                CdatType15 utc = new CdatType15();
+                utc.tsub0T = 405504;
+                write(w, utc, datType.t15, 0);
             }
             string output;
             int rc = run(out output, writeParams("OutFileVersion = 2\n"), path);
@@ -287,6 +290,8 @@ namespace tests
             // Cuc, e, Cus, sqrt(A)
             Assert.AreEqual("    0.000000000000D+00 0.125000000000D-01 0.000000000000D+00 0.515362500000D+04", nav[end + 3]);
             StringAssert.StartsWith("    0.352800000000D+06", nav[end + 4]);
+            // UTC reference time and week as plain integers
+            Assert.AreEqual("   405504      2300", nav.Single(l => l.EndsWith("DELTA-UTC: A0,A1,T,W")).Substring(40, 19));
         }
 
         [Test]

@@ -131,10 +131,10 @@ namespace brimeto.rinex
 				// Time system correction parameters
 				rec = new CheaderRecord();
 				rec.label = (string) headerRecs[(int) recType.deltaUTCRec].recID;
-				// 19 + 1 + 19 + 1 + 9 + 1 + 9 = 59 columns. The N0 format may add group
-				// separators, depending on m_provider.
+				// 19 + 1 + 19 + 1 + 9 + 1 + 9 = 59 columns. The integers are right-aligned
+				// with no group separators.
 				rec.first60 = string.Format(CrinexFile.m_provider
-				                        ,"{0} {1} {2,9:N0} {3,9:N0}"
+				                        ,"{0} {1} {2,9} {3,9}"
 				                        ,CrinexFile.fortranDFormat(utcA0, 19, 12)
 				                        ,CrinexFile.fortranDFormat(utcA1, 19, 12)
 				                        ,utcRefTime, utcRefWeek);
