@@ -197,9 +197,8 @@ namespace brimeto.rinex
 
         public bool loadEventComment(int port, int markID, string comment)
         {
-            // The first value fills N and the second fills M, the reverse of the argument order
-            // used in loadEvent.
-            string input = string.Format("COBS.MARK N={0:d3}, M={1:d2} {2}", port, markID, comment);
+            // The mark number fills N and the port fills M, the same as in loadEvent.
+            string input = string.Format("COBS.MARK N={0:d3}, M={1:d2} {2}", markID, port, comment);
             epochHeader.appendComment(input);
             return true;
         }
