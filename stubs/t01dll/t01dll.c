@@ -83,6 +83,11 @@ void *t01dll_GetT01StateHandle(void)
     return t01dll_newExpandState();
 }
 
+void t01dll_freeExpandState(void *state)
+{
+    free(state);
+}
+
 void *t01dll_FreeT01StateHandle(void *state)
 {
     free(state);

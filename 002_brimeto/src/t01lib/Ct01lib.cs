@@ -12,6 +12,7 @@ namespace brimeto.t01lib
         bool disposed = false;
         IntPtr T01Processing = IntPtr.Zero;
         IntPtr encoding = IntPtr.Zero;
+        static int liveInstances = 0;
 
         /// <summary>
         /// The native entry points below take state handles and out-buffers as raw pointers. Their
@@ -164,6 +165,7 @@ namespace brimeto.t01lib
             // owns only the encode state and serves processDATRecord and finalizeDATProcessing. A
             // decoding instance owns only the expand state and serves the getT0x, processT01Record
             // and retrieveDATRecord calls.
+            System.Threading.Interlocked.Increment(ref liveInstances);
             if (encoding)
             {
                 this.encoding = t01dll_newEncodeState();
@@ -188,11 +190,22 @@ namespace brimeto.t01lib
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void Dispose(bool disposing)
         {
-            // The disposed flag makes a second Dispose a no-op, so t01dll_freeT01Lib runs at most
-            // once per instance.
+            // The disposed flag makes a second Dispose a no-op, so the native states are released
+            // at most once per instance.
             if (!this.disposed)
             {
-                t01dll_freeT01Lib();
+                if (T01Processing != IntPtr.Zero)
+                {
+                    t01dll_freeExpandState(T01Processing);
+                    T01Processing = IntPtr.Zero;
+                }
+                if (this.encoding != IntPtr.Zero)
+                {
+                    t01dll_freeEncodeState(this.encoding);
+                    this.encoding = IntPtr.Zero;
+                }
+                if (System.Threading.Interlocked.Decrement(ref liveInstances) == 0)
+                    t01dll_freeT01Lib();
                 disposed = true;
             }
         }
