@@ -5,7 +5,7 @@ namespace brimeto.rinex
     public partial class CrinexObsFile : CrinexFile
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void jtmrAX0ULj()
+        private void updateSnrTypes()
         {
             // Each flag records whether at least one type in any list uses that band. Duplicates
             // across systems do not matter.
@@ -35,7 +35,7 @@ namespace brimeto.rinex
                 {
                     // Only the character at index 1 is checked against the bands 1, 2, 5, 6, 7 and
                     // 8. Any other character there sets no flag.
-                    char band = D4EAddWtNwQQ5YT8NIj(obsType, 1);
+                    char band = charAt(obsType, 1);
                     if (band == '1')
                     {
                         hasBand1 = true;
@@ -60,7 +60,7 @@ namespace brimeto.rinex
                     {
                         hasBand8 = true;
                     }
-                    if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                    if (charAt(obsType, 0) == 'S')
                     {
                         hasSnr = true;
                     }
@@ -81,7 +81,7 @@ namespace brimeto.rinex
                     List<string> snrTypes = new List<string>();
                     foreach (string obsType in m_lSVlist)
                     {
-                        if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                        if (charAt(obsType, 0) == 'S')
                         {
                             snrTypes.Add(obsType);
                         }
@@ -100,7 +100,7 @@ namespace brimeto.rinex
                         List<string> snrTypes = new List<string>();
                         foreach (string obsType in system.Value)
                         {
-                            if (D4EAddWtNwQQ5YT8NIj(obsType, 0) == 'S')
+                            if (charAt(obsType, 0) == 'S')
                             {
                                 snrTypes.Add(obsType);
                             }
@@ -198,9 +198,9 @@ namespace brimeto.rinex
         protected void generateHeaderRecs()
         {
             // The clear call runs only when the count is above zero.
-            if (EeDd2GWihym59h2MhGF(rinexHeaderImage) > 0)
+            if (recordCount(rinexHeaderImage) > 0)
             {
-                M6Lp9lWMEB2jiIV0eXQ(rinexHeaderImage);
+                clearHeader(rinexHeaderImage);
             }
             // The cut-off here is 3.02, not the 3.0 used when scanning types. A version of 3.01
             // therefore takes the first branch, even though its types were kept per system.

@@ -131,17 +131,17 @@ namespace brimeto.rinex
             }
 
             // The first-epoch record is always written, whatever m_firstObsTime holds.
-            YMDHMS firstObs = LgQHN6Wy4n7KklEGLcn(m_firstObsTime);
+            YMDHMS firstObs = getYMDHMS(m_firstObsTime);
             headerRec = new CheaderRecord();
             headerRec.label = m_hdr_rec[16].recID;
             headerRec.first60 = String.Format(CrinexFile.m_provider, StringTable.Get(3256), firstObs.year, firstObs.month, firstObs.day, firstObs.hour, firstObs.min, firstObs.sec, m_firstObsTimeSystem);
             rinexHeaderImage.appendRecord(headerRec);
 
             // The last-epoch record is optional and is omitted while m_lastObsTime still equals
-            // the paCebwWvUat27XAUJN9() value.
-            if (m_lastObsTime != paCebwWvUat27XAUJN9())
+            // the getInvalidTime() value.
+            if (m_lastObsTime != getInvalidTime())
             {
-                YMDHMS lastObs = LgQHN6Wy4n7KklEGLcn(m_lastObsTime);
+                YMDHMS lastObs = getYMDHMS(m_lastObsTime);
                 headerRec = new CheaderRecord();
                 headerRec.label = m_hdr_rec[17].recID;
                 headerRec.first60 = String.Format(CrinexFile.m_provider, StringTable.Get(3256), lastObs.year, lastObs.month, lastObs.day, lastObs.hour, lastObs.min, lastObs.sec, m_lastObsTimeSystem);

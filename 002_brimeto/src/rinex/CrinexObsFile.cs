@@ -99,7 +99,7 @@ namespace brimeto.rinex
             m_leapSeconds = 9999;
             m_rcvClockOffsApplied = 9999;
             m_numberOfSatellites = 9999;
-            jo9rS3w1Sd();
+            loadDefaults();
             m_blkCount++;
         }
 
@@ -205,58 +205,58 @@ namespace brimeto.rinex
         }
 
         // One-line forms of the calls the header pieces make.
-        private static void lBEK0LWw6IV5bsECo7j(CheaderRecord a, string b) { a.first60 = b; }
-        private static string jsBMU2W6u9tO2lI7E52(CheaderRecord a) { return a.first60; }
-        private static void W8QpnVWUFCagNvlFEhF(CheaderRecord a, string b) { a.label = b; }
-        private static string MODoYKW4NXXh6MQFI4N(CrecStruct a) { return a.recID; }
-        private static void gwwWgfW9Phm67dhCZH3(CrecStruct a, string b) { a.recID = b; }
-        private static void R3HBhkWABvfibrgHssb(CrecStruct a, bool b) { a.required = b; }
-        private static void lay6M0WuNPsfxk2Ptwx(CrinexHeader a, CheaderRecord b) { a.appendRecord(b); }
-        private static void e6bklZWGPBYttEbXmNp(CrinexHeader a, string b) { a.appendComment(b); }
-        private static int EeDd2GWihym59h2MhGF(CrinexHeader a) { return a.count; }
-        private static void M6Lp9lWMEB2jiIV0eXQ(CrinexHeader a) { a.clear(); }
-        private static string Osv5VeWCc6WksrwbAJ4(IFormatProvider a, string b, object[] c) { return string.Format(a, b, c); }
-        private static string eKayD4WSNHglFbgsGOG(object a, object b) { return string.Concat(a, b); }
-        private static object mbVKj0WqCk8txqDJlNS(svCode a) { return Convert.ToString(a); }
-        private static char D4EAddWtNwQQ5YT8NIj(string a, int b) { return a[b]; }
-        private static int fES6XTWePmHA0ONTdUh(string a) { return a.Length; }
-        private static string ite5jGW2Psq3ul9TONJ(string a, int b) { return a.Substring(0, Math.Min(a.Length, b)); }
-        private static int risrZPWP7PSqL7E1r2C(List<string> a) { return a.Count; }
-        private static void XybOqbWKaSDejehRY3P(List<string> a) { a.Sort(); }
-        private static void qMENG0WgWy3q55I5RRk(List<string> a) { a.Clear(); }
-        private static int zP9xrRWlNY7d6ZNEO3j(Dictionary<string, CobsCountForPRN> a) { return a.Count; }
-        private static void k3d1TxWBRfMTX0B1kh5(Dictionary<string, CobsCountForPRN> a) { a.Clear(); }
-        private static void s2MbS4W8EcermYCM6gT(Dictionary<byte, int> a) { a.Clear(); }
-        private static ushort TvYRBsWRe65UtKRJnAx(CobsCountForPRN a) { return a.Prn; }
-        private static void DEnB4XWbcwFsdipysHP(CobsCountForPRN a, ushort b) { a.Prn = b; }
-        private static char YNdI1QWjYuWYMQo2tM1(CobsCountForPRN a) { return a.SatSystem; }
-        private static int xx14I8WHY620efEQoeJ(ConeWaveLenRec a) { return a.numberOfSatellites; }
-        private static ushort gQIFHfWDZsHXUI1jV34(ConeWaveLenRec a) { return a.waveLenFactor; }
-        private static object oyi8OKWWBCiyU710JeE(ConeWaveLenRec a) { return a.satellites; }
-        private static YMDHMS LgQHN6Wy4n7KklEGLcn(CdateTime a) { return a.getYMDHMS(); }
-        private static CdateTime paCebwWvUat27XAUJN9() { return CdateTime.invalidTime; }
-        private static bool RGaPAUWQKbIpQKCMcJH(CdateTime a, CdateTime b) { return a != b; }
-        private static CfileConversionInfo.verTypeT ebZIEuWFdnFbZxTUZ7F(CfileConversionInfo a) { return a.outFileVersion; }
-        private static object MBLdvuWNTxbrKjODtqv(CfileConversionInfo a) { return a.markerName; }
-        private static bool Q1qPVCWnMsI3IsOVfAE(CfileConversionInfo a) { return a.truncateMarkerNames; }
-        private static object fiyEEcWXsiMrrw32Gwp(CfileConversionInfo a) { return a.markerNumber; }
-        private static CfileConversionInfo.markerTypeT GhJOx8Wm6BHItRSFPki(CfileConversionInfo a) { return a.markerType; }
-        private static object XVNfPZWIs1BTsfQww3k(CfileConversionInfo a) { return a.observer; }
-        private static object o2sV2EWxNqTQGrUALcc(CfileConversionInfo a) { return a.agency; }
-        private static object oSf3GhWVAo2qFCVDeVx(CfileConversionInfo a) { return a.rcvrSerialNumber; }
-        private static string wW3DfuWaMAqwTuYYMxW(CfileConversionInfo a) { return a.rcvrDisplayName; }
-        private static object dvfIKCWOjem9mhR3wfP(CfileConversionInfo a) { return a.rcvrType; }
-        private static object NiItoQW0TGvZeJEJxxv(CfileConversionInfo a) { return a.rcvrVersion; }
-        private static object jM6pCIWTqTsBXwONKoy(CfileConversionInfo a) { return a.antSerialNumber; }
-        private static double GgTZ1wWJqlF70T1GomJ(CfileConversionInfo a) { return a.markerApproxX; }
-        private static double O9LXOcWpIOlAtcyWL99(CfileConversionInfo a) { return a.markerApproxY; }
-        private static double DvOb8uWLyautXgs1muZ(CfileConversionInfo a) { return a.markerApproxZ; }
-        private static double pXphqPWsrNIRoJgmNdI(CfileConversionInfo a) { return a.antOffset; }
-        private static bool TmQ4UqWr4mOxxAsHhqc(CfileConversionInfo a) { return a.logDoppler; }
-        private static bool hhqUe6Wfi6EkxasoDEZ(CfileConversionInfo a) { return a.logSNR; }
-        private static bool RUb7KgWoipKT6jxAp18(CfileConversionInfo a) { return a.logClockOffset; }
-        private static bool ltEU6dW1OvItSKyikZw(CfileConversionInfo a) { return a.logContinuousClock; }
-        private static bool tspmELWZ4t9t0yrrRFq(CfileConversionInfo a) { return a.logOnlyGPS; }
-        private static object LNVMIdW3GCVoVDaTjqw(CfileConversionInfo a) { return a.runBy; }
+        private static void setFirst60(CheaderRecord a, string b) { a.first60 = b; }
+        private static string getFirst60(CheaderRecord a) { return a.first60; }
+        private static void setLabel(CheaderRecord a, string b) { a.label = b; }
+        private static string getRecID(CrecStruct a) { return a.recID; }
+        private static void setRecID(CrecStruct a, string b) { a.recID = b; }
+        private static void setRequired(CrecStruct a, bool b) { a.required = b; }
+        private static void appendRecord(CrinexHeader a, CheaderRecord b) { a.appendRecord(b); }
+        private static void appendComment(CrinexHeader a, string b) { a.appendComment(b); }
+        private static int recordCount(CrinexHeader a) { return a.count; }
+        private static void clearHeader(CrinexHeader a) { a.clear(); }
+        private static string formatText(IFormatProvider a, string b, object[] c) { return string.Format(a, b, c); }
+        private static string concatText(object a, object b) { return string.Concat(a, b); }
+        private static object svCodeName(svCode a) { return Convert.ToString(a); }
+        private static char charAt(string a, int b) { return a[b]; }
+        private static int textLength(string a) { return a.Length; }
+        private static string truncateText(string a, int b) { return a.Substring(0, Math.Min(a.Length, b)); }
+        private static int listCount(List<string> a) { return a.Count; }
+        private static void sortList(List<string> a) { a.Sort(); }
+        private static void clearList(List<string> a) { a.Clear(); }
+        private static int dictionaryCount(Dictionary<string, CobsCountForPRN> a) { return a.Count; }
+        private static void clearDictionary(Dictionary<string, CobsCountForPRN> a) { a.Clear(); }
+        private static void clearDictionary(Dictionary<byte, int> a) { a.Clear(); }
+        private static ushort getPrn(CobsCountForPRN a) { return a.Prn; }
+        private static void setPrn(CobsCountForPRN a, ushort b) { a.Prn = b; }
+        private static char getSatSystem(CobsCountForPRN a) { return a.SatSystem; }
+        private static int getNumberOfSatellites(ConeWaveLenRec a) { return a.numberOfSatellites; }
+        private static ushort getWaveLenFactor(ConeWaveLenRec a) { return a.waveLenFactor; }
+        private static object getSatellites(ConeWaveLenRec a) { return a.satellites; }
+        private static YMDHMS getYMDHMS(CdateTime a) { return a.getYMDHMS(); }
+        private static CdateTime getInvalidTime() { return CdateTime.invalidTime; }
+        private static bool notEqual(CdateTime a, CdateTime b) { return a != b; }
+        private static CfileConversionInfo.verTypeT getOutFileVersion(CfileConversionInfo a) { return a.outFileVersion; }
+        private static object getMarkerName(CfileConversionInfo a) { return a.markerName; }
+        private static bool getTruncateMarkerNames(CfileConversionInfo a) { return a.truncateMarkerNames; }
+        private static object getMarkerNumber(CfileConversionInfo a) { return a.markerNumber; }
+        private static CfileConversionInfo.markerTypeT getMarkerType(CfileConversionInfo a) { return a.markerType; }
+        private static object getObserver(CfileConversionInfo a) { return a.observer; }
+        private static object getAgency(CfileConversionInfo a) { return a.agency; }
+        private static object getRcvrSerialNumber(CfileConversionInfo a) { return a.rcvrSerialNumber; }
+        private static string getRcvrDisplayName(CfileConversionInfo a) { return a.rcvrDisplayName; }
+        private static object getRcvrType(CfileConversionInfo a) { return a.rcvrType; }
+        private static object getRcvrVersion(CfileConversionInfo a) { return a.rcvrVersion; }
+        private static object getAntSerialNumber(CfileConversionInfo a) { return a.antSerialNumber; }
+        private static double getMarkerApproxX(CfileConversionInfo a) { return a.markerApproxX; }
+        private static double getMarkerApproxY(CfileConversionInfo a) { return a.markerApproxY; }
+        private static double getMarkerApproxZ(CfileConversionInfo a) { return a.markerApproxZ; }
+        private static double getAntOffset(CfileConversionInfo a) { return a.antOffset; }
+        private static bool getLogDoppler(CfileConversionInfo a) { return a.logDoppler; }
+        private static bool getLogSNR(CfileConversionInfo a) { return a.logSNR; }
+        private static bool getLogClockOffset(CfileConversionInfo a) { return a.logClockOffset; }
+        private static bool getLogContinuousClock(CfileConversionInfo a) { return a.logContinuousClock; }
+        private static bool getLogOnlyGPS(CfileConversionInfo a) { return a.logOnlyGPS; }
+        private static object getRunBy(CfileConversionInfo a) { return a.runBy; }
     }
 }
