@@ -59,7 +59,7 @@ namespace brimeto.file
 			}
 			// Runs only after the whole text is copied, since the weather and tilt fields are
 			// derived from it.
-			tEWQfAteac();
+			parseMessage();
 			return index;
 		}
 
@@ -68,7 +68,7 @@ namespace brimeto.file
 		/// its message.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void tEWQfAteac()
+		private void parseMessage()
 		{
 			CdatType16_254 parsed = new CdatType16_254();
 			parsed.met3Message = met3Message;
@@ -179,7 +179,7 @@ namespace brimeto.file
 				met3MessageBytes = convert(value, (uint)length);
 				// Re-derives the weather and tilt fields so they stay consistent with the new
 				// text.
-				tEWQfAteac();
+				parseMessage();
 			}
 		}
 

@@ -141,7 +141,7 @@ namespace Brimeto.Geodetic.Antenna
         /// Builds the table of the antenna's measurement methods, index to name.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private Hashtable Mg47d446qg()
+        private Hashtable CreateMethodTable()
         {
             Hashtable table = new Hashtable();
             foreach (String[] m in MeasurementMethods())

@@ -99,7 +99,7 @@ namespace Brimeto.Geodetic.Antenna
             {
                 // The method table is built on first use and then kept for this instance.
                 if (methodTable == null)
-                    methodTable = Mg47d446qg();
+                    methodTable = CreateMethodTable();
                 return methodTable;
             }
         }
