@@ -46,7 +46,7 @@ namespace brimeto
                 inStream.ReadByte();
                 // Keeps the two length fields equal, as writeToStream requires.
                 header.len2 = header.len1;
-                header.zero2 = (Byte[])inStream.ReadBytes(3);
+                header.zero2 = inStream.ReadBytes(3);
                 return header;
             }
 
@@ -78,7 +78,7 @@ namespace brimeto
                 this.len1 = inStream.ReadByte();
                 this.zero1 = inStream.ReadByte();
                 this.len2 = inStream.ReadByte();
-                this.zero2 = (Byte[])inStream.ReadBytes(3);
+                this.zero2 = inStream.ReadBytes(3);
             }
 
             /// <summary>

@@ -36,7 +36,7 @@ namespace brimeto
                 {
                     // ASCII gives one byte per char (non-ASCII chars become '?'), so value.Length
                     // matches the byte count. Longer values are cut to 16.
-                    byte[] a = (Byte[])Encoding.ASCII.GetBytes(value);
+                    byte[] a = Encoding.ASCII.GetBytes(value);
                     int L = (value.Length < 16 ? value.Length : 16);
                     Array.Clear(this.gridName, 0, this.gridName.Length);
                     for (int j = 0; j < L; j++)
@@ -64,7 +64,7 @@ namespace brimeto
                     if (value.Length < L)
                         L = value.Length;
                     remark = new byte[L];
-                    byte[] item = (Byte[])Encoding.ASCII.GetBytes(value);
+                    byte[] item = Encoding.ASCII.GetBytes(value);
                     for (int i = 0; i < L; i++)
                         this.remark[i] = item[i];
                     // Length is 10 header bytes plus 16 grid bytes plus the remark count, e.g. 5
@@ -117,7 +117,7 @@ namespace brimeto
                 }
                 set
                 {
-                    byte[] a = (Byte[])Encoding.ASCII.GetBytes(value);
+                    byte[] a = Encoding.ASCII.GetBytes(value);
                     int L = (value.Length < 8 ? value.Length : 8);
                     Array.Clear(this.antHeight, 0, this.antHeight.Length);
                     for (int j = 0; j < L; j++)

@@ -34,7 +34,7 @@ namespace brimeto.file
 		public override void readFromStream(BinaryReader inStream)
 		{
 			_version = inStream.ReadInt16();
-			_stnID = (byte[]) inStream.ReadBytes(5);
+			_stnID = inStream.ReadBytes(5);
 			_refAccuracy = inStream.ReadByte();
 			_refLat = inStream.ReadDouble();
 			_refLon = inStream.ReadDouble();
@@ -51,7 +51,7 @@ namespace brimeto.file
 			else
 			{
 				_stnLongNameLen = inStream.ReadByte();
-				_stnLongName = (byte[]) inStream.ReadBytes(51);
+				_stnLongName = inStream.ReadBytes(51);
 			}
 		}
 		
@@ -165,7 +165,7 @@ namespace brimeto.file
 			}
 			set
 			{
-				byte[] idBytes = (byte[]) Encoding.ASCII.GetBytes(value);
+				byte[] idBytes = Encoding.ASCII.GetBytes(value);
 				int idLen;
 				// IDs longer than 5 characters are truncated, and shorter ones are zero-padded
 				// after the clear.
@@ -213,7 +213,7 @@ namespace brimeto.file
 			}
 			set
 			{
-				byte[] nameBytes = (byte[]) Encoding.ASCII.GetBytes(value);
+				byte[] nameBytes = Encoding.ASCII.GetBytes(value);
 				// Names are truncated to 51 bytes, and the stored length is kept in step with the
 				// bytes copied.
 				if (value.Length > 51)

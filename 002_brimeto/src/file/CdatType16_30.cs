@@ -34,13 +34,13 @@ namespace brimeto.file
         {
             // ReadBytes may return fewer bytes at end of stream, and a shorter array is written
             // back shorter.
-            mAntennaHeightRaw = (byte[])inStream.ReadBytes(8);
+            mAntennaHeightRaw = inStream.ReadBytes(8);
             mHeightCodeRaw = inStream.ReadByte();
-            mStationIDRaw = (byte[])inStream.ReadBytes(8);
-            mCogoCodeRaw = (byte[])inStream.ReadBytes(16);
+            mStationIDRaw = inStream.ReadBytes(8);
+            mCogoCodeRaw = inStream.ReadBytes(16);
             // Remarks take whatever header.len1 leaves after the header and the 33 fixed bytes, so
             // len1 must be current before reading or the remarks run into the next record.
-            mRemarksRaw = (byte[])inStream.ReadBytes(header.len1 - (header.bufferedSize() + 1 + 8 + 8 + 16));
+            mRemarksRaw = inStream.ReadBytes(header.len1 - (header.bufferedSize() + 1 + 8 + 8 + 16));
         }
 
         public override void writeToStream(System.IO.BinaryWriter outStream)
@@ -94,7 +94,7 @@ namespace brimeto.file
 
                 // ASCII encoding gives one byte per char, so tempBytes is at least nSize long;
                 // non-ASCII chars become '?'.
-                byte[] tempBytes = (byte[])System.Text.Encoding.ASCII.GetBytes(value);
+                byte[] tempBytes = System.Text.Encoding.ASCII.GetBytes(value);
                 mAntennaHeightRaw = new byte[8];
                 // new byte[] is already zeroed; the unused tail stays 0 and is dropped by the
                 // getter, so "1.5" reads back as "1.5".
@@ -144,7 +144,7 @@ namespace brimeto.file
 
                 // Example: a 20-character code keeps only its first 16 bytes; shorter codes are
                 // zero-padded to 16.
-                byte[] tempBytes = (byte[])System.Text.Encoding.ASCII.GetBytes(value);
+                byte[] tempBytes = System.Text.Encoding.ASCII.GetBytes(value);
                 mCogoCodeRaw = new byte[16];
                 mCogoCodeRaw.Initialize();
                 for (int i = 0; i < nSize; i++)
@@ -207,7 +207,7 @@ namespace brimeto.file
                 System.Text.Encoding enc = System.Text.Encoding.ASCII;
                 // Unlike the fixed fields, remarks are not padded, so their stored length is
                 // exactly the encoded value length.
-                mRemarksRaw = (byte[])(enc.GetBytes(value));
+                mRemarksRaw = enc.GetBytes(value);
                 // Keeps len1 in step with the new remarks so a later read finds the right remark
                 // length; Convert.ToByte throws OverflowException if header plus body exceeds 255.
                 header.len1 = Convert.ToByte(header.bufferedSize() + this.bufferedSize());
@@ -251,7 +251,7 @@ namespace brimeto.file
                 else
                     nSize = 8;
 
-                byte[] tempBytes = (byte[])System.Text.Encoding.ASCII.GetBytes(value);
+                byte[] tempBytes = System.Text.Encoding.ASCII.GetBytes(value);
                 // Always 8 bytes, so the station ID never shifts the cogo code offset that follows
                 // it.
                 mStationIDRaw = new byte[8];
