@@ -42,9 +42,9 @@ namespace MetadataSupport
     }
 }
 
-namespace eKMnIkIOcoZYCF0H8E
+namespace brimeto.convertToRinex
 {
-    internal partial class fLnFcDYnoyiBwg9lcw
+    internal partial class AboutBox
     {
         private static void lZtVM5AmpZsR7Af4IUP(object instance)
         {

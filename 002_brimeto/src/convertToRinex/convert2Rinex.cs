@@ -91,7 +91,7 @@ namespace brimeto.convertToRinex
         /// </summary>
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            eKMnIkIOcoZYCF0H8E.fLnFcDYnoyiBwg9lcw dlg = new eKMnIkIOcoZYCF0H8E.fLnFcDYnoyiBwg9lcw();
+            AboutBox dlg = new AboutBox();
             dlg.ShowDialog();
         }
 

@@ -1,4 +1,4 @@
-namespace eKMnIkIOcoZYCF0H8E
+namespace brimeto.convertToRinex
 {
     using System;
     using System.ComponentModel;
@@ -9,7 +9,7 @@ namespace eKMnIkIOcoZYCF0H8E
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
-    internal partial class fLnFcDYnoyiBwg9lcw : Form
+    internal partial class AboutBox : Form
     {
         private IContainer components;
         private Label labelOpen;
@@ -22,7 +22,7 @@ namespace eKMnIkIOcoZYCF0H8E
         private TextBox textBoxOpen;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public fLnFcDYnoyiBwg9lcw()
+        public AboutBox()
         {
             ResourceManager resources = default(ResourceManager);
             // This runs before InitializeComponent, so it completes before any control on the form
@@ -32,7 +32,7 @@ namespace eKMnIkIOcoZYCF0H8E
             this.InitializeComponent();
             // The base name must match the embedded resource name exactly, or every GetString call
             // below fails.
-            resources = new ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", typeof(fLnFcDYnoyiBwg9lcw).Assembly);
+            resources = new ResourceManager("THj33d5ihYjF7XSQr1.sGRQsr7wLJ1JOepsBl", typeof(AboutBox).Assembly);
             // The title comes after the localized text and one space, so "About" and "Converter"
             // give "About Converter". Braces inside the resource text would be read as format
             // placeholders. A missing key yields null, which concatenates as empty and leaves only
@@ -68,7 +68,7 @@ namespace eKMnIkIOcoZYCF0H8E
         private void InitializeComponent()
         {
             ComponentResourceManager resources = default(ComponentResourceManager);
-            resources = new ComponentResourceManager(typeof(fLnFcDYnoyiBwg9lcw));
+            resources = new ComponentResourceManager(typeof(AboutBox));
             this.tableLayoutPanel = new TableLayoutPanel();
             this.pictureBoxGcs = new PictureBox();
             this.labelUsing = new Label();
@@ -167,7 +167,7 @@ namespace eKMnIkIOcoZYCF0H8E
             this.linkLabelHomepage.TabStop = true;
             this.linkLabelHomepage.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabelHomepage_LinkClicked);
             //
-            // fLnFcDYnoyiBwg9lcw
+            // AboutBox
             //
             this.AcceptButton = this.buttonCancel;
             this.AccessibleDescription = null;
@@ -181,7 +181,7 @@ namespace eKMnIkIOcoZYCF0H8E
             this.Icon = null;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "fLnFcDYnoyiBwg9lcw";
+            this.Name = "AboutBox";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Load += new EventHandler(this.Form_Load);
