@@ -67,10 +67,9 @@ namespace brimeto
                     byte[] item = Encoding.ASCII.GetBytes(value);
                     for (int i = 0; i < L; i++)
                         this.remark[i] = item[i];
-                    // Length is 10 header bytes plus 16 grid bytes plus the remark count, e.g. 5
-                    // chars gives 31. Above 229 chars the sum passes 255 and Convert.ToByte throws
-                    // OverflowException.
-                    this.header.len1 = Convert.ToByte(this.header.bufferedSize() + this.bufferedSize());	// 26 + remarks.count()
+                    // Length is 4 header bytes plus 16 grid bytes plus the remark count, e.g. 5
+                    // chars gives 25. The 232-char cut keeps the sum at 252 at most, within a byte.
+                    this.header.len1 = Convert.ToByte(this.header.bufferedSize() + this.bufferedSize());	// 20 + remarks.count()
                 }
             }
 
