@@ -34,7 +34,7 @@ namespace brimeto.file {
             // Each block is read only if the count says it is present, so a record holding only
             // the memory block leaves the mask and error fields at their defaults.
             var blockCount = inStream.ReadByte();
-            _nBlocks = (byte)System.Math.Min((int)blockCount, 3);
+            _nBlocks = System.Math.Min(blockCount, (byte)3);
 
             if (blockCount > 0) {
                 // The length byte decides how many fields follow. Fields are read in a fixed
