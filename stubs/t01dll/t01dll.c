@@ -90,7 +90,7 @@ void t01dll_freeExpandState(void *state)
 
 void *t01dll_FreeT01StateHandle(void *state)
 {
-    free(state);
+    t01dll_freeExpandState(state);
     return NULL;
 }
 
