@@ -87,10 +87,12 @@ namespace tests
                 Assert.AreEqual(1UL, sv.obsCount[new CobsType(obsTypeV3.C, obsBandV3.B1, obsAttributeV3.C)]);
 
                 List<CdatRecord> records = ReadAll(reader);
-                CollectionAssert.AreEqual(new byte[] { 21, 11, 17, 16 }, records.Select(r => r.header.recordType));
+                CollectionAssert.AreEqual(new byte[] { 21, 11, 17, 16, 29 }, records.Select(r => r.header.recordType));
                 Assert.AreEqual(Week, ((CdatType17)records[2]).gpsWeek);
                 Assert.AreEqual(254, records[3].header.len2);
                 Assert.AreEqual(10132, ((CdatType16_254)records[3]).pressure);
+                Assert.AreEqual(345u, ((CdatType29)records[4]).nStaticEpochs);
+                Assert.AreEqual(new byte[] { 5 }, ((CdatType29)records[4]).svID);
             }
         }
 
@@ -237,6 +239,7 @@ namespace tests
             CollectionAssert.AreEqual(new byte[] { 19, 21, 16, 17, 27, 16 }, records.Select(r => r.header.recordType));
             Assert.AreEqual(Week, ((CdatType17)records[3]).gpsWeek);
             Assert.AreEqual(5, ((CdatType27)records[4]).meas[0].header.svID);
+            Assert.AreEqual(1, ((CdatType27)records[4]).meas[0].header.antennaNumber);
             CdatType16_254 sensor = (CdatType16_254)records[5];
             Assert.AreEqual(new[] { 10132, 2150, 1800, 655 }, new int[] { sensor.pressure, sensor.tempDryBulb, sensor.tempWetBulb, sensor.humidity });
             Assert.AreEqual(345602.0, sensor.timeOfWeek);
@@ -346,16 +349,22 @@ namespace tests
         /// A type 27 epoch with one GPS satellite and one L1 block, written byte by byte: the
         /// record's own writer puts out a satellite header that its reader does not read.
         /// </summary>
+        /// <summary>One satellite, on antenna 1, with one L1 block that carries a second flag byte.</summary>
         static byte[] Obs27(double tmeasMs)
         {
-            MemoryStream stream = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(stream);
-            w.Write(new byte[] { 0x74, 58, 0, 27 });
-            w.Write((byte)17); w.Write(Week); w.Write(tmeasMs); w.Write(0f); w.Write((byte)1); w.Write((byte)0);
-            w.Write(new byte[] { 10, 5, 0, 1, 1 }); w.Write((short)3000); w.Write((ushort)12000); w.Write((byte)0);
-            w.Write(new byte[] { 27, 0, 0 }); w.Write((ushort)450); w.Write(2.2e7); w.Write(1.1e8); w.Write(0f);
-            w.Write((byte)0); w.Write((byte)(1 | 2 | 4 | 32));
-            return stream.ToArray();
+            CdatType27 record = new CdatType27();
+            record.epochHeader.week = Week;
+            record.epochHeader.tmeasRCVR = tmeasMs;
+            record.epochHeader.nSVs = 1;
+            CdatType27.measT meas = new CdatType27.measT();
+            meas.header.blockLength = 10; meas.header.svID = 5; meas.header.antennaNumber = 1;
+            meas.header.svChannel = 1; meas.header.nBlocks = 1; meas.header.elevation = 3000; meas.header.azimuth = 12000;
+            CdatType27.measBlockT block = new CdatType27.measBlockT();
+            block.blockLength = 28; block.snr = 450; block.range = 2.2e7; block.phase = 1.1e8;
+            block.flags = 128 | 1 | 2 | 4 | 32;
+            meas.data = new[] { block };
+            record.meas = new[] { meas };
+            return DatRecord(record);
         }
 
         // ---- tcom packets: big-endian fields, checksum over status, type, length and data ----
@@ -373,7 +382,7 @@ namespace tests
         static byte[] TcomPackets()
         {
             return Join(Packet(0x55, Ephemeris55_1()), Packet(0x57, Position57_1()), Packet(0x57, Raw57_0()),
-                Packet(0x57, Met57_3()));
+                Packet(0x57, Met57_3()), Packet(0x57, Position57_7()));
         }
 
         static byte[] BE(double value) { return Reverse(BitConverter.GetBytes(value)); }
@@ -406,6 +415,16 @@ namespace tests
         {
             // Latitude and longitude in semicircles, then height, clock, frequency, PDOP, rates.
             return Join(Raw(1), BE(0.25), BE(7.5 / 180.0), BE(250.0), new byte[6 * 8], BE(345600000u), new byte[] { 0, 0 });
+        }
+
+        /// <summary>
+        /// A position record (0x57/7) with no solution: header block, a zero position block, an
+        /// RTK block that carries only the static epoch count (345), and satellite 5.
+        /// </summary>
+        static byte[] Position57_7()
+        {
+            return Join(Raw(7), new byte[] { 14 }, BE(Week), BE(345602000u), new byte[] { 0, 1, 1, 0, 0, 0, 3, 0, 52 },
+                new byte[52], new byte[] { 4, 0, 0, 0, 4 }, BE(345u), new byte[] { 4, 5, 0, 0 });
         }
 
         static byte[] Raw57_0()

@@ -213,11 +213,16 @@ namespace brimeto.file {
         set { trackType_ = value; }
       }
       /// <summary>
-      /// This is the size with no optional flag bytes: 1+1+1+2+8+8+4+1+1 = 27. It does not include
-      /// flags2 or flags3 when they are present.
+      /// The size with no optional flag bytes is 1+1+1+2+8+8+4+1+1 = 27; flags2 and flags3 add
+      /// one byte each when they are present.
       /// </summary>
       public int bufferedSize() {
-        return 27;
+        int size = 27;
+        if((flags_ & 128) != 0) {
+          size += 1;
+          if((flags2_ & 128) != 0) size += 1;
+        }
+        return size;
       }
 
       public void readFromStream(BinaryReader inStream) {
@@ -328,11 +333,16 @@ namespace brimeto.file {
       }
 
       /// <summary>
-      /// This is the size without the optional flags2 and slip-counter bytes. Every write, however,
-      /// emits 14 bytes whenever it writes at all.
+      /// The size without the optional flags2 and slip-counter bytes is 10; flags2 adds one byte,
+      /// and the slip counters with the reserved byte add three.
       /// </summary>
       public int bufferedSize() {
-        return 10;
+        int size = 10;
+        if((flags_ & 128) != 0) {
+          size += 1;
+          if((flags2_ & 128) != 0) size += 3;
+        }
+        return size;
       }
 
       public void readFromStream(BinaryReader inStream) {
@@ -362,24 +372,23 @@ namespace brimeto.file {
       }
 
       public void writeToStream(BinaryWriter outStream) {
-        // The header is skipped for antenna 1, but measT still writes its blocks after it.
-        if(antennaNumber_ == 1)
-          return;
         outStream.Write(blockLength_);
         outStream.Write(svID_);
-        outStream.Write(svType_);
-        // antennaNumber is written as its own byte, and no byte for it exists on read. Written
-        // output therefore does not match the layout readFromStream expects.
-        outStream.Write(antennaNumber_);
+        // The antenna number goes back into the high 2 bits of the type byte, as read.
+        outStream.Write((byte)(svType_ | antennaNumber_ << 6));
         outStream.Write(svChannel_);
         outStream.Write(nBlocks_);
         outStream.Write(elevation_);
         outStream.Write(azimuth_);
         outStream.Write(flags_);
-        outStream.Write(flags2_);
-        outStream.Write(geometricSlipCounter_);
-        outStream.Write(ionSlipCounter_);
-        outStream.Write(reserved_);
+        if((flags_ & 128) != 0) {
+          outStream.Write(flags2_);
+          if((flags2_ & 128) != 0) {
+            outStream.Write(geometricSlipCounter_);
+            outStream.Write(ionSlipCounter_);
+            outStream.Write(reserved_);
+          }
+        }
       }
 
     };
@@ -518,9 +527,9 @@ namespace brimeto.file {
       int size = 0;
 
       size += epochHeader_.bufferedSize();
-      // The system-offset size is always counted here, even though read and write include it only
-      // when epoch flag 32 is set.
-      size += sysOffset_.bufferedSize();
+      // The system-offset block is counted only when epoch flag 32 is set, as read and write do.
+      if((epochHeader_.epochFlags & 32) != 0)
+        size += sysOffset_.bufferedSize();
       for(int i = 0; i < meas_.Length; i++) {
         size += meas_[i].bufferedSize();
       }

@@ -193,8 +193,8 @@ namespace brimeto.file
                 m_ageOfData = u2toIEEEfp(data, offset);
                 offset += 2u;
                 m_rtkFlags = data[offset++];
-                // Station ID and vector are each present only when their rtkFlags bit is set. Bit
-                // 1 adds 2 bytes and bit 2 adds 12 bytes.
+                // Station ID, vector and static epoch count are each present only when their
+                // rtkFlags bit is set. Bit 1 adds 2 bytes, bit 2 adds 12 bytes and bit 4 adds 4.
                 if ((m_rtkFlags & 1) != 0)
                 {
                     m_stationID = u2tounsignedint(data, offset);
@@ -211,7 +211,8 @@ namespace brimeto.file
                 }
                 if ((m_rtkFlags & 4) != 0)
                 {
-                    m_nStaticEpochs = 0u;
+                    m_nStaticEpochs = u4tounsignedlong(data, offset);
+                    offset += 4u;
                 }
             }
 

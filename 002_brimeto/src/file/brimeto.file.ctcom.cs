@@ -19,9 +19,8 @@ namespace brimeto.file
         /// </returns>
         public static CtcomRecord createRecord(CtcomHeader header)
         {
-            // Subtype 0 is passed, so for type 55 or 57 this builds the subtype 0 record whatever
-            // the header's status byte holds.
-            return createRecord(header, 0);
+            // The subtype is the one the header's status byte holds.
+            return createRecord(header, header.status);
         }
 
 
