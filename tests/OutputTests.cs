@@ -218,6 +218,7 @@ namespace tests
             string[] header;
             body("3", "site.yea", out header);
             CollectionAssert.AreEqual(new[] { "ION ALPHA", "TIME SYSTEM CORR" }, header.Skip(3).Take(2).Select(l => l.Substring(60)));
+            Assert.AreEqual("      0    0", header[4].Substring(34, 12));
         }
 
         [Test]
@@ -404,7 +405,7 @@ namespace tests
 
             // A RINEX file is opened by the plain labels of its version and program records,
             // which this writer takes from hidden strings: the pair goes ahead of the file.
-            string text = string.Format("{0,-60}RINEX VERSION / TYPE\n{1,-60}PGM / RUN BY / DATE\n", "     2.00           C", "test")
+            string text = string.Format("{0,-60}RINEX VERSION / TYPE\n{1,-60}PGM / RUN BY / DATE\n", "     2.11           C", "test")
                         + File.ReadAllText(path);
             File.WriteAllText(path, text);
             CclockDataFile input = new CclockDataFile(path, FileMode.Open);
@@ -423,6 +424,10 @@ namespace tests
             CclkEpoch none;
             Assert.AreEqual(0, input.readEpoch(out none));
             input.Close();
+
+            // an empty file is reported as a file without its version record
+            File.WriteAllText(path, "");
+            Assert.Throws<CrinexReadingException>(() => new CclockDataFile(path, FileMode.Open));
         }
     }
 }

@@ -198,8 +198,8 @@ namespace brimeto.rinex
       var timeCorrRec = new CheaderRecord();
       timeCorrRec.label = m_recStructs[4].recID;
       // Field widths add up to 1 + 17 + 16 = 34 characters before the time of transmission and
-      // week, which are written with no padding between them.
-      timeCorrRec.first60 = string.Format(CrinexFile.m_provider, " {0}{1}{2}{3}", fortranDFormat(m_gala0, 17, 10),
+      // week, which take 7 and 5 columns.
+      timeCorrRec.first60 = string.Format(CrinexFile.m_provider, " {0}{1}{2,7}{3,5}", fortranDFormat(m_gala0, 17, 10),
         fortranDFormat(m_gala1, 16, 9), m_tot, m_wnot);
       rinexHeaderImage.appendRecord(timeCorrRec);
 

@@ -569,9 +569,8 @@ namespace brimeto.rinex {
              
             inputRec = m_inputStream.ReadLine();
 
-            // ReadLine returns null on an empty file, so this Length check throws
-            // NullReferenceException before an error is recorded.
-            if (inputRec.Length <= 0) {
+            // ReadLine returns null on an empty file, which is recorded as an error like an empty line.
+            if (inputRec == null || inputRec.Length <= 0) {
                 errMessage = "    In line number " + numberLinesRead.ToString() + " of header file found record <" + inputRec +
                 ">\r\n    instead of the \"RINEX VERSION / TYPE\" header record in file\r\n    " + pathFilename + "\r\n";
                 appendToErrorMessages(errMessage);
@@ -589,15 +588,13 @@ namespace brimeto.rinex {
             }
 
             sCurrValString = inputRec.Substring(0, 9);
-            // If parsing fails, the default of 2.11 stays in place. That value is above 2.1, so
-            // the range check below then fails.
+            // If parsing fails, the default of 2.11 stays in place.
             if (getDouble(sCurrValString, out prelimFormatVersion)) {
                 m_formatVersion = (float)prelimFormatVersion;
             }
 
-            // Versions 1 to 2.1 are accepted. 2.11 and later are flagged, because the float 2.11
-            // is greater than 2.1.
-            if (m_formatVersion < 1 || m_formatVersion > 2.1) {
+            // Versions 1 to 2.11 are accepted; later ones are flagged.
+            if (m_formatVersion < 1 || m_formatVersion > 2.11) {
                 errMessage = "    In line number " + numberLinesRead.ToString() + " of header file found record <" + inputRec +
                 ">\r\n    RINEX format version number in first record (" + sCurrValString + ") is not supported.\r\n";
                 appendToWarningMessages(errMessage);

@@ -207,7 +207,7 @@ namespace brimeto.rinex {
                 item.Value.Sort();
             }
             m_interval = (float)a.measInterval;
-            m_RXC_SV_Dict = a.glnFreqNumber;
+            m_RXC_SV_Dict = new Dictionary<byte, int>(a.glnFreqNumber);
         }
 
         /// <summary>
