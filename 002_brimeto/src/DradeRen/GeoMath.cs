@@ -58,7 +58,7 @@ namespace DradeRen
 			// because both vectors are unit length.
 			value = Dot(forward, up);
 			double cosSquared = 1.0 - value * value;
-			if (cosSquared > double.NegativeInfinity)
+			if (cosSquared > 0.0)
 			{
 				pitch = Math.Atan2(value, Math.Sqrt(cosSquared));
 			}
@@ -356,9 +356,9 @@ namespace DradeRen
 		public static void QuadraticRoots(double a, double b, double c, out brimeto.gnss.complex first, out brimeto.gnss.complex second)
 		{
 			// When a counts as zero, the equation is treated as linear and both roots equal -c/b.
-			if (Math.Abs(a) < double.NegativeInfinity)
+			if (Math.Abs(a) < double.Epsilon)
 			{
-				if (Math.Abs(b) <= double.NegativeInfinity)
+				if (Math.Abs(b) <= double.Epsilon)
 				{
 					throw new InvalidOperationException((string)GetResourceString(MessageResources, DE0EGndXRNQ9ZTDvK7t.sTSCXMdPpxL8BF5yWuy.BZXpPqfLm2(14680)));
 				}
@@ -369,14 +369,14 @@ namespace DradeRen
 			double discriminant = b * b - 4.0 * a * c;
 			double denominator = 2.0 * a;
 			double root;
-			if (discriminant > double.NegativeInfinity)
+			if (discriminant > 0.0)
 			{
 				root = Math.Sqrt(discriminant);
 				// The roots are complex pairs. Real roots have an imaginary part of 0.
 				first = new brimeto.gnss.complex((-b + root) / denominator, 0.0);
 				second = new brimeto.gnss.complex((-b - root) / denominator, 0.0);
 			}
-			else if (discriminant < double.PositiveInfinity)
+			else if (discriminant < 0.0)
 			{
 				root = Math.Sqrt(-discriminant);
 				first = new brimeto.gnss.complex(-b / denominator, root / denominator);
@@ -384,8 +384,8 @@ namespace DradeRen
 			}
 			else
 			{
-				first = new brimeto.gnss.complex(-b, 0.0);
-				second = new brimeto.gnss.complex(-b, 0.0);
+				first = new brimeto.gnss.complex(-b / denominator, 0.0);
+				second = new brimeto.gnss.complex(-b / denominator, 0.0);
 			}
 		}
 
@@ -479,7 +479,7 @@ namespace DradeRen
 		public static bool Normalize(object vector, ref double[] unit, ref double length)
 		{
 			double squared = Dot(vector, vector);
-			if (!(squared > double.NegativeInfinity))
+			if (!(squared > 0.0))
 			{
 				length = 0.0;
 				return false;
