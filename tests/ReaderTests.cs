@@ -346,10 +346,9 @@ namespace tests
         }
 
         /// <summary>
-        /// A type 27 epoch with one GPS satellite and one L1 block, written byte by byte: the
-        /// record's own writer puts out a satellite header that its reader does not read.
+        /// A type 27 epoch with one GPS satellite, on antenna 1, and one L1 block that carries a
+        /// second flag byte.
         /// </summary>
-        /// <summary>One satellite, on antenna 1, with one L1 block that carries a second flag byte.</summary>
         static byte[] Obs27(double tmeasMs)
         {
             CdatType27 record = new CdatType27();
